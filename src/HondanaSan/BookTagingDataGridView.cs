@@ -1,0 +1,83 @@
+using System;
+using System.Windows.Forms;
+
+namespace HondanaSan
+{
+	public class BookTagingDataGridView : DragableDataGridView
+	{
+		public event EventHandler CurrentItemChanged;
+
+		public BookTagingDataGridView()
+		{
+			this.InitializeComponent();
+			this.VerticalScrollBar.MouseCaptureChanged += new EventHandler(this.vScrollBar1_MouseCaptureChanged);
+
+		}
+
+		private void InitializeComponent()
+		{
+			((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
+			this.SuspendLayout();
+			this.RowTemplate.Height = 21;
+			this.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.AmazonItemListView_CellClick);
+			this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.AmazonItemListView_KeyUp);
+			((System.ComponentModel.ISupportInitialize)(this)).EndInit();
+			this.ResumeLayout(false);
+
+		}
+
+		/// <summary>
+		/// Enter raises CurrentItemChanged in place of the grid's usual move to the next row.
+		/// </summary>
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			Keys d = e.KeyData;
+			if (d == Keys.Return)
+			{
+				if (this.CurrentItemChanged != null)
+				{
+					this.CurrentItemChanged(this, new EventArgs());
+				}
+			}
+			else
+			{
+				base.OnKeyDown(e);
+			}
+		}
+
+		private void AmazonItemListView_CellClick(object sender, DataGridViewCellEventArgs e)
+		{
+			// Header cells have a negative index and do not change the current item.
+			if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
+
+			if (this.CurrentItemChanged != null)
+			{
+				this.CurrentItemChanged(this, new EventArgs());
+			}
+		}
+
+		private void AmazonItemListView_KeyUp(object sender, KeyEventArgs e)
+		{
+			switch (e.KeyCode)
+			{
+				case Keys.Left:
+				case Keys.Up:
+				case Keys.Right:
+				case Keys.Down:
+					this.Invalidate();
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Repaints once the scroll-bar thumb is let go, after a drag on it.
+		/// </summary>
+		private void vScrollBar1_MouseCaptureChanged(object sender, EventArgs e)
+		{
+			if (!this.VerticalScrollBar.Capture)
+			{
+				this.Invalidate();
+			}
+		}
+	}
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Linq;
+using System.Data;
+namespace HondanaSan
+{
+	[BookItemsIcon(imageKey="Favorite")]
+	[BookItemsCreate(extension="new")]
+	public class NewBookItems :FavoriteBookItems
+	{
+
+		public NewBookItems(string name, BaseBookFolder parent)
+			:base(name, parent)
+		{
+
+		}
+
+		/// <summary>
+		/// New items are inserted at index 0, so the newest entry always comes first.
+		/// </summary>
+		public override void AddItem(DataRow row)
+		{
+			InsertItemInternal(row, 0);
+		}
+
+		/// <summary>
+		/// Returns false, not an exception, when the row has no key column or the key is null or
+		/// empty. Rows.Contains needs a primary key on the attached table.
+		/// </summary>
+		public bool Contains(DataRow row)
+		{
+			int n = row.Table.Columns.IndexOf(KeyElementType.ToString());
+			if (n < 0)
+			{
+				return false;
+			}
+			// A non-string value in the key column makes this cast throw.
+			string key = (string)row[KeyElementType.ToString()];
+			if (string.IsNullOrEmpty(key))
+			{
+				return false;
+			}
+			DataTable table = AttachTable();
+			return table.Rows.Contains(key);
+		}
+	}
+}
