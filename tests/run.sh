@@ -1,0 +1,13 @@
+#!/usr/bin/env bash
+# Builds the solution and runs every test assembly with xunit's console runner under mono.
+set -uo pipefail
+cd "$(dirname "$0")/.."
+dotnet build HondanaSan.slnx -nologo -v q -clp:ErrorsOnly || exit 1
+runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+log=$(mktemp)
+mono "$runner" tests/*/bin/Debug/net48/*.Tests.dll -parallel none -noshadow 2>&1 | tee "$log"
+rc=${PIPESTATUS[0]}
+total=$(grep -o 'Total: [0-9]*' "$log" | awk '{s+=$2} END {print s+0}')
+bad=$(grep -oE '(Errors|Failed): [0-9]*' "$log" | awk '{s+=$2} END {print s+0}')
+echo "$((total - bad)) passed, $bad failed"
+[ "$rc" -eq 0 ] && [ "$bad" -eq 0 ] && [ "$total" -gt 0 ]
