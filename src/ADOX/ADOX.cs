@@ -53,10 +53,46 @@ using System.Runtime.CompilerServices;
 
 
 
+	public enum ObjectTypeEnum
+	{
+		adPermObjProviderSpecific = -1,
+
+		adPermObjTable = 1,
+
+		adPermObjColumn = 2,
+
+		adPermObjDatabase = 3,
+
+		adPermObjProcedure = 4,
+
+		adPermObjView = 5,
+	}
+
+
+	[ComImport]
+	[Guid("00000603-0000-0010-8000-00AA006D2EA4")]
+	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	public interface _Catalog
+	{
+		[DispId(6)]
+		[return: MarshalAs(UnmanagedType.Struct)]
+		object Create([In, MarshalAs(UnmanagedType.BStr)] string ConnectString);
+	}
+
+
+	[ComImport]
+	[Guid("0000061C-0000-0010-8000-00AA006D2EA4")]
+	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	public interface _Column
+	{
+	}
+
+
 	/// <summary>
 	/// CoClass lets "new Catalog()" create a CatalogClass instance; the GUID must match the
 	/// library's interface.
 	/// </summary>
+	[ComImport]
 	[CoClass(typeof(CatalogClass))]
 	[Guid("00000602-0000-0010-8000-00AA006D2EA4")]
 	public interface Catalog : _Catalog
@@ -95,6 +131,7 @@ using System.Runtime.CompilerServices;
 	}
 
 
+	[ComImport]
 	[CoClass(typeof(ColumnClass))]
 	[Guid("0000061B-0000-0010-8000-00AA006D2EA4")]
 	[DefaultMember("Name")]
