@@ -34,9 +34,6 @@ namespace HondanaSan
 		}
 	}
 
-	///<summary>WindowのWndProcをイベント化出来るハンドラの宣言｡</summary>
-	internal delegate void WindowProcEventHandler(object sender, ref Message m, CancelEventArgs e);
-
 	/// <summary>
 	/// マウストラッキング中にマウス位置にバルーンを表示します。
 	/// </summary>

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace HondanaSan
 {
     /// <summary>
-    /// Wraps a TabPage whose Tag points back to this object, so the explicit casts convert both
-    /// ways.
+    /// Wraps a TabPage whose Tag points back to this object, so it converts to its TabPage
+    /// implicitly and a TabPage converts back by an explicit cast.
     /// </summary>
     public class BookItemsTabPage
     {
@@ -82,7 +82,7 @@ namespace HondanaSan
 
         private TabPage _tabPage = new TabPage();
 
-        public static explicit operator TabPage(BookItemsTabPage page)
+        public static implicit operator TabPage(BookItemsTabPage page)
         {
             return page._tabPage;
         }

@@ -257,11 +257,11 @@ namespace HondanaSan
                 try
                 {
                     BookItemsTabPage page = (BookItemsTabPage)this.tabControl_MainTab.SelectedTab;
-                    if (this.dataGridView1.Parent != page)
+                    if (this.dataGridView1.Parent != (TabPage)page)
                     {
                         this.dataGridView1.Dock = System.Windows.Forms.DockStyle.Fill;
                         this.dataGridView1.Visible = true;
-                        page.Controls.Add(this.dataGridView1);
+                        ((TabPage)page).Controls.Add(this.dataGridView1);
                     }
                     this.CurrentListBookItems = page.BookItems;
                 }
@@ -399,8 +399,6 @@ namespace HondanaSan
                 System.Windows.Forms.DataGridView dataGridView = (System.Windows.Forms.DataGridView)sender;
                 switch (MySettings.Instance.DoubleClickAction)
                 {
-                    case DoubleClickAction.NONE:
-                        break;
                     case DoubleClickAction.Page:
                         this.OpenPage(this.SelectDataRow);
                         break;

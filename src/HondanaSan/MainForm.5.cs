@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Data.Common;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
@@ -175,6 +176,29 @@ namespace HondanaSan
                 MySettings.ShowErrorDialog(this, "登録に失敗しました。\r\n" + e.Message);
                 return;
             }
+        }
+        // メモの読込み
+        private string ReadMemoText(int recordID)
+        {
+            DbCommand command = MySettings.Instance.ReadConnection.CreateCommand();
+            command.CommandText = "SELECT MemoText FROM [Items] WHERE RecordID=?";
+            command.Parameters.Add(command.CreateParameter());
+            command.Parameters[0].DbType = DbType.Int32;
+            command.Parameters[0].Value = recordID;
+            return command.ExecuteScalar() as string;
+        }
+        // メモの書込み
+        private void WriteMemoText(int recordID, string memoText)
+        {
+            DbCommand command = MySettings.Instance.WriteConnection.CreateCommand();
+            command.CommandText = "UPDATE [Items] SET MemoText = ? WHERE RecordID=?";
+            for (int i = 0; i != 2; i++)
+                command.Parameters.Add(command.CreateParameter());
+            command.Parameters[0].DbType = DbType.String;
+            command.Parameters[1].DbType = DbType.Int32;
+            command.Parameters[0].Value = string.IsNullOrEmpty(memoText) ? DBNull.Value : (object)memoText;
+            command.Parameters[1].Value = recordID;
+            command.ExecuteNonQuery();
         }
         // データベースアイテムの編集
         private void EditDataBaseItem(DataRow row)

@@ -17,6 +17,19 @@ namespace HondanaSan
 	{
 		private Dictionary<string, string> _messageQueue = new Dictionary<string, string>();
 		private Point _preTreeViewDragPosition = Point.Empty;
+		private int _preTreeViewDragPositionTick;
+		private RootBookFolder _rootBookFolder;
+		private BaseBookItems _currentListBookItems;
+		private DataTable _currentDataTable;
+		private DataRow _itemLookUpRow;
+		private BalloonToolTip _balloon;
+		private int _suspendDataBaseWrite;
+		private Font _tabControlUnderlineFont;
+		private Font _treeViewUnderlineFont;
+		private Font _dataGridViewStrikeoutFont;
+		private bool _isInitializing;
+		private bool _isInitialized;
+		private bool _isInitializeWindowSized;
 		
 		private void _currentDataTable_ColumnChanging_Asin(object sender, DataColumnChangeEventArgs e)
 		{
@@ -531,6 +544,110 @@ namespace HondanaSan
 			}
 		}
 
+		/// <summary>
+		/// EANで登録されたアイテムのタグを取得します。登録されていなければrecordIDはnullです。
+		/// </summary>
+		private string GetEAN2Tag(string ean, out int? recordID)
+		{
+			return GetID2Tag("EAN:" + ean, out recordID);
+		}
+
+		/// <summary>
+		/// ASINで登録されたアイテムのタグを取得します。登録されていなければrecordIDはnullです。
+		/// </summary>
+		private string GetAsin2Tag(string asin, out int? recordID)
+		{
+			return GetID2Tag("ASIN:" + asin, out recordID);
+		}
+
+		/// <summary>
+		/// 行のEAN、なければASINで登録されたアイテムのタグを取得します。
+		/// </summary>
+		private string GetRow2Tag(DataRow row, out int? recordID)
+		{
+			recordID = null;
+			string tag = null;
+			string ean = BaseBookItems.GetDataRowValue(row, BookItemElementName.EAN) as string;
+			string asin = BaseBookItems.GetDataRowValue(row, BookItemElementName.Asin) as string;
+			if (!string.IsNullOrEmpty(ean))
+				tag = GetEAN2Tag(ean, out recordID);
+			if (recordID == null && !string.IsNullOrEmpty(asin))
+				tag = GetAsin2Tag(asin, out recordID);
+			return tag;
+		}
+
+		private string GetID2Tag(string id, out int? recordID)
+		{
+			recordID = null;
+			DbCommand command = MySettings.Instance.ReadConnection.CreateCommand();
+			command.CommandText = "SELECT RecordID,Tag FROM [Items] WHERE ID=?";
+			command.Parameters.Add(command.CreateParameter());
+			command.Parameters[0].DbType = DbType.String;
+			command.Parameters[0].Value = id;
+			using (DbDataReader reader = command.ExecuteReader())
+			{
+				if (!reader.Read())
+					return null;
+				recordID = Convert.ToInt32(reader[0]);
+				return reader[1] as string;
+			}
+		}
+
+		/// <summary>
+		/// RecordIDのアイテムのタグを取得します。isDataBaseは登録されているかどうかです。
+		/// </summary>
+		private string GetRecordID2Tag(int recordID, out bool isDataBase)
+		{
+			DbCommand command = MySettings.Instance.ReadConnection.CreateCommand();
+			command.CommandText = "SELECT Tag FROM [Items] WHERE RecordID=?";
+			command.Parameters.Add(command.CreateParameter());
+			command.Parameters[0].DbType = DbType.Int32;
+			command.Parameters[0].Value = recordID;
+			using (DbDataReader reader = command.ExecuteReader())
+			{
+				isDataBase = reader.Read();
+				return isDataBase ? reader[0] as string : null;
+			}
+		}
+
+		/// <summary>
+		/// 表示中のテーブルを取得または設定します。テーブルのキーに合ったデータベース書き込みのハンドラを付け替え、フィルタを適用します。
+		/// </summary>
+		DataTable CurrentDataTable
+		{
+			get { return _currentDataTable; }
+			set
+			{
+				if (_currentDataTable != null)
+				{
+					_currentDataTable.ColumnChanging -= _currentDataTable_ColumnChanging_Asin;
+					_currentDataTable.RowChanged -= _currentDataTable_RowChanged_Asin;
+					_currentDataTable.ColumnChanging -= _currentDataTable_ColumnChanging_RecordID;
+					_currentDataTable.RowChanged -= _currentDataTable_RowChanged_RecordID;
+				}
+				_currentDataTable = value;
+				if (value != null && value.PrimaryKey.Length > 0)
+				{
+					string key = value.PrimaryKey[0].ColumnName;
+					if (key == "RecordID")
+					{
+						value.ColumnChanging += _currentDataTable_ColumnChanging_RecordID;
+						value.RowChanged += _currentDataTable_RowChanged_RecordID;
+					}
+					else if (key == "Asin" || key == "EAN")
+					{
+						value.ColumnChanging += _currentDataTable_ColumnChanging_Asin;
+						value.RowChanged += _currentDataTable_RowChanged_Asin;
+					}
+				}
+				// 前のテーブルの並べ替えとフィルタは新しいテーブルに列がないことがあるので外してから切り替える
+				bindingSource1.Sort = null;
+				bindingSource1.Filter = null;
+				bindingSource1.DataSource = value;
+				UpdateFilter();
+			}
+		}
+
 		private BaseBookItems CurrentListBookItems
 		{
 			get { return _currentListBookItems; }
@@ -606,25 +723,7 @@ namespace HondanaSan
 		}
 
 		/// <summary>
-		/// The selected rows are yielded first and then the current row, so the current row can
-		/// appear twice when it is also selected.
-		/// </summary>
-		IEnumerable<DataGridViewRow> SelectRows
-		{
-			get
-			{
-				foreach (DataGridViewRow row in dataGridView1.SelectedRows)
-					yield return row;
-
-				if (dataGridView1.CurrentRow != null)
-					yield return dataGridView1.CurrentRow;
-					
-			}
-		}
-		
-		/// <summary>
-		/// This returns the first entry of SelectDataRows, or null when nothing is selected. The
-		/// first entry itself can be null.
+		/// This returns the first entry of SelectDataRows, or null when nothing is selected.
 		/// </summary>
 		DataRow SelectDataRow
 		{
@@ -637,20 +736,6 @@ namespace HondanaSan
 			}
 		}
 		
-		IEnumerable<DataRow> SelectDataRows
-		{
-			get
-			{
-				foreach (DataGridViewRow gridRow in SelectRows)
-				{
-					DataRowView rawView = gridRow.DataBoundItem as DataRowView;
-					// A grid row without a bound DataRowView, such as the new-row line, yields
-					// null, so callers must check for it.
-					yield return rawView == null ? null : rawView.Row;
-				}
-			}
-		}
-
 		public DataRow ItemLookUpRow
 		{
 			get
