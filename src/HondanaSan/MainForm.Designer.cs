@@ -184,19 +184,19 @@ namespace HondanaSan
 			// 
 			// toolStripContainer1
 			// 
+			this.toolStripContainer1.BottomToolStripPanel.Controls.Add(this.panelToolStrip_ItemLookUp);
 			this.toolStripContainer1.BottomToolStripPanel.Controls.Add(this.statusStrip1);
 			this.toolStripContainer1.ContentPanel.Controls.Add(this.splitContainer1);
 			this.toolStripContainer1.ContentPanel.Size = new System.Drawing.Size(500, 372);
 			this.toolStripContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.toolStripContainer1.LeftToolStripPanel.Controls.Add(this.panelToolStrip_SearchPanel);
 			this.toolStripContainer1.Location = new System.Drawing.Point(0, 0);
 			this.toolStripContainer1.Name = "toolStripContainer1";
-			this.toolStripContainer1.RightToolStripPanel.Controls.Add(this.panelToolStrip_ItemLookUp);
 			this.toolStripContainer1.Size = new System.Drawing.Size(700, 466);
 			this.toolStripContainer1.TabIndex = 0;
 			this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.menuStrip1);
-			this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.toolStrip_Filter);
 			this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.toolStrip_Main);
+			this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.toolStrip_Filter);
+			this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.panelToolStrip_SearchPanel);
 			// 
 			// statusStrip1
 			// 
@@ -205,7 +205,7 @@ namespace HondanaSan
 			this.toolStripStatusLabel_LoadImage,
 			this.toolStripStatusLabel_Message,
 			this.toolStripStatusLabel_Count});
-			this.statusStrip1.Location = new System.Drawing.Point(0, 0);
+			this.statusStrip1.Location = new System.Drawing.Point(0, 200);
 			this.statusStrip1.Name = "statusStrip1";
 			this.statusStrip1.Size = new System.Drawing.Size(700, 22);
 			this.statusStrip1.Tag = true;
@@ -881,9 +881,9 @@ namespace HondanaSan
 			// panelToolStrip_SearchPanel
 			// 
 			this.panelToolStrip_SearchPanel.Controls.Add(this.searchPanel1);
-			this.panelToolStrip_SearchPanel.Location = new System.Drawing.Point(0, 0);
+			this.panelToolStrip_SearchPanel.Location = new System.Drawing.Point(0, 49);
 			this.panelToolStrip_SearchPanel.Name = "panelToolStrip_SearchPanel";
-			this.panelToolStrip_SearchPanel.Size = new System.Drawing.Size(200, 372);
+			this.panelToolStrip_SearchPanel.Size = new System.Drawing.Size(700, 150);
 			this.panelToolStrip_SearchPanel.Text = "検索";
 			this.panelToolStrip_SearchPanel.OrientationChanged += new System.EventHandler(this.panelToolStrip_SearchPanel_OrientationChanged);
 			this.panelToolStrip_SearchPanel.VisibleChanged += new System.EventHandler(this.panelToolStrip_SearchPanel_VisibleChanged);
@@ -900,7 +900,7 @@ namespace HondanaSan
 			this.panelToolStrip_ItemLookUp.Controls.Add(this.itemLookupPanel1);
 			this.panelToolStrip_ItemLookUp.Location = new System.Drawing.Point(0, 0);
 			this.panelToolStrip_ItemLookUp.Name = "panelToolStrip_ItemLookUp";
-			this.panelToolStrip_ItemLookUp.Size = new System.Drawing.Size(300, 372);
+			this.panelToolStrip_ItemLookUp.Size = new System.Drawing.Size(700, 200);
 			this.panelToolStrip_ItemLookUp.Text = "アイテム詳細";
 			this.panelToolStrip_ItemLookUp.OrientationChanged += new System.EventHandler(this.panelToolStrip_ItemLookUp_OrientationChanged);
 			this.panelToolStrip_ItemLookUp.VisibleChanged += new System.EventHandler(this.panelToolStrip_ItemLookUp_VisibleChanged);
@@ -1164,7 +1164,7 @@ namespace HondanaSan
 			this.toolStrip_Filter.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.toolStripSplitButton1,
 			this.toolStripTextBox1});
-			this.toolStrip_Filter.Location = new System.Drawing.Point(300, 24);
+			this.toolStrip_Filter.Location = new System.Drawing.Point(500, 24);
 			this.toolStrip_Filter.Name = "toolStrip_Filter";
 			this.toolStrip_Filter.Tag = true;
 			// 
