@@ -1,0 +1,120 @@
+using System;
+using System.Data;
+using System.Data.Common;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using HondanaSan;
+using Xunit;
+
+public class MainFormTests
+{
+    static T F<T>(MainForm form, string name)
+    {
+        return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+    }
+
+    static MainForm Open()
+    {
+        TestHost.Init();
+        MySettings.Instance.TabPages.Clear();
+        MySettings.Instance.FilterText = "";
+        MySettings.Instance.EnableIgnore = true;
+        MainForm form = new MainForm();
+        form.Show();
+        Application.DoEvents();
+        return form;
+    }
+
+    static DataGridView OpenList(MainForm form, BaseBookItems items)
+    {
+        F<TreeView>(form, "treeView").SelectedNode = items;
+        F<ToolStripMenuItem>(form, "toolStripMenuItem_NewTab").PerformClick();
+        Application.DoEvents();
+        return F<DataGridView>(form, "dataGridView1");
+    }
+
+    static BaseBookItems NewList(MainForm form, Type type, params string[] titles)
+    {
+        RootBookFolder root = F<RootBookFolder>(form, "_rootBookFolder");
+        BaseBookItems items = BaseBookItems.CreateObject(type, root.TemporaryFolder, "一覧" + Guid.NewGuid().ToString("N"), false);
+        DataTable t = new DataTable();
+        t.Columns.Add("Asin");
+        t.Columns.Add("Title");
+        foreach (string title in titles)
+            items.AddItem(t.Rows.Add(Guid.NewGuid().ToString("N").Substring(0, 10), title));
+        return items;
+    }
+
+    [Fact]
+    public void WindowShowsTheRootsFolders()
+    {
+        using (MainForm form = Open())
+        {
+            RootBookFolder root = F<RootBookFolder>(form, "_rootBookFolder");
+            Assert.Same(root, F<TreeView>(form, "treeView").Nodes[0]);
+            Assert.Contains(root.ItemFolder, root.Nodes.Cast<TreeNode>());
+            Assert.Contains(root.TagListFolder, root.Nodes.Cast<TreeNode>());
+        }
+    }
+
+    [Fact]
+    public void OpenedListShowsItsRowsInATab()
+    {
+        using (MainForm form = Open())
+        {
+            BaseBookItems items = NewList(form, typeof(FavoriteBookItems), "猫の本", "犬の本");
+            DataGridView grid = OpenList(form, items);
+            TabControl tabs = F<TabControl>(form, "tabControl_MainTab");
+            Assert.Equal(items.Title, tabs.SelectedTab.Text);
+            Assert.Same(tabs.SelectedTab, grid.Parent);
+            Assert.Equal(2, grid.Rows.Count);
+        }
+    }
+
+    [Fact]
+    public void FilterKeepsOnlyMatchingRows()
+    {
+        using (MainForm form = Open())
+        {
+            DataGridView grid = OpenList(form, NewList(form, typeof(FavoriteBookItems), "猫の本", "犬の本"));
+            F<ToolStripMenuItem>(form, "toolStripMenuItem_TitleFilter").PerformClick();
+            F<ToolStripTextBox>(form, "toolStripTextBox1").Text = "猫";
+            Assert.Equal(1, grid.Rows.Count);
+            Assert.Equal("猫の本", ((DataRowView)grid.Rows[0].DataBoundItem)["Title"]);
+        }
+    }
+
+    [Fact]
+    public void IgnoredRowsHideOnlyWhileIgnoredRowsAreHidden()
+    {
+        using (MainForm form = Open())
+        {
+            DataGridView grid = OpenList(form, NewList(form, typeof(SearchBookItems), "猫の本", "犬の本"));
+            grid.CurrentCell = grid.Rows[0].Cells["Column_Title"];
+            F<ToolStripButton>(form, "toolStripButton_Ignore").PerformClick();
+            Assert.Equal(1, grid.Rows.Count);
+            F<ToolStripMenuItem>(form, "toolStripMenuItem_EnableIgnore").PerformClick();
+            Assert.Equal(2, grid.Rows.Count);
+        }
+    }
+
+    [Fact]
+    public void TagTypedInTheGridReachesTheDatabase()
+    {
+        using (MainForm form = Open())
+        {
+            DataGridView grid = OpenList(form, NewList(form, typeof(FavoriteBookItems), "猫の本"));
+            grid.CurrentCell = grid.Rows[0].Cells["Column_Tag"];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "猫";
+            grid.EndEdit();
+
+            DbCommand command = MySettings.Instance.ReadConnection.CreateCommand();
+            command.CommandText = "SELECT Tag FROM [Items] WHERE ID=?";
+            command.Parameters.Add(command.CreateParameter());
+            command.Parameters[0].Value = "ASIN:" + ((DataRowView)grid.Rows[0].DataBoundItem)["Asin"];
+            Assert.Equal("猫", command.ExecuteScalar());
+        }
+    }
+}
