@@ -884,6 +884,7 @@ namespace HondanaSan
 			this.panelToolStrip_SearchPanel.Location = new System.Drawing.Point(0, 49);
 			this.panelToolStrip_SearchPanel.Name = "panelToolStrip_SearchPanel";
 			this.panelToolStrip_SearchPanel.Size = new System.Drawing.Size(700, 150);
+			this.panelToolStrip_SearchPanel.Tag = true;
 			this.panelToolStrip_SearchPanel.Text = "検索";
 			this.panelToolStrip_SearchPanel.OrientationChanged += new System.EventHandler(this.panelToolStrip_SearchPanel_OrientationChanged);
 			this.panelToolStrip_SearchPanel.VisibleChanged += new System.EventHandler(this.panelToolStrip_SearchPanel_VisibleChanged);
@@ -901,6 +902,7 @@ namespace HondanaSan
 			this.panelToolStrip_ItemLookUp.Location = new System.Drawing.Point(0, 0);
 			this.panelToolStrip_ItemLookUp.Name = "panelToolStrip_ItemLookUp";
 			this.panelToolStrip_ItemLookUp.Size = new System.Drawing.Size(700, 200);
+			this.panelToolStrip_ItemLookUp.Tag = true;
 			this.panelToolStrip_ItemLookUp.Text = "アイテム詳細";
 			this.panelToolStrip_ItemLookUp.OrientationChanged += new System.EventHandler(this.panelToolStrip_ItemLookUp_OrientationChanged);
 			this.panelToolStrip_ItemLookUp.VisibleChanged += new System.EventHandler(this.panelToolStrip_ItemLookUp_VisibleChanged);

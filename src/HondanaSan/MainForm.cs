@@ -644,6 +644,9 @@ namespace HondanaSan
 				bindingSource1.Sort = null;
 				bindingSource1.Filter = null;
 				bindingSource1.DataSource = value;
+				// グリッドの列を新しいテーブルの列に結び付け直す
+				dataGridView1.DataSource = null;
+				dataGridView1.DataSource = bindingSource1;
 				UpdateFilter();
 			}
 		}

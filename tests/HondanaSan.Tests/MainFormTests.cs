@@ -34,15 +34,18 @@ public class MainFormTests
         return F<DataGridView>(form, "dataGridView1");
     }
 
-    static BaseBookItems NewList(MainForm form, Type type, params string[] titles)
+    static BaseBookItems NewList(MainForm form, params string[] titles)
     {
         RootBookFolder root = F<RootBookFolder>(form, "_rootBookFolder");
-        BaseBookItems items = BaseBookItems.CreateObject(type, root.TemporaryFolder, "一覧" + Guid.NewGuid().ToString("N"), false);
-        DataTable t = new DataTable();
-        t.Columns.Add("Asin");
-        t.Columns.Add("Title");
+        BaseBookItems items = BaseBookItems.CreateObject(typeof(SearchBookItems), root.TemporaryFolder, "検索" + Guid.NewGuid().ToString("N"), false);
+        DataTable table = items.GetViewTable();
         foreach (string title in titles)
-            items.AddItem(t.Rows.Add(Guid.NewGuid().ToString("N").Substring(0, 10), title));
+        {
+            DataRow row = table.NewRow();
+            row["Asin"] = Guid.NewGuid().ToString("N").Substring(0, 10);
+            row["Title"] = title;
+            table.Rows.Add(row);
+        }
         return items;
     }
 
@@ -63,7 +66,7 @@ public class MainFormTests
     {
         using (MainForm form = Open())
         {
-            BaseBookItems items = NewList(form, typeof(FavoriteBookItems), "猫の本", "犬の本");
+            BaseBookItems items = NewList(form, "猫の本", "犬の本");
             DataGridView grid = OpenList(form, items);
             TabControl tabs = F<TabControl>(form, "tabControl_MainTab");
             Assert.Equal(items.Title, tabs.SelectedTab.Text);
@@ -77,7 +80,7 @@ public class MainFormTests
     {
         using (MainForm form = Open())
         {
-            DataGridView grid = OpenList(form, NewList(form, typeof(FavoriteBookItems), "猫の本", "犬の本"));
+            DataGridView grid = OpenList(form, NewList(form, "猫の本", "犬の本"));
             F<ToolStripMenuItem>(form, "toolStripMenuItem_TitleFilter").PerformClick();
             F<ToolStripTextBox>(form, "toolStripTextBox1").Text = "猫";
             Assert.Equal(1, grid.Rows.Count);
@@ -90,7 +93,7 @@ public class MainFormTests
     {
         using (MainForm form = Open())
         {
-            DataGridView grid = OpenList(form, NewList(form, typeof(SearchBookItems), "猫の本", "犬の本"));
+            DataGridView grid = OpenList(form, NewList(form, "猫の本", "犬の本"));
             grid.CurrentCell = grid.Rows[0].Cells["Column_Title"];
             F<ToolStripButton>(form, "toolStripButton_Ignore").PerformClick();
             Assert.Equal(1, grid.Rows.Count);
@@ -104,7 +107,7 @@ public class MainFormTests
     {
         using (MainForm form = Open())
         {
-            DataGridView grid = OpenList(form, NewList(form, typeof(FavoriteBookItems), "猫の本"));
+            DataGridView grid = OpenList(form, NewList(form, "猫の本"));
             grid.CurrentCell = grid.Rows[0].Cells["Column_Tag"];
             grid.BeginEdit(true);
             grid.EditingControl.Text = "猫";
