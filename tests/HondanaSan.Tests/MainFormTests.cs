@@ -103,6 +103,21 @@ public class MainFormTests
     }
 
     [Fact]
+    public void SortedAndFilteredListGivesWayToAListWithoutThoseColumns()
+    {
+        using (MainForm form = Open())
+        {
+            DataGridView grid = OpenList(form, NewList(form, "猫の本", "犬の本"));
+            grid.Sort(grid.Columns["Column_Ignore"], System.ComponentModel.ListSortDirection.Ascending);
+            RootBookFolder root = F<RootBookFolder>(form, "_rootBookFolder");
+            F<TreeView>(form, "treeView").SelectedNode = root.DataBaseItems;
+            F<ToolStripMenuItem>(form, "toolStripMenuItem_Tab").PerformClick();
+            Assert.Same(root.DataBaseItems, F<BaseBookItems>(form, "_currentListBookItems"));
+            Assert.Same(root.DataBaseItems.GetViewTable(), F<DataTable>(form, "_currentDataTable"));
+        }
+    }
+
+    [Fact]
     public void TagTypedInTheGridReachesTheDatabase()
     {
         using (MainForm form = Open())
