@@ -883,7 +883,7 @@ namespace HondanaSan
 			this.panelToolStrip_SearchPanel.Controls.Add(this.searchPanel1);
 			this.panelToolStrip_SearchPanel.Location = new System.Drawing.Point(0, 49);
 			this.panelToolStrip_SearchPanel.Name = "panelToolStrip_SearchPanel";
-			this.panelToolStrip_SearchPanel.Size = new System.Drawing.Size(700, 150);
+			this.panelToolStrip_SearchPanel.Size = new System.Drawing.Size(700, 180);
 			this.panelToolStrip_SearchPanel.Tag = true;
 			this.panelToolStrip_SearchPanel.Text = "検索";
 			this.panelToolStrip_SearchPanel.OrientationChanged += new System.EventHandler(this.panelToolStrip_SearchPanel_OrientationChanged);
