@@ -463,7 +463,7 @@ namespace CatalogueService
                 }
                 else if (!_carts.TryGetValue(Value(request, "CartId") ?? "", out cart) || cart.HMAC != Value(request, "HMAC"))
                 {
-                    throw new RequestException("AWS.ECommerceService.CartInfoMismatch", "Your request contains an invalid AssociateTag, CartId and HMAC combination.");
+                    throw new RequestException("AWS.ECommerceService.CartInfoMismatch", "Your request contains an invalid CartId and HMAC combination.");
                 }
                 if (operation == "CartCreate" || operation == "CartAdd")
                 {
