@@ -276,7 +276,7 @@ namespace CatalogueService
             foreach (XElement item in _items)
             {
                 XElement attributes = Attributes(item);
-                string text = string.Join(" ", attributes.Elements().Select(e => e.Value).Concat(item.Elements("track").Select(e => e.Value)));
+                string text = string.Join(" ", attributes.Elements().Where(e => e.Name != ns + "ListPrice").Select(e => e.Value).Concat(item.Elements("track").Select(e => e.Value)));
                 int price = Price(item);
                 if ((index == "Blended" || Root(item).Attribute("index").Value.Split(' ').Contains(index))
                     && (node == null || item.Attribute("node").Value.Split(' ').Any(n => _nodes[n].AncestorsAndSelf("node").Any(a => a.Attribute("id").Value == node)))
