@@ -576,6 +576,9 @@ namespace HondanaSan
 			return tag;
 		}
 
+		/// <summary>
+		/// ID(EAN:またはASIN:で始まる)で登録されたアイテムのタグとRecordIDを取得します。
+		/// </summary>
 		private string GetID2Tag(string id, out int? recordID)
 		{
 			recordID = null;
