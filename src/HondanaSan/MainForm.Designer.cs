@@ -1258,6 +1258,7 @@ namespace HondanaSan
 			// 
 			this.toolStripTextBox1.Name = "toolStripTextBox1";
 			this.toolStripTextBox1.Size = new System.Drawing.Size(150, 25);
+			this.toolStripTextBox1.TextBox.MinimumSize = new System.Drawing.Size(150, 0);
 			this.toolStripTextBox1.TextChanged += new System.EventHandler(this.toolStripTextBox1_TextChanged);
 			// 
 			// notifyIcon1
