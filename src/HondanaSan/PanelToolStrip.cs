@@ -295,6 +295,11 @@ public class PanelToolStrip : ToolStrip
 
     public event EventHandler OrientationChanged;
 
+    /// <summary>
+    /// 自動サイズではないので、推奨サイズは今のサイズです。
+    /// </summary>
+    public override Size GetPreferredSize(Size proposedSize) => Size;
+
     public PanelToolStrip()
     {
         base.AutoSize = false;

@@ -62,6 +62,18 @@ public class MainFormTests
     }
 
     [Fact]
+    public void SearchPanelDocksOnTheLeft()
+    {
+        using (MainForm form = Open())
+        {
+            PanelToolStrip panel = F<PanelToolStrip>(form, "panelToolStrip_SearchPanel");
+            F<ToolStripContainer>(form, "toolStripContainer1").LeftToolStripPanel.Join(panel);
+            Application.DoEvents();
+            Assert.Equal(Orientation.Vertical, panel.ParentOrientation);
+        }
+    }
+
+    [Fact]
     public void OpenedListShowsItsRowsInATab()
     {
         using (MainForm form = Open())
