@@ -12,7 +12,7 @@ public class BookFolderReadTypeAttribute : Attribute
     /// Keeps only the types that derive from BaseBookItems and silently drops the others. A null
     /// array throws.
     /// </summary>
-    public BookFolderReadTypeAttribute(Type[] t)
+    public BookFolderReadTypeAttribute(params Type[] t)
     {
         List<Type> list = new List<Type>();
         Type[] array = t;

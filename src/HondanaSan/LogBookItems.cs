@@ -253,7 +253,7 @@ namespace HondanaSan
                 if ( newRow != null ) {
                     SetDataRowValue( newRow , BookItemElementName.Delete , false );
                     SetDataRowValue( newRow , BookItemElementName.Ignore , false );
-                    MoveDataRow(newRow,index);
+                    newRow = MoveDataRow(newRow,index);
                 } else {
                     newRow = table.NewRow();
                     newRow[KeyElementType.ToString()] = id;
@@ -392,7 +392,7 @@ namespace HondanaSan
                     SetDataRowValue(row, BookItemElementName.Ignore, false);
                     // An existing row is revived as not deleted and not ignored, then moved, so
                     // adding a known key never duplicates it.
-                    MoveDataRow(row, index);
+                    row = MoveDataRow(row, index);
                 } else {
                     row = table.NewRow();
                     row[KeyElementType.ToString()] = id;

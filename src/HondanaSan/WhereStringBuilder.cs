@@ -14,7 +14,7 @@ namespace HondanaSan
         /// Listed characters are bracketed so LIKE matches them literally. A duplicate character
         /// makes Add throw.
         /// </summary>
-        public WhereStringBuilder(char[] array)
+        public WhereStringBuilder(params char[] array)
         {
             for (int c=0;c!=array.Length;c++)
             {
