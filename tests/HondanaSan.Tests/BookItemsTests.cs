@@ -1,0 +1,135 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using HondanaSan;
+using Xunit;
+
+public class BookItemsTests
+{
+    public BookItemsTests()
+    {
+        TestHost.Init();
+    }
+
+    static BaseBookItems Find(BaseBookFolder folder, string title)
+    {
+        return folder.Items.FirstOrDefault(i => i.Title == title);
+    }
+
+    static DataRow Row(string asin, string title)
+    {
+        DataTable t = new DataTable();
+        t.Columns.Add("Asin");
+        t.Columns.Add("Title");
+        return t.Rows.Add(asin, title);
+    }
+
+    [Fact]
+    public void CreatedFolderIsReadAgainFromItsDirectory()
+    {
+        RootBookFolder root = BaseBookItems.CreateRoot();
+        BaseBookItems folder = BaseBookItems.CreateObject(typeof(BookFolder), root.ItemFolder, "棚", false);
+        Assert.True(Directory.Exists(MySettings.ItemsPath + "\\" + folder.Title + ".folder"));
+
+        Assert.IsType<BookFolder>(Find(BaseBookItems.CreateRoot().ItemFolder, folder.Title));
+        folder.Dispose();
+    }
+
+    [Fact]
+    public void RenamedListKeepsItsRows()
+    {
+        RootBookFolder root = BaseBookItems.CreateRoot();
+        FavoriteBookItems fav = (FavoriteBookItems)BaseBookItems.CreateObject(typeof(FavoriteBookItems), root.ItemFolder, "改名前", false);
+        fav.AddItem(Row("A1", "本一"));
+        string title = "改名後" + Guid.NewGuid().ToString("N");
+        fav.Title = title;
+
+        FavoriteBookItems read = (FavoriteBookItems)Find(BaseBookItems.CreateRoot().ItemFolder, title);
+        Assert.Equal("本一", read.GetViewTable().Rows.Find("A1")["Title"]);
+        Assert.False(File.Exists(MySettings.ItemsPath + "\\改名前.favorite.log"));
+        read.Dispose();
+    }
+
+    [Fact]
+    public void RowsWrittenThroughTheQueueAreReadBackInOrder()
+    {
+        RootBookFolder root = BaseBookItems.CreateRoot();
+        FavoriteBookItems fav = (FavoriteBookItems)BaseBookItems.CreateObject(typeof(FavoriteBookItems), root.ItemFolder, "順序", false);
+        fav.AddItem(Row("A1", "一"));
+        fav.AddItem(Row("A2", "二"));
+        // Re-adding A1 moves it back to the top.
+        fav.AddItem(Row("A1", "一"));
+
+        FavoriteBookItems read = (FavoriteBookItems)Find(BaseBookItems.CreateRoot().ItemFolder, fav.Title);
+        DataTable table = read.GetViewTable();
+        Assert.Equal(new[] { "A1", "A2" }, table.Rows.Cast<DataRow>().Select(r => (string)r["Asin"]));
+        Assert.Equal("二", table.Rows[1]["Title"]);
+        Assert.Equal(2u, read.Count);
+        read.Dispose();
+    }
+
+    [Fact]
+    public void RemovedListTakesItsFilesAlong()
+    {
+        RootBookFolder root = BaseBookItems.CreateRoot();
+        FavoriteBookItems fav = (FavoriteBookItems)BaseBookItems.CreateObject(typeof(FavoriteBookItems), root.ItemFolder, "削除", false);
+        fav.AddItem(Row("A1", "一"));
+        string path = MySettings.ItemsPath + "\\" + fav.Title + ".favorite";
+        Assert.True(File.Exists(path) && File.Exists(path + ".log"));
+        bool removed = false;
+        fav.RemovedItems += (s, e) => removed = true;
+
+        fav.Dispose();
+
+        Assert.True(removed);
+        Assert.False(File.Exists(path) || File.Exists(path + ".log"));
+        Assert.Null(Find(root.ItemFolder, fav.Title));
+        Assert.Throws<Exception>(() => root.CartItems.Dispose());
+    }
+
+    [Fact]
+    public void TitleRefusesNullAndCancel()
+    {
+        RootBookFolder root = BaseBookItems.CreateRoot();
+        BaseBookItems fav = BaseBookItems.CreateObject(typeof(FavoriteBookItems), root.ItemFolder, "取消", false);
+        string title = fav.Title;
+        Assert.Throws<ArgumentNullException>(() => fav.Title = null);
+        fav.TitleChanging += (s, e) => e.Cancel = true;
+
+        Assert.ThrowsAny<Exception>(() => fav.Title = "別名");
+
+        Assert.Equal(title, fav.Title);
+        Assert.True(File.Exists(MySettings.ItemsPath + "\\" + title + ".favorite"));
+        fav.Dispose();
+    }
+
+    [Fact]
+    public void FailedWriteStaysQueuedUntilItSucceeds()
+    {
+        RootBookFolder root = BaseBookItems.CreateRoot();
+        FavoriteBookItems fav = (FavoriteBookItems)BaseBookItems.CreateObject(typeof(FavoriteBookItems), root.ItemFolder, "失敗", false);
+        // A directory in the log's place makes the write fail.
+        Directory.CreateDirectory(fav.LogFilePath);
+        int reported = 0;
+        FileWriteExceptionEvent handler = (s, e) => reported++;
+        SearchManager.Instance.FileWriteException += handler;
+        try
+        {
+            fav.AddItem(Row("A1", "一"));
+            Assert.Equal(1, reported);
+            Assert.False(fav.IsFileWriteCompleted);
+
+            Directory.Delete(fav.LogFilePath);
+            fav.DequeueFileWriteQueue();
+            Assert.True(fav.IsFileWriteCompleted);
+        }
+        finally
+        {
+            SearchManager.Instance.FileWriteException -= handler;
+        }
+        FavoriteBookItems read = (FavoriteBookItems)Find(BaseBookItems.CreateRoot().ItemFolder, fav.Title);
+        Assert.Equal("一", read.GetViewTable().Rows.Find("A1")["Title"]);
+        read.Dispose();
+    }
+}
