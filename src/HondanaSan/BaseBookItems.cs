@@ -134,7 +134,7 @@ namespace HondanaSan
         }
 
         /// <summary>
-        /// ファイル名に使えない文字を置き換え､既にあるファイルと重なる場合は｢名前 (2)｣のようにします｡
+        /// ファイル名に使えない文字を置き換え､既にあるファイルや兄弟と重なる場合は｢名前 (2)｣のようにします｡
         /// </summary>
         private static string GetUniqueName(BaseBookFolder folder, Type type, string name)
         {
@@ -146,7 +146,10 @@ namespace HondanaSan
             for (int i = 2; ; i++)
             {
                 string path = GetFilePath(folder.FilePath, type, title);
-                if (!File.Exists(path) && !Directory.Exists(path))
+                bool used = File.Exists(path) || Directory.Exists(path);
+                foreach (BaseBookItems item in folder.Items)
+                    used |= item.FilePath == path;
+                if (!used)
                     return title;
                 title = string.Format("{0} ({1})", name, i);
             }
