@@ -92,7 +92,8 @@ public class BookItemsTests
     public void TitleRefusesNullAndCancel()
     {
         RootBookFolder root = BaseBookItems.CreateRoot();
-        BaseBookItems fav = BaseBookItems.CreateObject(typeof(FavoriteBookItems), root.ItemFolder, "取消", false);
+        FavoriteBookItems fav = (FavoriteBookItems)BaseBookItems.CreateObject(typeof(FavoriteBookItems), root.ItemFolder, "取消", false);
+        fav.AddItem(Row("A1", "一"));
         string title = fav.Title;
         Assert.Throws<ArgumentNullException>(() => fav.Title = null);
         fav.TitleChanging += (s, e) => e.Cancel = true;
