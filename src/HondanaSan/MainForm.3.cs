@@ -562,7 +562,7 @@ namespace HondanaSan
         {
             TreeNode t = e.Item as TreeNode;
             if (t != null)
-                treeView.DoDragDrop(t, DragDropEffects.Move);
+                treeView.DoDragDrop(new DataObject(typeof(TreeNode).FullName, t), DragDropEffects.Move);
         }
 
         private void treeView1_DragOver(object sender, DragEventArgs e)
