@@ -10,6 +10,10 @@ public class BookItemsTests
     public BookItemsTests()
     {
         TestHost.Init();
+        // The root reads the tags from [Items], which the window makes on its first start.
+        if (!File.Exists(MySettings.ItemsFilePath))
+            using (MainForm form = new MainForm())
+                form.Show();
     }
 
     static BaseBookItems Find(BaseBookFolder folder, string title)
