@@ -459,17 +459,11 @@ namespace HondanaSan
                                         break;
                                 }
                             }
-                            // All keys are added first, then ignore flags are set on them. Only
-                            // true flags are passed on, so entries marked false keep whatever
-                            // state AddItem gives them.
+                            // The keys go to the root's watch list, which keeps no ignore flag.
                             Invoke(setCheckItems = () =>
                             {
-                                folder.CheckItems.AddItem(checkItems.Keys);
                                 foreach (var item in checkItems)
-                                {
-                                    if (item.Value)
-                                        folder.CheckItems.SetAsineIgnore(item.Key, item.Value);
-                                }
+                                    _rootBookFolder.CheckItems.AddID(item.Key);
                             });
                         }
                         break;
@@ -477,7 +471,7 @@ namespace HondanaSan
                     // グッズフォルダ
                     case "GoodsFolder":
                         MethodInvoker createGoods = null;
-                        var newGoods = null as BookFolder;
+                        var newGoods = null as FavoriteBookItems;
                         title = "名前未取得のお気に入り";
                         {
                             var asinList = new Dictionary<string, bool>();
@@ -495,13 +489,9 @@ namespace HondanaSan
                             }
                             Invoke(createGoods = () =>
                             {
-                                newGoods = (BookFolder)BaseBookItems.CreateObject(typeof(BookFolder), folder, title, false);
+                                newGoods = (FavoriteBookItems)BaseBookItems.CreateObject(typeof(FavoriteBookItems), folder, title, false);
                                 foreach (var item in asinList)
-                                {
-                                    newGoods.AddItem(item.Key);
-                                    if (item.Value)
-                                        newGoods.SetAsineIgnore(item.Key, item.Value);
-                                }
+                                    newGoods.AddID(item.Key);
                             });
                         }
                         break;
@@ -589,9 +579,12 @@ namespace HondanaSan
 
                                     Invoke(createRequest = () =>
                                     {
-                                        var item = folder.ItemRequest.AddRequest(reqest);
+                                        var item = (SearchBookItems)BaseBookItems.CreateObject(typeof(SearchBookItems), folder, title, false);
+                                        item.SetItemSearchRequest(reqest);
+                                        item.State = SearchBookItems.SearchState.Complete;
                                         item.LastUpdate = lastDate;
-                                        item.AddItem(asinList);
+                                        foreach (var asin in asinList)
+                                            item.AddID(asin.Key)["Ignore"] = asin.Value;
                                     });
                                 }
                             }
