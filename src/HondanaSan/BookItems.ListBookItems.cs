@@ -114,7 +114,7 @@ namespace HondanaSan
                 }
                 else
                 {
-                    ItemSearchRequest itemSearchRequest = new ItemSearchRequest();
+                    Amazon.ItemSearchRequest itemSearchRequest = new Amazon.ItemSearchRequest();
                     itemSearchRequest.SearchIndex = "Blended";
                     itemSearchRequest.Keywords = ean;
                     // Only the first page of results is requested. ItemSearchComplete accepts

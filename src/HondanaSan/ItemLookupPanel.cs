@@ -224,7 +224,7 @@ namespace HondanaSan {
 				else {
 					// An EAN cannot be looked up directly here, so it is searched as a keyword
 					// across all indexes and ItemSearchComplete accepts only a single hit.
-					ItemSearchRequest request=new ItemSearchRequest();
+					Amazon.ItemSearchRequest request=new Amazon.ItemSearchRequest();
 					request.SearchIndex="Blended";
 					request.Keywords=EAN;
 					request.ItemPage="1";

@@ -256,7 +256,7 @@ namespace HondanaSan
         /// <param name="priority">優先順位</param>
         /// <returns>成功すれば真</returns>
         public bool ItemSearchRequest(
-            ItemSearchRequest itemSearchRequest,
+            Amazon.ItemSearchRequest itemSearchRequest,
             ItemSearchCompleteHandler handler,
             object args,
             object key,
@@ -264,14 +264,14 @@ namespace HondanaSan
         {
             ItemSearch param = new ItemSearch();
 
-            param.Request = new ItemSearchRequest[] { itemSearchRequest };
+            param.Request = new Amazon.ItemSearchRequest[] { itemSearchRequest };
 
             param.SubscriptionId = SubscriptionId;
             param.AWSAccessKeyId = SubscriptionId;
             param.AssociateTag = AssociateTag;
 
             // Changes the caller's own request object, because the array holds that instance.
-            foreach (ItemSearchRequest loopVal in param.Request)
+            foreach (Amazon.ItemSearchRequest loopVal in param.Request)
             {
                 // novelチェックでおかしくなるKindleの回避
                 if (loopVal.BrowseNode == "465392")
