@@ -25,7 +25,7 @@ namespace HondanaSan.Amazon
 
         [SoapDocumentMethod("http://soap.amazon.com/ItemSearch", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
         [return: XmlElement("ItemSearchResponse", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")]
-        public ItemSearchResponse ItemSearch([XmlElement(Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] ItemSearch ItemSearch1)
+        public ItemSearchResponse ItemSearch([XmlElement("ItemSearch", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] ItemSearch ItemSearch1)
         {
             object[] results = this.Invoke("ItemSearch", new object[] { ItemSearch1 });
             return ((ItemSearchResponse)(results[0]));
@@ -33,7 +33,7 @@ namespace HondanaSan.Amazon
 
         [SoapDocumentMethod("http://soap.amazon.com/ItemLookup", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
         [return: XmlElement("ItemLookupResponse", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")]
-        public ItemLookupResponse ItemLookup([XmlElement(Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] ItemLookup ItemLookup1)
+        public ItemLookupResponse ItemLookup([XmlElement("ItemLookup", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] ItemLookup ItemLookup1)
         {
             object[] results = this.Invoke("ItemLookup", new object[] { ItemLookup1 });
             return ((ItemLookupResponse)(results[0]));
@@ -41,7 +41,7 @@ namespace HondanaSan.Amazon
 
         [SoapDocumentMethod("http://soap.amazon.com/BrowseNodeLookup", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
         [return: XmlElement("BrowseNodeLookupResponse", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")]
-        public BrowseNodeLookupResponse BrowseNodeLookup([XmlElement(Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] BrowseNodeLookup BrowseNodeLookup1)
+        public BrowseNodeLookupResponse BrowseNodeLookup([XmlElement("BrowseNodeLookup", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] BrowseNodeLookup BrowseNodeLookup1)
         {
             object[] results = this.Invoke("BrowseNodeLookup", new object[] { BrowseNodeLookup1 });
             return ((BrowseNodeLookupResponse)(results[0]));
@@ -49,7 +49,7 @@ namespace HondanaSan.Amazon
 
         [SoapDocumentMethod("http://soap.amazon.com/CartCreate", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
         [return: XmlElement("CartCreateResponse", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")]
-        public CartCreateResponse CartCreate([XmlElement(Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] CartCreate CartCreate1)
+        public CartCreateResponse CartCreate([XmlElement("CartCreate", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] CartCreate CartCreate1)
         {
             object[] results = this.Invoke("CartCreate", new object[] { CartCreate1 });
             return ((CartCreateResponse)(results[0]));
@@ -57,7 +57,7 @@ namespace HondanaSan.Amazon
 
         [SoapDocumentMethod("http://soap.amazon.com/CartAdd", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
         [return: XmlElement("CartAddResponse", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")]
-        public CartAddResponse CartAdd([XmlElement(Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] CartAdd CartAdd1)
+        public CartAddResponse CartAdd([XmlElement("CartAdd", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] CartAdd CartAdd1)
         {
             object[] results = this.Invoke("CartAdd", new object[] { CartAdd1 });
             return ((CartAddResponse)(results[0]));
@@ -65,7 +65,7 @@ namespace HondanaSan.Amazon
 
         [SoapDocumentMethod("http://soap.amazon.com/CartModify", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
         [return: XmlElement("CartModifyResponse", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")]
-        public CartModifyResponse CartModify([XmlElement(Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] CartModify CartModify1)
+        public CartModifyResponse CartModify([XmlElement("CartModify", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] CartModify CartModify1)
         {
             object[] results = this.Invoke("CartModify", new object[] { CartModify1 });
             return ((CartModifyResponse)(results[0]));
@@ -73,7 +73,7 @@ namespace HondanaSan.Amazon
 
         [SoapDocumentMethod("http://soap.amazon.com/CartGet", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
         [return: XmlElement("CartGetResponse", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")]
-        public CartGetResponse CartGet([XmlElement(Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] CartGet CartGet1)
+        public CartGetResponse CartGet([XmlElement("CartGet", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] CartGet CartGet1)
         {
             object[] results = this.Invoke("CartGet", new object[] { CartGet1 });
             return ((CartGetResponse)(results[0]));
@@ -81,7 +81,7 @@ namespace HondanaSan.Amazon
 
         [SoapDocumentMethod("http://soap.amazon.com/CartClear", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
         [return: XmlElement("CartClearResponse", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")]
-        public CartClearResponse CartClear([XmlElement(Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] CartClear CartClear1)
+        public CartClearResponse CartClear([XmlElement("CartClear", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] CartClear CartClear1)
         {
             object[] results = this.Invoke("CartClear", new object[] { CartClear1 });
             return ((CartClearResponse)(results[0]));
@@ -89,7 +89,7 @@ namespace HondanaSan.Amazon
 
         [SoapDocumentMethod("http://soap.amazon.com/SellerListingLookup", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
         [return: XmlElement("SellerListingLookupResponse", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")]
-        public SellerListingLookupResponse SellerListingLookup([XmlElement(Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] SellerListingLookup SellerListingLookup1)
+        public SellerListingLookupResponse SellerListingLookup([XmlElement("SellerListingLookup", Namespace = "http://webservices.amazon.com/AWSECommerceService/2007-07-16")] SellerListingLookup SellerListingLookup1)
         {
             object[] results = this.Invoke("SellerListingLookup", new object[] { SellerListingLookup1 });
             return ((SellerListingLookupResponse)(results[0]));
