@@ -229,6 +229,11 @@ namespace HondanaSan
             }
             catch (Exception exce)
             {
+                // DynamicInvoke wraps a callback's exception in TargetInvocationException; the message shown is the original one.
+                while (exce is TargetInvocationException && exce.InnerException != null)
+                {
+                    exce = exce.InnerException;
+                }
                 endMessage = exce.Message;
             }
 
