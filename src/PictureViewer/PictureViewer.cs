@@ -742,6 +742,7 @@ namespace PictureViewer
         private void toolStripButton_Print_Click(object sender, EventArgs e)
         {
             PrintDialog pd = new PrintDialog();
+            pd.Document = new System.Drawing.Printing.PrintDocument();
             if (pd.ShowDialog() == DialogResult.OK)
             {
                 // Each print gets a fresh PrintDialog, so this handler is attached only once per
