@@ -1,0 +1,61 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using HondanaSan;
+using Xunit;
+
+/// <summary>
+/// 商品詳細パネルを、スタンドインのカタログ相手に引く。
+/// </summary>
+public class ItemLookupPanelTests
+{
+    [Fact]
+    public void LookupShowsTheItemsFieldsAndPicture()
+    {
+        TestHost.Init();
+        using (Form form = new Form())
+        {
+            ItemLookupPanel panel = new ItemLookupPanel { Dock = DockStyle.Fill };
+            form.Controls.Add(panel);
+            form.Show();
+            // MainForm does the same: callbacks come back on the UI thread.
+            SearchManager.Instance.SynchronizingObject = SynchronizationContext.Current;
+            try
+            {
+                bool loaded = false;
+                panel.ItemLoaded += delegate { loaded = true; };
+                panel.SelectedIndex = 1;
+                panel.Asin = "4990100018";
+                Pump(() => loaded);
+
+                DataGridView data = (DataGridView)panel.Controls.Find("dataGridView_Data", true)[0];
+                string[] rows = data.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value).ToArray();
+                Assert.Contains("タイトル=月影の庭", rows);
+                Assert.Contains("作成･著=山科 透子", rows);
+                Assert.Contains("ページ数=312", rows);
+
+                panel.SelectedIndex = 0;
+                PictureViewer.PictureViewer viewer = (PictureViewer.PictureViewer)panel.Controls.Find("pictureViewer1", true)[0];
+                Pump(() => viewer.Image != null);
+                Assert.EndsWith("/4990100018.Large.png", viewer.Url);
+                Assert.Equal(PictureViewer.ImageViewItemState.Normal, viewer.State);
+            }
+            finally
+            {
+                SearchManager.Instance.SynchronizingObject = null;
+            }
+        }
+    }
+
+    private static void Pump(Func<bool> done)
+    {
+        DateTime end = DateTime.Now.AddSeconds(30);
+        while (!done() && DateTime.Now < end)
+        {
+            Application.DoEvents();
+            Thread.Sleep(20);
+        }
+        Assert.True(done());
+    }
+}
