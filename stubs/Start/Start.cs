@@ -10,7 +10,7 @@ namespace Start
     static class Program
     {
         /// <summary>
-        /// カタログ サーバを起動し、本棚さんの Main を呼びます。
+        /// カタログ サーバを起動し、プログラムの Main を呼びます。
         /// </summary>
         [STAThread]
         static void Main()

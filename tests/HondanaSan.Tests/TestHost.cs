@@ -1,0 +1,25 @@
+using System;
+using System.IO;
+using CatalogueService;
+using HondanaSan;
+
+/// <summary>
+/// テストの共通準備です。Jet の代わりと Web サービスの接続先は App.config が登録し、ADOX の代わりは
+/// ビルドが出力に置きます。ここではデータベースを初めての起動の状態にし、カタログ サーバを一度だけ起動します。
+/// </summary>
+public static class TestHost
+{
+    private static CatalogueServer _server;
+
+    public static void Init()
+    {
+        if (_server != null)
+            return;
+        if (File.Exists(MySettings.ItemsFilePath))
+            File.Delete(MySettings.ItemsFilePath);
+        MySettings.ProviderAndConnection[0] = "Stubs.Jet";
+        _server = new CatalogueServer(CatalogueServer.DefaultPort);
+        _server.Start();
+        AppDomain.CurrentDomain.DomainUnload += delegate { _server.Dispose(); };
+    }
+}
