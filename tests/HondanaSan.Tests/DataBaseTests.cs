@@ -30,7 +30,7 @@ public class DataBaseTests
     static DataRow[] Tag(MainForm form, params string[] titles)
     {
         RootBookFolder root = F<RootBookFolder>(form, "_rootBookFolder");
-        BaseBookItems items = BaseBookItems.CreateObject(typeof(FavoriteBookItems), root.TemporaryFolder, "一覧" + Guid.NewGuid().ToString("N"), false);
+        BaseBookItems items = BaseBookItems.CreateObject(typeof(FavoriteBookItems), root.ItemFolder, "一覧" + Guid.NewGuid().ToString("N"), false);
         DataTable t = new DataTable();
         t.Columns.Add("Asin");
         t.Columns.Add("Title");
