@@ -1,0 +1,79 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using HondanaSan;
+using Xunit;
+
+public class SearchPanelTests : IDisposable
+{
+    readonly MainForm _form;
+    readonly SearchPanel _panel;
+
+    public SearchPanelTests()
+    {
+        TestHost.Init();
+        _form = new MainForm();
+        _form.Show();
+        _panel = Field<SearchPanel>(_form, "searchPanel1");
+    }
+
+    public void Dispose() => _form.Dispose();
+
+    static T Field<T>(object o, string name) =>
+        (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+    static void WaitFor(Func<bool> done)
+    {
+        for (var end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+            Application.DoEvents();
+        Assert.True(done());
+    }
+
+    TreeNode Root(string searchIndex) =>
+        Field<TreeView>(_panel, "treeView1").Nodes.Cast<TreeNode>().First(n => ((BrowseTreeNode)n).SearchIndex == searchIndex);
+
+    string[] Labels() => Field<TableLayoutPanel>(_panel, "tableLayoutPanel1").Controls.OfType<Label>().Select(l => l.Text).ToArray();
+
+    [Fact]
+    public void ChoosingAnIndexShowsItsFields()
+    {
+        Field<TreeView>(_panel, "treeView1").SelectedNode = Root("Books");
+        Assert.Equal("Books", _panel.EditingItemSearchRequest.SearchIndex);
+        Assert.Subset(Labels().ToHashSet(), new[] { "キーワード", "タイトル", "作者", "出版社", "最高価格", "ソート" }.ToHashSet());
+        Assert.DoesNotContain("アーティスト", Labels());
+        _panel.EditingItemSearchRequest.Author = "山科";
+
+        Field<TreeView>(_panel, "treeView1").SelectedNode = Root("Music");
+        Assert.Contains("アーティスト", Labels());
+        Assert.DoesNotContain("作者", Labels());
+        Assert.Null(_panel.EditingItemSearchRequest.Author);
+    }
+
+    [Fact]
+    public void KeywordAndEnterMakeASearchListFromTheCatalogue()
+    {
+        Field<TreeView>(_panel, "treeView1").SelectedNode = Root("Books");
+        var keyword = Field<TableLayoutPanel>(_panel, "tableLayoutPanel1").Controls.OfType<FormTextBox>()
+            .First(c => ((PropertyInfo)c.Tag).Name == "Keywords");
+        keyword.Text = "月影";
+        var msg = new Message();
+        typeof(FormTextBox).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(keyword, new object[] { msg, Keys.Enter });
+
+        var temporary = Field<RootBookFolder>(_form, "_rootBookFolder").TemporaryFolder;
+        WaitFor(() => temporary.Nodes.OfType<SearchBookItems>().Any(i => i.Text == "月影" && i.IsComplete));
+        var list = temporary.Nodes.OfType<SearchBookItems>().Last(i => i.Text == "月影");
+        Assert.Contains(list.GetViewTable().Rows.Cast<System.Data.DataRow>(), r => r["Title"] as string == "月影の庭");
+    }
+
+    [Fact]
+    public void OpeningACategoryLoadsItsChildren()
+    {
+        var books = Root("Books");
+        Field<TreeView>(_panel, "treeView1").SelectedNode = books;
+        WaitFor(() => books.Nodes.Count > 0);
+        Assert.Contains(books.Nodes.Cast<TreeNode>(), n => n.Text == "文学・評論" && ((BrowseTreeNode)n).BrowseNode == "465401");
+        Assert.Equal("本", _panel.BrowseNodeName);
+    }
+}
