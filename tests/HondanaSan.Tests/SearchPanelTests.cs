@@ -35,6 +35,9 @@ public class SearchPanelTests : IDisposable
 
     string[] Labels() => Field<TableLayoutPanel>(_panel, "tableLayoutPanel1").Controls.OfType<Label>().Select(l => l.Text).ToArray();
 
+    FormTextBox Box(string property) => Field<TableLayoutPanel>(_panel, "tableLayoutPanel1").Controls.OfType<FormTextBox>()
+        .First(c => ((PropertyInfo)c.Tag).Name == property);
+
     [Fact]
     public void ChoosingAnIndexShowsItsFields()
     {
@@ -42,7 +45,8 @@ public class SearchPanelTests : IDisposable
         Assert.Equal("Books", _panel.EditingItemSearchRequest.SearchIndex);
         Assert.Subset(Labels().ToHashSet(), new[] { "キーワード", "タイトル", "作者", "出版社", "最高価格", "ソート" }.ToHashSet());
         Assert.DoesNotContain("アーティスト", Labels());
-        _panel.EditingItemSearchRequest.Author = "山科";
+        Box("Author").Text = "山科";
+        Assert.Equal("山科", _panel.EditingItemSearchRequest.Author);
 
         Field<TreeView>(_panel, "treeView1").SelectedNode = Root("Music");
         Assert.Contains("アーティスト", Labels());
@@ -54,8 +58,7 @@ public class SearchPanelTests : IDisposable
     public void KeywordAndEnterMakeASearchListFromTheCatalogue()
     {
         Field<TreeView>(_panel, "treeView1").SelectedNode = Root("Books");
-        var keyword = Field<TableLayoutPanel>(_panel, "tableLayoutPanel1").Controls.OfType<FormTextBox>()
-            .First(c => ((PropertyInfo)c.Tag).Name == "Keywords");
+        var keyword = Box("Keywords");
         keyword.Text = "月影";
         var msg = new Message();
         typeof(FormTextBox).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance)
@@ -75,5 +78,14 @@ public class SearchPanelTests : IDisposable
         WaitFor(() => books.Nodes.Count > 0);
         Assert.Contains(books.Nodes.Cast<TreeNode>(), n => n.Text == "文学・評論" && ((BrowseTreeNode)n).BrowseNode == "465401");
         Assert.Equal("本", _panel.BrowseNodeName);
+    }
+
+    [Fact]
+    public void AListsGenreMissingFromTheTreeIsAddedAndNamed()
+    {
+        _panel.ItemSearchRequest = new ItemSearchRequest { SearchIndex = "Books", BrowseNode = "465411", Keywords = "庭" };
+        Assert.Equal("465411", _panel.EditingItemSearchRequest.BrowseNode);
+        Assert.Equal("庭", Box("Keywords").Text);
+        WaitFor(() => _panel.BrowseNodeName == "日本文学");
     }
 }
