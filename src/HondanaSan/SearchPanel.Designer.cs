@@ -27,7 +27,7 @@ namespace HondanaSan {
 			this.treeView1 = new System.Windows.Forms.TreeView();
 			this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
 			this.panel1 = new System.Windows.Forms.Panel();
-			this.checkBox_NewTab = new System.Windows.Forms.CheckBox();
+			this.button_NewTabSearch = new System.Windows.Forms.Button();
 			this.button_Search = new System.Windows.Forms.Button();
 			this.splitContainer1.Panel1.SuspendLayout();
 			this.splitContainer1.Panel2.SuspendLayout();
@@ -78,7 +78,7 @@ namespace HondanaSan {
 			// 
 			// panel1
 			// 
-			this.panel1.Controls.Add(this.checkBox_NewTab);
+			this.panel1.Controls.Add(this.button_NewTabSearch);
 			this.panel1.Controls.Add(this.button_Search);
 			this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.panel1.Location = new System.Drawing.Point(0, 170);
@@ -86,15 +86,16 @@ namespace HondanaSan {
 			this.panel1.Size = new System.Drawing.Size(316, 30);
 			this.panel1.TabIndex = 1;
 			// 
-			// checkBox_NewTab
+			// button_NewTabSearch
 			// 
-			this.checkBox_NewTab.AutoSize = true;
-			this.checkBox_NewTab.Location = new System.Drawing.Point(3, 7);
-			this.checkBox_NewTab.Name = "checkBox_NewTab";
-			this.checkBox_NewTab.Size = new System.Drawing.Size(120, 16);
-			this.checkBox_NewTab.TabIndex = 0;
-			this.checkBox_NewTab.Text = "新しいタブで開く";
-			this.checkBox_NewTab.UseVisualStyleBackColor = true;
+			this.button_NewTabSearch.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.button_NewTabSearch.Location = new System.Drawing.Point(82, 3);
+			this.button_NewTabSearch.Name = "button_NewTabSearch";
+			this.button_NewTabSearch.Size = new System.Drawing.Size(150, 23);
+			this.button_NewTabSearch.TabIndex = 0;
+			this.button_NewTabSearch.Text = "新しいタブで検索";
+			this.button_NewTabSearch.UseVisualStyleBackColor = true;
+			this.button_NewTabSearch.Click += new System.EventHandler(this.button_Search_Click);
 			// 
 			// button_Search
 			// 
@@ -118,7 +119,6 @@ namespace HondanaSan {
 			this.splitContainer1.Panel2.ResumeLayout(false);
 			this.splitContainer1.ResumeLayout(false);
 			this.panel1.ResumeLayout(false);
-			this.panel1.PerformLayout();
 			this.ResumeLayout(false);
 
 		}
@@ -129,7 +129,7 @@ namespace HondanaSan {
 		private System.Windows.Forms.TreeView treeView1;
 		private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
 		private System.Windows.Forms.Panel panel1;
-		private System.Windows.Forms.CheckBox checkBox_NewTab;
+		private System.Windows.Forms.Button button_NewTabSearch;
 		private System.Windows.Forms.Button button_Search;
 	}
 }

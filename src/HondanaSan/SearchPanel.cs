@@ -243,9 +243,10 @@ namespace HondanaSan {
 			}
 		}
 
+		// 新しいタブで検索ボタンでは常に新しいタブを開く
 		private void button_Search_Click(object sender, EventArgs e) {
 			if(SearchButtonClick != null) {
-				SearchButtonClick(this, new SearchButtonClickEventArgs(checkBox_NewTab.Checked));
+				SearchButtonClick(this, new SearchButtonClickEventArgs(sender == button_NewTabSearch || MySettings.Instance.CreateTab_Search));
 			}
 		}
 	}
