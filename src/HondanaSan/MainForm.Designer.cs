@@ -184,12 +184,12 @@ namespace HondanaSan
 			// 
 			// toolStripContainer1
 			// 
-			this.toolStripContainer1.BottomToolStripPanel.Controls.Add(this.panelToolStrip_ItemLookUp);
 			this.toolStripContainer1.BottomToolStripPanel.Controls.Add(this.statusStrip1);
 			this.toolStripContainer1.ContentPanel.Controls.Add(this.splitContainer1);
 			this.toolStripContainer1.ContentPanel.Size = new System.Drawing.Size(500, 372);
 			this.toolStripContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.toolStripContainer1.Location = new System.Drawing.Point(0, 0);
+			this.toolStripContainer1.RightToolStripPanel.Controls.Add(this.panelToolStrip_ItemLookUp);
 			this.toolStripContainer1.Name = "toolStripContainer1";
 			this.toolStripContainer1.Size = new System.Drawing.Size(700, 466);
 			this.toolStripContainer1.TabIndex = 0;
@@ -205,7 +205,7 @@ namespace HondanaSan
 			this.toolStripStatusLabel_LoadImage,
 			this.toolStripStatusLabel_Message,
 			this.toolStripStatusLabel_Count});
-			this.statusStrip1.Location = new System.Drawing.Point(0, 200);
+			this.statusStrip1.Location = new System.Drawing.Point(0, 0);
 			this.statusStrip1.Name = "statusStrip1";
 			this.statusStrip1.Size = new System.Drawing.Size(700, 22);
 			this.statusStrip1.Tag = true;
@@ -901,7 +901,7 @@ namespace HondanaSan
 			this.panelToolStrip_ItemLookUp.Controls.Add(this.itemLookupPanel1);
 			this.panelToolStrip_ItemLookUp.Location = new System.Drawing.Point(0, 0);
 			this.panelToolStrip_ItemLookUp.Name = "panelToolStrip_ItemLookUp";
-			this.panelToolStrip_ItemLookUp.Size = new System.Drawing.Size(700, 200);
+			this.panelToolStrip_ItemLookUp.Size = new System.Drawing.Size(250, 400);
 			this.panelToolStrip_ItemLookUp.Tag = true;
 			this.panelToolStrip_ItemLookUp.Text = "アイテム詳細";
 			this.panelToolStrip_ItemLookUp.OrientationChanged += new System.EventHandler(this.panelToolStrip_ItemLookUp_OrientationChanged);
