@@ -308,14 +308,14 @@ namespace HondanaSan {
 			// 
 			// bindingSource_Review
 			// 
-			this.bindingSource_Review.DataMember = "Table_Review";
 			this.bindingSource_Review.DataSource = this.dataSet1;
+			this.bindingSource_Review.DataMember = "Table_Review";
 			this.bindingSource_Review.CurrentItemChanged += new System.EventHandler(this.bindingSource_Review_CurrentItemChanged);
 			// 
 			// bindingSource_Market
 			// 
-			this.bindingSource_Market.DataMember = "Table_Market";
 			this.bindingSource_Market.DataSource = this.dataSet1;
+			this.bindingSource_Market.DataMember = "Table_Market";
 			this.bindingSource_Market.CurrentChanged += new System.EventHandler(this.bindingSource_Market_CurrentChanged);
 			// 
 			// tabControl1

@@ -37,9 +37,8 @@ public class ItemLookupPanelTests
 
                 panel.SelectedIndex = 0;
                 PictureViewer.PictureViewer viewer = (PictureViewer.PictureViewer)panel.Controls.Find("pictureViewer1", true)[0];
-                Pump(() => viewer.Image != null);
+                Pump(() => viewer.Image != null && viewer.State == PictureViewer.ImageViewItemState.Normal);
                 Assert.EndsWith("/4990100018.Large.png", viewer.Url);
-                Assert.Equal(PictureViewer.ImageViewItemState.Normal, viewer.State);
             }
             finally
             {
