@@ -14,9 +14,6 @@ public class ItemLookupPanelTests
     public void LookupShowsTheItemsFieldsAndPicture()
     {
         TestHost.Init();
-        // Mono's settings provider does not read the test dll's applicationSettings (as in CatalogueClientTests).
-        HondanaSan.Properties.Settings.Default["HondanaSan_Amazon_AWSECommerceService"] =
-            "http://127.0.0.1:" + CatalogueService.CatalogueServer.DefaultPort + "/onca/soap";
         using (Form form = new Form())
         {
             ItemLookupPanel panel = new ItemLookupPanel { Dock = DockStyle.Fill };

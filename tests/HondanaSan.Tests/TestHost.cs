@@ -4,8 +4,8 @@ using CatalogueService;
 using HondanaSan;
 
 /// <summary>
-/// テストの共通準備です。Jet の代わりと Web サービスの接続先は App.config が登録し、ADOX の代わりは
-/// ビルドが出力に置きます。ここではデータベースを初めての起動の状態にし、カタログ サーバを一度だけ起動します。
+/// テストの共通準備です。Jet の代わりは App.config が登録し、ADOX の代わりは
+/// ビルドが出力に置きます。ここではデータベースを初めての起動の状態にし、カタログ サーバを一度だけ起動して Web サービスの接続先にします。
 /// </summary>
 public static class TestHost
 {
@@ -20,6 +20,8 @@ public static class TestHost
         MySettings.ProviderAndConnection[0] = "Stubs.Jet";
         _server = new CatalogueServer(CatalogueServer.DefaultPort);
         _server.Start();
+        // Mono's settings provider does not read the test dll's applicationSettings.
+        HondanaSan.Properties.Settings.Default["HondanaSan_Amazon_AWSECommerceService"] = _server.Url;
         AppDomain.CurrentDomain.DomainUnload += delegate { _server.Dispose(); };
     }
 }
