@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using CatalogueService;
 using HondanaSan;
 
@@ -18,7 +20,12 @@ public static class TestHost
         if (File.Exists(MySettings.ItemsFilePath))
             File.Delete(MySettings.ItemsFilePath);
         MySettings.ProviderAndConnection[0] = "Stubs.Jet";
-        _server = new CatalogueServer(CatalogueServer.DefaultPort);
+        // 空いているポートを使います。
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        _server = new CatalogueServer(port);
         _server.Start();
         // Mono's settings provider does not read the test dll's applicationSettings.
         HondanaSan.Properties.Settings.Default["HondanaSan_Amazon_AWSECommerceService"] = _server.Url;
