@@ -1,11 +1,13 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using CatalogueService;
 using HondanaSan;
 
 /// <summary>
-/// テストの共通準備です。Jet の代わりと Web サービスの接続先は App.config が登録し、ADOX の代わりは
-/// ビルドが出力に置きます。ここではデータベースを初めての起動の状態にし、カタログ サーバを一度だけ起動します。
+/// テストの共通準備です。Jet の代わりは App.config が登録し、ADOX の代わりは
+/// ビルドが出力に置きます。ここではデータベースを初めての起動の状態にし、カタログ サーバを一度だけ起動して Web サービスの接続先にします。
 /// </summary>
 public static class TestHost
 {
@@ -18,8 +20,15 @@ public static class TestHost
         if (File.Exists(MySettings.ItemsFilePath))
             File.Delete(MySettings.ItemsFilePath);
         MySettings.ProviderAndConnection[0] = "Stubs.Jet";
-        _server = new CatalogueServer(CatalogueServer.DefaultPort);
+        // 空いているポートを使います。
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        _server = new CatalogueServer(port);
         _server.Start();
+        // Mono's settings provider does not read the test dll's applicationSettings.
+        HondanaSan.Properties.Settings.Default["HondanaSan_Amazon_AWSECommerceService"] = _server.Url;
         AppDomain.CurrentDomain.DomainUnload += delegate { _server.Dispose(); };
     }
 }
