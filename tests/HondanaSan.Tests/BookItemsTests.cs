@@ -2,18 +2,22 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using HondanaSan;
 using Xunit;
 
 public class BookItemsTests
 {
+    static bool _started;
+
     public BookItemsTests()
     {
         TestHost.Init();
         // The root reads the tags from [Items], which the window makes on its first start.
-        if (!File.Exists(MySettings.ItemsFilePath))
+        if (!_started)
             using (MainForm form = new MainForm())
                 form.Show();
+        _started = true;
     }
 
     static BaseBookItems Find(BaseBookFolder folder, string title)
@@ -110,28 +114,39 @@ public class BookItemsTests
     }
 
     [Fact]
-    public void FailedWriteStaysQueuedUntilItSucceeds()
+    public void FailedWriteStaysQueuedUntilRetried()
     {
         RootBookFolder root = BaseBookItems.CreateRoot();
         FavoriteBookItems fav = (FavoriteBookItems)BaseBookItems.CreateObject(typeof(FavoriteBookItems), root.ItemFolder, "失敗", false);
         // A directory in the log's place makes the write fail.
         Directory.CreateDirectory(fav.LogFilePath);
         int reported = 0;
-        FileWriteExceptionEvent handler = (s, e) => reported++;
-        SearchManager.Instance.FileWriteException += handler;
+        // The second report frees the path and asks for a retry.
+        FileWriteExceptionEvent handler = (s, e) =>
+        {
+            if (++reported == 2)
+            {
+                Directory.Delete(fav.LogFilePath);
+                e.Cancel = false;
+            }
+        };
+        // Windows of other tests leave their handlers (a dialog) on the shared SearchManager.
+        FieldInfo field = typeof(SearchManager).GetField("FileWriteException", BindingFlags.NonPublic | BindingFlags.Instance);
+        object others = field.GetValue(SearchManager.Instance);
+        field.SetValue(SearchManager.Instance, handler);
         try
         {
             fav.AddItem(Row("A1", "一"));
             Assert.Equal(1, reported);
             Assert.False(fav.IsFileWriteCompleted);
 
-            Directory.Delete(fav.LogFilePath);
             fav.DequeueFileWriteQueue();
+            Assert.Equal(2, reported);
             Assert.True(fav.IsFileWriteCompleted);
         }
         finally
         {
-            SearchManager.Instance.FileWriteException -= handler;
+            field.SetValue(SearchManager.Instance, others);
         }
         FavoriteBookItems read = (FavoriteBookItems)Find(BaseBookItems.CreateRoot().ItemFolder, fav.Title);
         Assert.Equal("一", read.GetViewTable().Rows.Find("A1")["Title"]);
