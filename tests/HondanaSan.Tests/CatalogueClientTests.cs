@@ -13,6 +13,10 @@ public class CatalogueClientTests
     public CatalogueClientTests()
     {
         TestHost.Init();
+        // Mono's settings provider does not read the test dll's applicationSettings, so the client's
+        // endpoint is pointed at the stand-in here.
+        HondanaSan.Properties.Settings.Default["HondanaSan_Amazon_AWSECommerceService"] =
+            "http://127.0.0.1:" + CatalogueService.CatalogueServer.DefaultPort + "/onca/soap";
     }
 
     [Fact]
