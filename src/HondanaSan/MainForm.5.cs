@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Data.Common;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
@@ -175,6 +176,29 @@ namespace HondanaSan
                 MySettings.ShowErrorDialog(this, "登録に失敗しました。\r\n" + e.Message);
                 return;
             }
+        }
+        // メモの読込み
+        private string ReadMemoText(int recordID)
+        {
+            DbCommand command = MySettings.Instance.ReadConnection.CreateCommand();
+            command.CommandText = "SELECT MemoText FROM [Items] WHERE RecordID=?";
+            command.Parameters.Add(command.CreateParameter());
+            command.Parameters[0].DbType = DbType.Int32;
+            command.Parameters[0].Value = recordID;
+            return command.ExecuteScalar() as string;
+        }
+        // メモの書込み
+        private void WriteMemoText(int recordID, string memoText)
+        {
+            DbCommand command = MySettings.Instance.WriteConnection.CreateCommand();
+            command.CommandText = "UPDATE [Items] SET MemoText = ? WHERE RecordID=?";
+            for (int i = 0; i != 2; i++)
+                command.Parameters.Add(command.CreateParameter());
+            command.Parameters[0].DbType = DbType.String;
+            command.Parameters[1].DbType = DbType.Int32;
+            command.Parameters[0].Value = string.IsNullOrEmpty(memoText) ? DBNull.Value : (object)memoText;
+            command.Parameters[1].Value = recordID;
+            command.ExecuteNonQuery();
         }
         // データベースアイテムの編集
         private void EditDataBaseItem(DataRow row)
@@ -459,17 +483,11 @@ namespace HondanaSan
                                         break;
                                 }
                             }
-                            // All keys are added first, then ignore flags are set on them. Only
-                            // true flags are passed on, so entries marked false keep whatever
-                            // state AddItem gives them.
+                            // The keys go to the root's watch list, which keeps no ignore flag.
                             Invoke(setCheckItems = () =>
                             {
-                                folder.CheckItems.AddItem(checkItems.Keys);
                                 foreach (var item in checkItems)
-                                {
-                                    if (item.Value)
-                                        folder.CheckItems.SetAsineIgnore(item.Key, item.Value);
-                                }
+                                    _rootBookFolder.CheckItems.AddID(item.Key);
                             });
                         }
                         break;
@@ -477,7 +495,7 @@ namespace HondanaSan
                     // グッズフォルダ
                     case "GoodsFolder":
                         MethodInvoker createGoods = null;
-                        var newGoods = null as BookFolder;
+                        var newGoods = null as FavoriteBookItems;
                         title = "名前未取得のお気に入り";
                         {
                             var asinList = new Dictionary<string, bool>();
@@ -495,13 +513,9 @@ namespace HondanaSan
                             }
                             Invoke(createGoods = () =>
                             {
-                                newGoods = (BookFolder)BaseBookItems.CreateObject(typeof(BookFolder), folder, title, false);
+                                newGoods = (FavoriteBookItems)BaseBookItems.CreateObject(typeof(FavoriteBookItems), folder, title, false);
                                 foreach (var item in asinList)
-                                {
-                                    newGoods.AddItem(item.Key);
-                                    if (item.Value)
-                                        newGoods.SetAsineIgnore(item.Key, item.Value);
-                                }
+                                    newGoods.AddID(item.Key);
                             });
                         }
                         break;
@@ -589,9 +603,12 @@ namespace HondanaSan
 
                                     Invoke(createRequest = () =>
                                     {
-                                        var item = folder.ItemRequest.AddRequest(reqest);
+                                        var item = (SearchBookItems)BaseBookItems.CreateObject(typeof(SearchBookItems), folder, title, false);
+                                        item.SetItemSearchRequest(reqest);
+                                        item.State = SearchBookItems.SearchState.Complete;
                                         item.LastUpdate = lastDate;
-                                        item.AddItem(asinList);
+                                        foreach (var asin in asinList)
+                                            item.AddID(asin.Key)["Ignore"] = asin.Value;
                                     });
                                 }
                             }
