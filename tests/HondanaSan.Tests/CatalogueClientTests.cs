@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using HondanaSan;
 using HondanaSan.Amazon;
 using Xunit;
@@ -13,10 +15,15 @@ public class CatalogueClientTests
     public CatalogueClientTests()
     {
         TestHost.Init();
-        // Mono's settings provider does not read the test dll's applicationSettings, so the client's
-        // endpoint is pointed at the stand-in here.
-        HondanaSan.Properties.Settings.Default["HondanaSan_Amazon_AWSECommerceService"] =
-            "http://127.0.0.1:" + CatalogueService.CatalogueServer.DefaultPort + "/onca/soap";
+        // Completions come back on this test's thread, as the window has them on its own.
+        SearchManager.Instance.SynchronizingObject = SynchronizationContext.Current;
+    }
+
+    static void WaitFor(Func<bool> done)
+    {
+        for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(20))
+            Application.DoEvents();
+        Assert.True(done());
     }
 
     [Fact]
@@ -28,11 +35,9 @@ public class CatalogueClientTests
             ResponseGroup = new[] { "Small", "ItemAttributes", "OfferSummary", "Offers", "Images", "Reviews", "SalesRank" }
         };
         ItemSearchResponse response = null;
-        ManualResetEvent done = new ManualResetEvent(false);
-        SearchManager.Instance.ItemSearchRequest(request, (r, s, a) => { response = r; done.Set(); return null; },
-            null, new object(), SearchManager.RequestPriority.Search);
+        SearchManager.Instance.ItemSearchRequest(request, (r, s, a) => response = r, null, new object(), SearchManager.RequestPriority.Search);
 
-        Assert.True(done.WaitOne(30000));
+        WaitFor(() => response != null);
         Item[] items = response.Items[0].Item;
         Assert.Equal(new[] { "4990500016", "4990500024" }, items.Select(i => i.ASIN).OrderBy(a => a));
         Assert.Equal("星屑ハンター 1", items.First(i => i.ASIN == "4990500016").ItemAttributes.Title);
@@ -50,11 +55,9 @@ public class CatalogueClientTests
             ResponseGroup = new[] { "Large", "OfferFull" }
         };
         ItemLookupResponse response = null;
-        ManualResetEvent done = new ManualResetEvent(false);
-        SearchManager.Instance.ItemLookupRequest(request, (r, s, a) => { response = r; done.Set(); return null; },
-            null, new object(), SearchManager.RequestPriority.View_ItemLookUp);
+        SearchManager.Instance.ItemLookupRequest(request, (r, s, a) => response = r, null, new object(), SearchManager.RequestPriority.View_ItemLookUp);
 
-        Assert.True(done.WaitOne(30000));
+        WaitFor(() => response != null);
         Item item = response.Items[0].Item.Single();
         Assert.Equal("月影の庭", item.ItemAttributes.Title);
         Assert.Equal("山科 透子", item.ItemAttributes.Creator[0].Value);
@@ -67,18 +70,21 @@ public class CatalogueClientTests
     [Fact]
     public void SearchThatFindsNothingEndsCompleteAndReportsNoExactMatches()
     {
+        // The root reads the tags from [Items], which the window makes on its first start.
+        if (!File.Exists(MySettings.ItemsFilePath))
+            using (MainForm form = new MainForm())
+                form.Show();
         SearchBookItems search = (SearchBookItems)BaseBookItems.CreateObject(typeof(SearchBookItems), BaseBookItems.CreateRoot().ItemFolder, "該当なし", false);
         HondanaSan.ItemSearchRequest request = HondanaSan.ItemSearchRequest.DefaultRequest;
         request.Keywords = "存在しない書名" + Guid.NewGuid().ToString("N");
         search.SetItemSearchRequest(request);
         string message = null;
-        ManualResetEvent done = new ManualResetEvent(false);
-        EndRequestHandler end = (sender, e) => { if (e.Key == search) { message = e.Return as string; done.Set(); } };
+        EndRequestHandler end = (sender, e) => { if (e.Key == search) message = e.Return as string ?? ""; };
         SearchManager.Instance.EndRequest += end;
         try
         {
             search.Update();
-            Assert.True(done.WaitOne(30000));
+            WaitFor(() => message != null);
         }
         finally
         {

@@ -20,6 +20,8 @@ public static class TestHost
         MySettings.ProviderAndConnection[0] = "Stubs.Jet";
         _server = new CatalogueServer(CatalogueServer.DefaultPort);
         _server.Start();
+        // Mono's settings provider does not read the test dll's applicationSettings.
+        HondanaSan.Properties.Settings.Default["HondanaSan_Amazon_AWSECommerceService"] = _server.Url;
         AppDomain.CurrentDomain.DomainUnload += delegate { _server.Dispose(); };
     }
 }
