@@ -59,7 +59,9 @@ public class DataBaseTests
         LocalSearchBookItems search = (LocalSearchBookItems)BaseBookItems.CreateObject(typeof(LocalSearchBookItems), F<RootBookFolder>(form, "_rootBookFolder").TemporaryFolder, "検索" + Guid.NewGuid().ToString("N"), false);
         search.SearchText = text;
         search.SearchType = type;
-        return search.GetViewTable().Rows.Cast<DataRow>().Select(r => r["RecordID"]).ToArray();
+        object[] found = search.GetViewTable().Rows.Cast<DataRow>().Select(r => r["RecordID"]).ToArray();
+        search.Dispose();
+        return found;
     }
 
     [Fact]

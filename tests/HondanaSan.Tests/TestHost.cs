@@ -4,22 +4,31 @@ using CatalogueService;
 using HondanaSan;
 
 /// <summary>
-/// テストの共通準備です。Jet の代わりと Web サービスの接続先は App.config が登録し、ADOX の代わりは
-/// ビルドが出力に置きます。ここではデータベースを初めての起動の状態にし、カタログ サーバを一度だけ起動します。
+/// テストの共通準備です。Jet の代わりとカタログ サーバのポートは App.config が登録し、ADOX の代わりは
+/// ビルドが出力に置きます。最初の Init で一度だけ、カタログ サーバを起動して Web サービスの接続先にし、
+/// データの無い初めての起動を行います。
 /// </summary>
 public static class TestHost
 {
-    private static CatalogueServer _server;
+    private static readonly CatalogueServer _server = new CatalogueServer(CatalogueServer.DefaultPort);
+
+    static TestHost()
+    {
+        if (Directory.Exists(MySettings.SettingsDirectory))
+            Directory.Delete(MySettings.SettingsDirectory, true);
+        MySettings.ProviderAndConnection[0] = "Stubs.Jet";
+        _server.Start();
+        // Mono はテストの App.config の applicationSettings を読まないので、接続先はここで設定します。
+        HondanaSan.Properties.Settings.Default["HondanaSan_Amazon_AWSECommerceService"] = _server.Url;
+        AppDomain.CurrentDomain.DomainUnload += delegate { _server.Dispose(); };
+        // MainForm の Load がデータベースと Items 表を作ります。
+        using (MainForm form = new MainForm())
+            form.Show();
+        // Load が設定した同期コンテキストを外し、フォームの無いテストでも要求の結果を受け取れるようにします。
+        SearchManager.Instance.SynchronizingObject = null;
+    }
 
     public static void Init()
     {
-        if (_server != null)
-            return;
-        if (File.Exists(MySettings.ItemsFilePath))
-            File.Delete(MySettings.ItemsFilePath);
-        MySettings.ProviderAndConnection[0] = "Stubs.Jet";
-        _server = new CatalogueServer(CatalogueServer.DefaultPort);
-        _server.Start();
-        AppDomain.CurrentDomain.DomainUnload += delegate { _server.Dispose(); };
     }
 }
