@@ -157,6 +157,7 @@ namespace HondanaSan {
 					tableLayoutPanel1.Controls[0].Dispose();
 				}
 				tableLayoutPanel1.RowCount = 0;
+				tableLayoutPanel1.RowStyles.Clear();
 				foreach(PropertyInfo info in typeof(ItemSearchRequest).GetProperties()) {
 					RequestPropertyAttribute attribute = Attribute.GetCustomAttribute(info, typeof(RequestPropertyAttribute)) as RequestPropertyAttribute;
 					if(attribute == null) {
@@ -213,7 +214,11 @@ namespace HondanaSan {
 					label.Anchor = AnchorStyles.Left;
 					tableLayoutPanel1.Controls.Add(label, 0, tableLayoutPanel1.RowCount);
 					tableLayoutPanel1.Controls.Add(control, 1, tableLayoutPanel1.RowCount++);
+					tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.AutoSize));
 				}
+				// 余白は最後の空の行に置きます
+				tableLayoutPanel1.RowCount++;
+				tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
 			}
 			finally {
 				tableLayoutPanel1.ResumeLayout();
