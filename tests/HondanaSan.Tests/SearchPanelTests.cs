@@ -18,7 +18,12 @@ public class SearchPanelTests : IDisposable
         _panel = Field<SearchPanel>(_form, "searchPanel1");
     }
 
-    public void Dispose() => _form.Dispose();
+    // Requests still queued would wait for the disposed window forever.
+    public void Dispose()
+    {
+        WaitFor(() => !SearchManager.Instance.IsAlive && SearchManager.Instance.RequestCount == 0);
+        _form.Dispose();
+    }
 
     static T Field<T>(object o, string name) =>
         (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
