@@ -336,6 +336,7 @@ namespace HondanaSan
         typeof(SearchBookItems),
         typeof(EANSearchBookItems),
         typeof(FavoriteBookItems),
+        typeof(CheckBookItems),
         typeof(LocalSearchBookItems))]
     public class BookFolder : BaseBookFolder
     {

@@ -459,25 +459,16 @@ namespace HondanaSan
                                         break;
                                 }
                             }
-                            // All keys are added first, then ignore flags are set on them. Only
-                            // true flags are passed on, so entries marked false keep whatever
-                            // state AddItem gives them.
-                            Invoke(setCheckItems = () =>
-                            {
-                                folder.CheckItems.AddItem(checkItems.Keys);
-                                foreach (var item in checkItems)
-                                {
-                                    if (item.Value)
-                                        folder.CheckItems.SetAsineIgnore(item.Key, item.Value);
-                                }
-                            });
+                            // The watched items go into a CheckBookItems list made in the folder.
+                            Invoke(setCheckItems = () => AddIDs(
+                                (CheckBookItems)BaseBookItems.CreateObject(typeof(CheckBookItems), folder, "チェックアイテム", false), checkItems));
                         }
                         break;
 
                     // グッズフォルダ
                     case "GoodsFolder":
                         MethodInvoker createGoods = null;
-                        var newGoods = null as BookFolder;
+                        var newGoods = null as FavoriteBookItems;
                         title = "名前未取得のお気に入り";
                         {
                             var asinList = new Dictionary<string, bool>();
@@ -495,13 +486,8 @@ namespace HondanaSan
                             }
                             Invoke(createGoods = () =>
                             {
-                                newGoods = (BookFolder)BaseBookItems.CreateObject(typeof(BookFolder), folder, title, false);
-                                foreach (var item in asinList)
-                                {
-                                    newGoods.AddItem(item.Key);
-                                    if (item.Value)
-                                        newGoods.SetAsineIgnore(item.Key, item.Value);
-                                }
+                                newGoods = (FavoriteBookItems)BaseBookItems.CreateObject(typeof(FavoriteBookItems), folder, title, false);
+                                AddIDs(newGoods, asinList);
                             });
                         }
                         break;
@@ -589,9 +575,10 @@ namespace HondanaSan
 
                                     Invoke(createRequest = () =>
                                     {
-                                        var item = folder.ItemRequest.AddRequest(reqest);
+                                        var item = (SearchBookItems)BaseBookItems.CreateObject(typeof(SearchBookItems), folder, title, false);
+                                        item.SetItemSearchRequest(reqest);
                                         item.LastUpdate = lastDate;
-                                        item.AddItem(asinList);
+                                        AddIDs(item, asinList);
                                     });
                                 }
                             }
@@ -601,6 +588,16 @@ namespace HondanaSan
                 // リスプレス更新
                 if (reportProgress != null)
                     reportProgress(string.IsNullOrEmpty(title) ? null : string.Format("｢{0}｣を処理しました…", title));
+            }
+        }
+        // ASINを一覧に追加し、除外するものにIgnoreを設定(Ignore列のない一覧では設定しない)
+        private void AddIDs(LogBookItems items, Dictionary<string, bool> asinList)
+        {
+            foreach (var item in asinList)
+            {
+                var row = items.AddID(item.Key);
+                if (item.Value)
+                    SetIgnore(row);
             }
         }
         private Dictionary<string, bool> ReadAsinList(XmlReader reader)

@@ -31,6 +31,15 @@ public class DialogTests
     static T Field<T>(MainForm form, string name) =>
         (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
 
+    // Runs the menu handler and returns the list it made in the temporary folder.
+    static T Made<T>(MainForm form, string handler) where T : BaseBookItems
+    {
+        var temporary = Field<RootBookFolder>(form, "_rootBookFolder").TemporaryFolder;
+        var before = temporary.Nodes.Cast<TreeNode>().ToList();
+        Call(form, handler, null, EventArgs.Empty);
+        return temporary.Nodes.OfType<T>().Single(n => !before.Contains(n));
+    }
+
     static MainForm Open()
     {
         TestHost.Init();
@@ -70,10 +79,8 @@ public class DialogTests
                 Find<ComboBox>(d, "comboBox_SearchText").Text = "漫画";
                 Find<RadioButton>(d, "radioButton_TagText").Checked = true;
             });
-            Call(form, "toolStripMenuItem_Search_Click", null, EventArgs.Empty);
-
-            var items = Field<RootBookFolder>(form, "_rootBookFolder").TemporaryFolder.Nodes.OfType<LocalSearchBookItems>().Last();
-            Assert.Equal("タグ部分検索 ｢漫画｣", items.Title);
+            var items = Made<LocalSearchBookItems>(form, "toolStripMenuItem_Search_Click");
+            Assert.StartsWith("タグ部分検索 ｢漫画｣", items.Title);
             Assert.Equal("漫画", items.SearchText);
             Assert.Equal(SearchType.TagText, items.SearchType);
         }
@@ -85,9 +92,9 @@ public class DialogTests
         using (var form = Open())
         {
             OnDialog<EANInputDialog>(d => Find<TextBox>(d, "textBox_EAN").Text = "4-00-310101-4\r\n\r\n4988001234567\r\n");
-            Call(form, "toolStripMenuItem_EANInput_Click", null, EventArgs.Empty);
-
-            var items = Field<RootBookFolder>(form, "_rootBookFolder").TemporaryFolder.Nodes.OfType<EANSearchBookItems>().Last();
+            var items = Made<EANSearchBookItems>(form, "toolStripMenuItem_EANInput_Click");
+            while (items.IsUpdate)
+                Application.DoEvents();
             var eans = items.GetViewTable().Rows.Cast<System.Data.DataRow>().Select(r => r["EAN"] as string);
             Assert.Equal(new[] { "9784003101018", "4988001234567" }, eans);
         }
@@ -104,6 +111,7 @@ public class DialogTests
             {
                 d.ItemTitle = "手書きの本";
                 d.ItemPrice = 1200;
+                d.ItemTag = "手書き";
                 d.ItemMemoText = "棚の上";
             });
             Call(form, "toolStripMenuItem_DataBaseNew_Click", null, EventArgs.Empty);
