@@ -336,7 +336,6 @@ namespace HondanaSan
         typeof(SearchBookItems),
         typeof(EANSearchBookItems),
         typeof(FavoriteBookItems),
-        typeof(CheckBookItems),
         typeof(LocalSearchBookItems))]
     public class BookFolder : BaseBookFolder
     {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Data.Common;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
@@ -175,6 +176,29 @@ namespace HondanaSan
                 MySettings.ShowErrorDialog(this, "登録に失敗しました。\r\n" + e.Message);
                 return;
             }
+        }
+        // メモの読込み
+        private string ReadMemoText(int recordID)
+        {
+            DbCommand command = MySettings.Instance.ReadConnection.CreateCommand();
+            command.CommandText = "SELECT MemoText FROM [Items] WHERE RecordID=?";
+            command.Parameters.Add(command.CreateParameter());
+            command.Parameters[0].DbType = DbType.Int32;
+            command.Parameters[0].Value = recordID;
+            return command.ExecuteScalar() as string;
+        }
+        // メモの書込み
+        private void WriteMemoText(int recordID, string memoText)
+        {
+            DbCommand command = MySettings.Instance.WriteConnection.CreateCommand();
+            command.CommandText = "UPDATE [Items] SET MemoText = ? WHERE RecordID=?";
+            for (int i = 0; i != 2; i++)
+                command.Parameters.Add(command.CreateParameter());
+            command.Parameters[0].DbType = DbType.String;
+            command.Parameters[1].DbType = DbType.Int32;
+            command.Parameters[0].Value = string.IsNullOrEmpty(memoText) ? DBNull.Value : (object)memoText;
+            command.Parameters[1].Value = recordID;
+            command.ExecuteNonQuery();
         }
         // データベースアイテムの編集
         private void EditDataBaseItem(DataRow row)
@@ -459,9 +483,12 @@ namespace HondanaSan
                                         break;
                                 }
                             }
-                            // The watched items go into a CheckBookItems list made in the folder.
-                            Invoke(setCheckItems = () => AddIDs(
-                                (CheckBookItems)BaseBookItems.CreateObject(typeof(CheckBookItems), folder, "チェックアイテム", false), checkItems));
+                            // The keys go to the root's watch list, which keeps no ignore flag.
+                            Invoke(setCheckItems = () =>
+                            {
+                                foreach (var item in checkItems)
+                                    _rootBookFolder.CheckItems.AddID(item.Key);
+                            });
                         }
                         break;
 
@@ -487,7 +514,8 @@ namespace HondanaSan
                             Invoke(createGoods = () =>
                             {
                                 newGoods = (FavoriteBookItems)BaseBookItems.CreateObject(typeof(FavoriteBookItems), folder, title, false);
-                                AddIDs(newGoods, asinList);
+                                foreach (var item in asinList)
+                                    newGoods.AddID(item.Key);
                             });
                         }
                         break;
@@ -577,8 +605,10 @@ namespace HondanaSan
                                     {
                                         var item = (SearchBookItems)BaseBookItems.CreateObject(typeof(SearchBookItems), folder, title, false);
                                         item.SetItemSearchRequest(reqest);
+                                        item.State = SearchBookItems.SearchState.Complete;
                                         item.LastUpdate = lastDate;
-                                        AddIDs(item, asinList);
+                                        foreach (var asin in asinList)
+                                            item.AddID(asin.Key)["Ignore"] = asin.Value;
                                     });
                                 }
                             }
@@ -588,16 +618,6 @@ namespace HondanaSan
                 // リスプレス更新
                 if (reportProgress != null)
                     reportProgress(string.IsNullOrEmpty(title) ? null : string.Format("｢{0}｣を処理しました…", title));
-            }
-        }
-        // ASINを一覧に追加し、除外するものにIgnoreを設定(Ignore列のない一覧では設定しない)
-        private void AddIDs(LogBookItems items, Dictionary<string, bool> asinList)
-        {
-            foreach (var item in asinList)
-            {
-                var row = items.AddID(item.Key);
-                if (item.Value)
-                    SetIgnore(row);
             }
         }
         private Dictionary<string, bool> ReadAsinList(XmlReader reader)
