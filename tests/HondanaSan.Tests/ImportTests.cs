@@ -41,8 +41,10 @@ public class ImportTests
             var import = root.ItemFolder.Nodes.OfType<BookFolder>().Single(n => !before.Contains(n));
             Assert.StartsWith("AmazonCheckImport", import.Title);
             var folder = Child<BookFolder>(import, "棚");
-            // 監視と一覧にはIgnore列がなく、除外の印は検索の行にだけ付きます。
-            Assert.Equal(new[] { new object[] { "B000000001", null }, new object[] { "B000000002", null } }, Rows(folder.Nodes.OfType<CheckBookItems>().Single()));
+            // 監視するASINはルートの監視リストへ入ります。監視と一覧にはIgnore列がなく、除外の印は検索の行にだけ付きます。
+            var watched = root.CheckItems.GetViewTable().Rows.Cast<DataRow>().Select(r => r["Asin"]).ToList();
+            Assert.Contains("B000000001", watched);
+            Assert.Contains("B000000002", watched);
             Assert.Equal(new[] { new object[] { "B000000003", null } }, Rows(Child<FavoriteBookItems>(folder, "欲しい物")));
             var search = Child<SearchBookItems>(folder, "猫の本");
             Assert.Equal(new[] { new object[] { "B000000004", true } }, Rows(search));
