@@ -49,6 +49,8 @@ namespace HondanaSan
 		{
 			// Header cells have a negative index and do not change the current item.
 			if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
+			// Monoは現在のセルのクリックを選択前に通知するので、修飾キーなしのクリックではWindowsと同じくそのセルを選択しておく
+			if (Control.ModifierKeys == Keys.None) this[e.ColumnIndex, e.RowIndex].Selected = true;
 
 			if (this.CurrentItemChanged != null)
 			{

@@ -636,11 +636,16 @@ namespace HondanaSan
 					{
 						value.ColumnChanging += _currentDataTable_ColumnChanging_RecordID;
 						value.RowChanged += _currentDataTable_RowChanged_RecordID;
+						// 表示時点ですでにある行にも追加時と同じ印とタグを付ける
+						foreach (DataRow row in value.Select())
+							_currentDataTable_RowChanged_RecordID(value, new DataRowChangeEventArgs(row, DataRowAction.Add));
 					}
 					else if (key == "Asin" || key == "EAN")
 					{
 						value.ColumnChanging += _currentDataTable_ColumnChanging_Asin;
 						value.RowChanged += _currentDataTable_RowChanged_Asin;
+						foreach (DataRow row in value.Select())
+							_currentDataTable_RowChanged_Asin(value, new DataRowChangeEventArgs(row, DataRowAction.Add));
 					}
 				}
 				// 前のテーブルの並べ替えとフィルタは新しいテーブルに列がないことがあるので外してから切り替える

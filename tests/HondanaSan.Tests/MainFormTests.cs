@@ -147,4 +147,37 @@ public class MainFormTests
             Assert.Equal("猫", command.ExecuteScalar());
         }
     }
+    [Fact]
+    public void ClickOnTheCurrentCellBeforeItIsSelectedShowsItsItem()
+    {
+        using (MainForm form = Open())
+        {
+            DataGridView grid = OpenList(form, NewList(form, "猫の本", "犬の本"));
+            form.ItemLookUpRow = ((DataRowView)grid.Rows[1].DataBoundItem).Row;
+            grid.CurrentCell = grid.Rows[0].Cells["Column_Title"];
+            grid.ClearSelection();
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, 0) });
+            Assert.Same(((DataRowView)grid.Rows[0].DataBoundItem).Row, form.ItemLookUpRow);
+        }
+    }
+
+    [Fact]
+    public void RowsAlreadyInAListShowTheirStoredTag()
+    {
+        using (MainForm form = Open())
+        {
+            DataGridView grid = OpenList(form, NewList(form, "猫の本"));
+            grid.CurrentCell = grid.Rows[0].Cells["Column_Tag"];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "猫";
+            grid.EndEdit();
+            BaseBookItems items = NewList(form);
+            DataRow row = items.GetViewTable().NewRow();
+            row["Asin"] = ((DataRowView)grid.Rows[0].DataBoundItem)["Asin"];
+            items.GetViewTable().Rows.Add(row);
+            grid = OpenList(form, items);
+            Assert.Equal("猫", ((DataRowView)grid.Rows[0].DataBoundItem)["Tag"]);
+            Assert.Equal(true, ((DataRowView)grid.Rows[0].DataBoundItem)["IsDataBase"]);
+        }
+    }
 }
