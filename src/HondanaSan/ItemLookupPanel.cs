@@ -25,6 +25,10 @@ namespace HondanaSan {
 
 		public ItemLookupPanel() {
 			InitializeComponent();
+			// Monoは行の高さに収まらない日本語を描かないので、Monoでは表の行を一覧と同じ高さにする
+			if(Type.GetType("Mono.Runtime")!=null) {
+				dataGridView_Data.RowTemplate.Height=dataGridView_Review.RowTemplate.Height=dataGridView_Market.RowTemplate.Height=21;
+			}
 		}
 
 		private void ItemLookupPanel_Load(object sender,EventArgs e) {
