@@ -84,6 +84,7 @@ public class MainFormTests
             Assert.Equal(items.Title, tabs.SelectedTab.Text);
             Assert.Same(tabs.SelectedTab, grid.Parent);
             Assert.Equal(2, grid.Rows.Count);
+            Assert.Equal("2Item", F<ToolStripStatusLabel>(form, "toolStripStatusLabel_Count").Text);
         }
     }
 
