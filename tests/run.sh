@@ -9,7 +9,7 @@ rc=0
 for dir in tests/*/bin/Debug/net48; do
     # The runner sits beside the tests, so that Application.StartupPath (where the program keeps its data) is their folder.
     cp "$runner"/xunit.* "$dir"/
-    (cd "$dir" && mono xunit.console.exe *.Tests.dll -parallel none -noshadow) 2>&1 | tee -a "$log"
+    (cd "$dir" && timeout 1200 mono xunit.console.exe *.Tests.dll -parallel none -noshadow) 2>&1 | tee -a "$log"
     [ "${PIPESTATUS[0]}" -eq 0 ] || rc=1
 done
 total=$(grep -o 'Total: [0-9]*' "$log" | awk '{s+=$2} END {print s+0}')
