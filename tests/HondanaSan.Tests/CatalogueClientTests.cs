@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -70,10 +69,6 @@ public class CatalogueClientTests
     [Fact]
     public void SearchThatFindsNothingEndsCompleteAndReportsNoExactMatches()
     {
-        // The root reads the tags from [Items], which the window makes on its first start.
-        if (!File.Exists(MySettings.ItemsFilePath))
-            using (MainForm form = new MainForm())
-                form.Show();
         SearchBookItems search = (SearchBookItems)BaseBookItems.CreateObject(typeof(SearchBookItems), BaseBookItems.CreateRoot().ItemFolder, "該当なし", false);
         HondanaSan.ItemSearchRequest request = HondanaSan.ItemSearchRequest.DefaultRequest;
         request.Keywords = "存在しない書名" + Guid.NewGuid().ToString("N");
