@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using CatalogueService;
 using HondanaSan;
 
@@ -23,8 +24,16 @@ public static class TestHost
         AppDomain.CurrentDomain.DomainUnload += delegate { _server.Dispose(); };
         // MainForm の Load がデータベースと Items 表を作ります。
         using (MainForm form = new MainForm())
+        {
             form.Show();
-        // Load が設定した同期コンテキストを外し、フォームの無いテストでも要求の結果を受け取れるようにします。
+            // フォームの無いテストのため、Load が SearchManager に付けたハンドラと同期コンテキストを外します。
+            foreach (EventInfo e in typeof(SearchManager).GetEvents())
+            {
+                MethodInfo handler = typeof(MainForm).GetMethod("Instance_" + e.Name, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (handler != null)
+                    e.RemoveEventHandler(SearchManager.Instance, Delegate.CreateDelegate(e.EventHandlerType, form, handler));
+            }
+        }
         SearchManager.Instance.SynchronizingObject = null;
     }
 
