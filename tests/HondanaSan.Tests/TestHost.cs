@@ -1,17 +1,19 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using CatalogueService;
 using HondanaSan;
 
 /// <summary>
-/// テストの共通準備です。Jet の代わりとカタログ サーバのポートは App.config が登録し、ADOX の代わりは
-/// ビルドが出力に置きます。最初の Init で一度だけ、カタログ サーバを起動して Web サービスの接続先にし、
+/// テストの共通準備です。Jet の代わりは App.config が登録し、ADOX の代わりはビルドが出力に置きます。
+/// 最初の Init で一度だけ、空いているポートでカタログ サーバを起動して Web サービスの接続先にし、
 /// データの無い初めての起動を行います。
 /// </summary>
 public static class TestHost
 {
-    private static readonly CatalogueServer _server = new CatalogueServer(CatalogueServer.DefaultPort);
+    private static readonly CatalogueServer _server = new CatalogueServer(FreePort());
 
     static TestHost()
     {
@@ -35,6 +37,15 @@ public static class TestHost
             }
         }
         SearchManager.Instance.SynchronizingObject = null;
+    }
+
+    private static int FreePort()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
     }
 
     public static void Init()
