@@ -49,6 +49,8 @@ namespace HondanaSan
 			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
 			DataGridViewNumericUpDownEditingControl editor = this.DataGridView.EditingControl as DataGridViewNumericUpDownEditingControl;
+			// Monoでは基底クラスが編集コントロールをテキストボックスに替えるので、そのまま文字で編集させる
+			if (editor == null) return;
 			// Limits are set before Value, so the value is checked against this cell's range.
 			editor.Maximum = this.Maximum;
 			editor.Minimum = this.Minimum;

@@ -181,4 +181,19 @@ public class MainFormTests
             Assert.Equal(true, ((DataRowView)grid.Rows[0].DataBoundItem)["IsDataBase"]);
         }
     }
+    [Fact]
+    public void QuantityCellOpensForEditing()
+    {
+        TestHost.Init();
+        using (Form form = new Form())
+        {
+            DataGridView grid = new DataGridView { AllowUserToAddRows = false };
+            grid.Columns.Add(new DataGridViewNumericUpDownColumn());
+            form.Controls.Add(grid);
+            form.Show();
+            grid.Rows.Add(1);
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+            Assert.True(grid.BeginEdit(true));
+        }
+    }
 }
