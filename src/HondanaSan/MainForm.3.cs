@@ -739,6 +739,10 @@ namespace HondanaSan
         #region EVENT@ContextMenu@TreeView
         private void contextMenuStrip_TreeView_Opening(object sender, CancelEventArgs e)
         {
+            // MonoはNodeMouseClickより先にメニューを開くので、右クリックしたノードをここで選ぶ
+            TreeViewHitTestInfo hit = treeView.HitTest(treeView.PointToClient(Cursor.Position));
+            if (Type.GetType("Mono.Runtime") != null && (hit.Location & TreeViewHitTestLocations.Label) == TreeViewHitTestLocations.Label)
+                treeView.SelectedNode = hit.Node;
 
             TreeNode n = treeView.SelectedNode;
 

@@ -196,4 +196,18 @@ public class MainFormTests
             Assert.True(grid.BeginEdit(true));
         }
     }
+    [Fact]
+    public void TreeMenuActsOnTheRightClickedNode()
+    {
+        using (MainForm form = Open())
+        {
+            TreeView tree = F<TreeView>(form, "treeView");
+            RootBookFolder root = F<RootBookFolder>(form, "_rootBookFolder");
+            tree.SelectedNode = root.DataBaseItems;
+            System.Drawing.Rectangle r = root.TagListFolder.Bounds;
+            Cursor.Position = tree.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+            typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F<ContextMenuStrip>(form, "contextMenuStrip_TreeView"), new object[] { new System.ComponentModel.CancelEventArgs() });
+            Assert.Same(root.TagListFolder, tree.SelectedNode);
+        }
+    }
 }
