@@ -15,7 +15,7 @@ public class BookItemsTests
         TestHost.Init();
         // The root reads the tags from [Items], which the window makes on its first start.
         if (!_started)
-            using (MainForm form = new MainForm())
+            using (MainForm form = new TestHost.Window())
                 form.Show();
         _started = true;
     }

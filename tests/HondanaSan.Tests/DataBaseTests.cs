@@ -18,7 +18,7 @@ public class DataBaseTests
     static MainForm Open()
     {
         TestHost.Init();
-        MainForm form = new MainForm();
+        MainForm form = new TestHost.Window();
         form.Show();
         Application.DoEvents();
         return form;

@@ -43,7 +43,7 @@ public class DialogTests
     static MainForm Open()
     {
         TestHost.Init();
-        var form = new MainForm();
+        var form = new TestHost.Window();
         form.Show();
         Application.DoEvents();
         return form;

@@ -28,7 +28,7 @@ public class ImportTests
     public void ImportMakesListsUnderAmazonCheckImport()
     {
         TestHost.Init();
-        using (var form = new MainForm())
+        using (var form = new TestHost.Window())
         {
             form.Show();
             Application.DoEvents();

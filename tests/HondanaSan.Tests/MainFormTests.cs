@@ -20,7 +20,7 @@ public class MainFormTests
         MySettings.Instance.TabPages.Clear();
         MySettings.Instance.FilterText = "";
         MySettings.Instance.EnableIgnore = true;
-        MainForm form = new MainForm();
+        MainForm form = new TestHost.Window();
         form.Show();
         Application.DoEvents();
         return form;

@@ -3,6 +3,8 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using CatalogueService;
 using HondanaSan;
 
@@ -50,5 +52,20 @@ public static class TestHost
 
     public static void Init()
     {
+    }
+
+    /// <summary>
+    /// テストが開くメイン ウィンドウです。閉じる前に、SearchManager に実行中や待ちの要求が無くなるまで
+    /// メッセージを処理しながら待ちます。閉じたウィンドウへ結果を送る要求はいつまでも待ち、
+    /// テストの AppDomain がアンロードできなくなるためです。
+    /// </summary>
+    public class Window : MainForm
+    {
+        protected override void Dispose(bool disposing)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(30); disposing && (SearchManager.Instance.IsAlive || SearchManager.Instance.RequestCount != 0) && DateTime.Now < end; Thread.Sleep(20))
+                Application.DoEvents();
+            base.Dispose(disposing);
+        }
     }
 }
