@@ -23,6 +23,7 @@ public class CatalogueClientTests
         for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(20))
             Application.DoEvents();
         Assert.True(done());
+        TestHost.WaitForRequests();
     }
 
     [Fact]

@@ -18,10 +18,9 @@ public class SearchPanelTests : IDisposable
         _panel = Field<SearchPanel>(_form, "searchPanel1");
     }
 
-    // Requests still queued would wait for the disposed window forever.
     public void Dispose()
     {
-        WaitFor(() => !SearchManager.Instance.IsAlive && SearchManager.Instance.RequestCount == 0);
+        TestHost.WaitForRequests();
         _form.Dispose();
     }
 

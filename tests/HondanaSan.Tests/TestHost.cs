@@ -16,6 +16,7 @@ using HondanaSan;
 public static class TestHost
 {
     private static readonly CatalogueServer _server = new CatalogueServer(FreePort());
+    private static volatile bool _requestsEnded = true;
 
     static TestHost()
     {
@@ -39,6 +40,9 @@ public static class TestHost
             }
         }
         SearchManager.Instance.SynchronizingObject = null;
+        // AllEndRequest は要求が空になった時の最後の通知で、IsAlive が false になった後に送られます。
+        SearchManager.Instance.AddRequest += delegate { _requestsEnded = false; };
+        SearchManager.Instance.AllEndRequest += delegate { _requestsEnded = true; };
     }
 
     private static int FreePort()
@@ -55,16 +59,25 @@ public static class TestHost
     }
 
     /// <summary>
-    /// テストが開くメイン ウィンドウです。閉じる前に、SearchManager に実行中や待ちの要求が無くなるまで
-    /// メッセージを処理しながら待ちます。閉じたウィンドウへ結果を送る要求はいつまでも待ち、
-    /// テストの AppDomain がアンロードできなくなるためです。
+    /// SearchManager に実行中や待ちの要求が無くなるまで、メッセージを処理しながら待ちます。
+    /// 要求はウィンドウへ結果を送り終えるまで待つので、送り先のウィンドウを閉じる前に呼びます。
+    /// 閉じたウィンドウへ送る要求はいつまでも待ち、テストの AppDomain がアンロードできなくなります。
+    /// </summary>
+    public static void WaitForRequests()
+    {
+        for (DateTime end = DateTime.Now.AddSeconds(30); !_requestsEnded && DateTime.Now < end; Thread.Sleep(20))
+            Application.DoEvents();
+    }
+
+    /// <summary>
+    /// テストが開くメイン ウィンドウです。閉じる前に WaitForRequests で要求を待ちます。
     /// </summary>
     public class Window : MainForm
     {
         protected override void Dispose(bool disposing)
         {
-            for (DateTime end = DateTime.Now.AddSeconds(30); disposing && (SearchManager.Instance.IsAlive || SearchManager.Instance.RequestCount != 0) && DateTime.Now < end; Thread.Sleep(20))
-                Application.DoEvents();
+            if (disposing)
+                WaitForRequests();
             base.Dispose(disposing);
         }
     }
