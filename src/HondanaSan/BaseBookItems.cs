@@ -246,7 +246,7 @@ namespace HondanaSan
         public event EventHandler RemovedItems;
 
         /// <summary>
-        /// タイトル｡変更するとファイル名も変わります｡nullや変更の取り消しは例外になります｡
+        /// タイトル｡変更するとファイル名も変わります｡null､空の名前や変更の取り消しは例外になります｡
         /// </summary>
         public string Title
         {
@@ -255,6 +255,8 @@ namespace HondanaSan
             {
                 if (value == null)
                     throw new ArgumentNullException("value");
+                if (value.Length == 0)
+                    throw new ArgumentException("名前を空にはできません｡");
                 if (value == Text)
                     return;
                 if (IsSystem)

@@ -114,6 +114,15 @@ public class BookItemsTests
     }
 
     [Fact]
+    public void TitleRefusesAnEmptyName()
+    {
+        RootBookFolder root = BaseBookItems.CreateRoot();
+        FavoriteBookItems fav = (FavoriteBookItems)BaseBookItems.CreateObject(typeof(FavoriteBookItems), root.ItemFolder, "空名", false);
+        Assert.Throws<ArgumentException>(() => fav.Title = "");
+        fav.Dispose();
+    }
+
+    [Fact]
     public void FailedWriteStaysQueuedUntilRetried()
     {
         RootBookFolder root = BaseBookItems.CreateRoot();
