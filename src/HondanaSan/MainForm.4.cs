@@ -462,7 +462,8 @@ namespace HondanaSan
         }
         /// <summary>
         /// Text typed into the Tag column is normalised by TagTextBuilder before it is stored, so
-        /// the stored form matches what the tag menus compare against.
+        /// the stored form matches what the tag menus compare against. Mono raises no CellParsing;
+        /// there the table's ColumnChanging handlers (MainForm.cs) do the same.
         /// </summary>
         private void dataGridView1_CellParsing(object sender, System.Windows.Forms.DataGridViewCellParsingEventArgs e)
         {

@@ -100,6 +100,9 @@ namespace HondanaSan
 						{
 							if (e.Column.ColumnName == "Tag")
 							{
+								// MonoのDataGridViewはCellParsingを起こさないので、入力されたタグはここで整える
+								if (Type.GetType("Mono.Runtime") != null && dataGridView1.IsCurrentCellInEditMode && e.ProposedValue is string)
+									e.ProposedValue = TagTextBuilder.CreateTagText((string)e.ProposedValue);
 								// Auto tags are merged into the proposed tag before it is written,
 								// so the stored tag and the cell both carry them. A creator list
 								// holding several names on separate lines adds one tag per
@@ -336,6 +339,9 @@ namespace HondanaSan
 										
 						if (e.Column.ColumnName == "Tag")
 						{
+							// MonoのDataGridViewはCellParsingを起こさないので、入力されたタグはここで整える
+							if (Type.GetType("Mono.Runtime") != null && dataGridView1.IsCurrentCellInEditMode && e.ProposedValue is string)
+								e.ProposedValue = TagTextBuilder.CreateTagText((string)e.ProposedValue);
 							string oldValue = e.Row[e.Column] as string;
 							string newValue = e.ProposedValue as string;
 							bool isDataBase = (e.Row["IsDataBase"] as bool?) ?? false;

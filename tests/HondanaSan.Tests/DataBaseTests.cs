@@ -87,6 +87,21 @@ public class DataBaseTests
     }
 
     [Fact]
+    public void TagTypedInTheGridIsNormalisedBeforeItIsStored()
+    {
+        using (MainForm form = Open())
+        {
+            DataRow row = Tag(form, "整形")[0];
+            DataGridView grid = F<DataGridView>(form, "dataGridView1");
+            grid.CurrentCell = grid.Rows[0].Cells["Column_Tag"];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "fav  novel fav";
+            grid.EndEdit();
+            Assert.Equal("fav novel", Stored("Tag", row));
+        }
+    }
+
+    [Fact]
     public void RenamingAndDeletingATagRewriteOnlyThatTag()
     {
         DataRow[] rows;
