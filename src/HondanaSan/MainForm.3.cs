@@ -160,8 +160,8 @@ namespace HondanaSan
                 catch (ArgumentException) { }
 
                 // The sound plays only when this message starts an empty queue and no balloon is
-                // showing, so a burst of changes beeps once.
-                if (MySettings.Instance.EnableBalloon && _messageQueue.Count == 1)
+                // showing, so a burst of changes beeps once. Mono has no winmm: no sound there.
+                if (MySettings.Instance.EnableBalloon && _messageQueue.Count == 1 && Type.GetType("Mono.Runtime") == null)
                     if (_balloon == null || _balloon.IsDisposed)
                         NativeMethods.PlaySound("MailBeep", IntPtr.Zero, NativeMethods.PlaySoundFlags.SND_ASYNC | NativeMethods.PlaySoundFlags.SND_NODEFAULT | NativeMethods.PlaySoundFlags.SND_ALIAS);
 
@@ -196,9 +196,9 @@ namespace HondanaSan
                         if (!string.IsNullOrEmpty(message))
                             break;
                     }
-                    // With balloons turned off, the dequeued message is still consumed and simply
-                    // dropped.
-                    if (MySettings.Instance.EnableBalloon && !string.IsNullOrEmpty(message))
+                    // With balloons turned off, or under Mono (the balloon is a Win32 window), the
+                    // dequeued message is still consumed and simply dropped.
+                    if (MySettings.Instance.EnableBalloon && !string.IsNullOrEmpty(message) && Type.GetType("Mono.Runtime") == null)
                     {
                         _balloon = new BalloonToolTip();
                         _balloon.Title = MySettings.ApplicationVersionTitle;
