@@ -1,6 +1,7 @@
 // スタンドイン: 商品カタログ Web サービス (SOAP 1.1, document/literal, 名前空間 2007-07-16) の代わり。
 // 127.0.0.1 の HttpListener で ItemSearch, ItemLookup, BrowseNodeLookup, Cart*, SellerListingLookup に
 // dll の横の catalogue.xml (架空の商品データ) から答え、商品画像の URL には白紙の画像を返す。
+// テストは Put で商品を加え、置き換えられる。
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -109,17 +110,7 @@ namespace CatalogueService
             _items = data.Elements("item").ToList();
             foreach (XElement item in _items)
             {
-                int i = 0;
-                foreach (XElement offer in item.Elements("offer"))
-                {
-                    string id = string.Format("{0}.{1}", item.Attribute("asin").Value, i++);
-                    offer.SetAttributeValue("listing", id);
-                    if (offer.Attribute("seller") != null)
-                    {
-                        offer.SetAttributeValue("exchange", "X" + id);
-                    }
-                    _listings[id] = offer;
-                }
+                AddListings(item);
             }
             _operations = new Dictionary<string, Func<XElement, XElement, XElement>>
             {
@@ -128,6 +119,41 @@ namespace CatalogueService
                 { "CartModify", (r, x) => CartOperation("CartModify", r, x) }, { "CartGet", (r, x) => CartOperation("CartGet", r, x) },
                 { "CartClear", (r, x) => CartOperation("CartClear", r, x) }, { "SellerListingLookup", SellerListingLookup }
             };
+        }
+
+        /// <summary>
+        /// catalogue.xml と同じ形の商品を加える。同じ asin の商品があれば置き換える
+        /// </summary>
+        public void Put(XElement item)
+        {
+            int index = _items.FindIndex(i => i.Attribute("asin").Value == item.Attribute("asin").Value);
+            if (index < 0)
+            {
+                _items.Add(item);
+            }
+            else
+            {
+                _items[index] = item;
+            }
+            AddListings(item);
+        }
+
+        /// <summary>
+        /// 出品に OfferListingId (と seller の出品には ExchangeId) を付ける
+        /// </summary>
+        private void AddListings(XElement item)
+        {
+            int i = 0;
+            foreach (XElement offer in item.Elements("offer"))
+            {
+                string id = string.Format("{0}.{1}", item.Attribute("asin").Value, i++);
+                offer.SetAttributeValue("listing", id);
+                if (offer.Attribute("seller") != null)
+                {
+                    offer.SetAttributeValue("exchange", "X" + id);
+                }
+                _listings[id] = offer;
+            }
         }
 
         /// <summary>

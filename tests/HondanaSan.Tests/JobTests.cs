@@ -1,0 +1,93 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using HondanaSan;
+using HondanaSan.Amazon;
+using Xunit;
+
+/// <summary>
+/// The program's jobs as MainForm joins them, against the catalogue stand-in.
+/// </summary>
+public class JobTests
+{
+    static T F<T>(MainForm form, string name) =>
+        (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+    static MainForm Open()
+    {
+        TestHost.Init();
+        MySettings.Instance.TabPages.Clear();
+        MySettings.Instance.FilterText = "";
+        MySettings.Instance.EnableIgnore = true;
+        // The watch's and new releases' notices: Mono has no Win32 balloon (main drops them there).
+        MySettings.Instance.EnableBalloon = false;
+        MainForm form = new TestHost.Window();
+        form.Show();
+        Application.DoEvents();
+        return form;
+    }
+
+    // Pumps messages until SearchManager has no request running or queued.
+    static void WaitIdle()
+    {
+        Func<bool> busy = () => SearchManager.Instance.IsAlive || SearchManager.Instance.RequestCount != 0;
+        for (DateTime end = DateTime.Now.AddSeconds(60); busy() && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+            Application.DoEvents();
+        Assert.False(busy());
+    }
+
+    // A search list made as the search panel makes one, with the catalogue's answer in it.
+    static SearchBookItems Search(BaseBookItems folder, string keywords)
+    {
+        SearchBookItems items = (SearchBookItems)BaseBookItems.CreateObject(typeof(SearchBookItems), folder, keywords, false);
+        HondanaSan.ItemSearchRequest request = HondanaSan.ItemSearchRequest.DefaultRequest;
+        request.Keywords = keywords;
+        items.SetItemSearchRequest(request);
+        items.Update();
+        WaitIdle();
+        return items;
+    }
+
+    // Shows the list in the selected tab (a new tab when there is none or it is locked).
+    static DataGridView Show(MainForm form, BaseBookItems items)
+    {
+        F<TreeView>(form, "treeView").SelectedNode = items;
+        F<ToolStripMenuItem>(form, "toolStripMenuItem_Tab").PerformClick();
+        Application.DoEvents();
+        return F<DataGridView>(form, "dataGridView1");
+    }
+
+    static CatalogueService.CatalogueServer Server =>
+        (CatalogueService.CatalogueServer)typeof(TestHost).GetField("_server", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
+    static XElement Book(string asin, string title, int price, string date) => XElement.Parse(string.Format(
+        "<item asin='{0}' ean='978{0}' node='465411' rank='1' date='{3}' price='{2}'><Title>{1}</Title><offer price='{2}'/></item>", asin, title, price, date));
+
+    [Fact]
+    public void WatchedItemTakesTheCataloguesNewPriceAndTitle()
+    {
+        TestHost.Init();
+        Server.Put(Book("4990900017", "見張りの塔", 1000, "2025-01-10"));
+        using (MainForm form = Open())
+        {
+            RootBookFolder root = F<RootBookFolder>(form, "_rootBookFolder");
+            DataGridView grid = Show(form, Search(root.TemporaryFolder, "見張りの塔"));
+            grid.CurrentCell = grid.Rows[0].Cells["Column_Title"];
+            F<ToolStripMenuItem>(form, "toolStripMenuItem_SendItemCheck").PerformClick();
+            WaitIdle();
+
+            Server.Put(Book("4990900017", "見張りの塔 新装版", 1200, "2025-01-10"));
+            F<TreeView>(form, "treeView").SelectedNode = root.CheckItems;
+            F<ToolStripMenuItem>(form, "toolStripMenuItem_Update").PerformClick();
+            WaitIdle();
+            DataRow row = root.CheckItems.GetViewTable().Rows.Find("4990900017");
+            Assert.Equal("見張りの塔 新装版", row["Title"]);
+            Assert.Equal(1200, row["Price"]);
+        }
+    }
+}
