@@ -90,4 +90,28 @@ public class JobTests
             Assert.Equal(1200, row["Price"]);
         }
     }
+
+    [Fact]
+    public void ScheduleFindsANewReleaseOfASavedSearch()
+    {
+        using (MainForm form = Open())
+        {
+            RootBookFolder root = F<RootBookFolder>(form, "_rootBookFolder");
+            SearchBookItems saved = Search(root.ItemFolder, "灯台守の娘");
+            Server.Put(Book("4990900025", "灯台守の娘 2", 1500, DateTime.Today.AddYears(1).ToString("yyyy-MM-dd")));
+            TimeSpan interval = MySettings.Instance.ScheduleInterval;
+            MySettings.Instance.ScheduleInterval = TimeSpan.Zero;
+            try
+            {
+                typeof(MainForm).GetMethod("timer1_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                WaitIdle();
+            }
+            finally
+            {
+                MySettings.Instance.ScheduleInterval = interval;
+            }
+            Assert.True(root.NewItems.GetViewTable().Rows.Contains("4990900025"));
+            saved.Dispose();
+        }
+    }
 }
