@@ -69,6 +69,38 @@ public class JobTests
         "<item asin='{0}' ean='978{0}' node='465411' rank='1' date='{3}' price='{2}'><Title>{1}</Title><offer price='{2}'/></item>", asin, title, price, date));
 
     [Fact]
+    public void CartHoldsWhatItsListShows()
+    {
+        using (MainForm form = Open())
+        {
+            RootBookFolder root = F<RootBookFolder>(form, "_rootBookFolder");
+            DataGridView grid = Show(form, Search(root.TemporaryFolder, "青葉ビジネス"));
+            F<ToolStripMenuItem>(form, "toolStripMenuItem_AllSelect").PerformClick();
+            F<ToolStripButton>(form, "toolStripButton_Cart").PerformClick();
+            WaitIdle();
+
+            grid = Show(form, root.CartItems);
+            Assert.Equal(2, grid.Rows.Count);
+            grid.CurrentCell = grid.Rows[0].Cells["Column_CartItemCount"];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "3";
+            grid.EndEdit();
+            WaitIdle();
+            grid.CurrentCell = grid.Rows[1].Cells["Column_Title"];
+            F<ToolStripButton>(form, "toolStripButton_Delete").PerformClick();
+            WaitIdle();
+
+            Cart cart = null;
+            SearchManager.Instance.CartGetRequest(root.CartItems.HMAC, root.CartItems.CartId, (r, g, a) => cart = r.Cart[0], null, new object());
+            WaitIdle();
+            DataRowView[] shown = grid.Rows.Cast<DataGridViewRow>().Select(r => (DataRowView)r.DataBoundItem).ToArray();
+            Assert.Equal(new[] { "3" }, shown.Select(r => r["CartItemCount"].ToString()));
+            Assert.Equal(shown.Select(r => r["Asin"] + " " + r["CartItemCount"]), cart.CartItems.CartItem.Select(i => i.ASIN + " " + i.Quantity));
+            Assert.Equal(string.Format("￥ {0:#,0}", shown.Sum(r => (int)r["CartItemPrice"] * (int)r["CartItemCount"])), root.CartItems.Price);
+        }
+    }
+
+    [Fact]
     public void WatchedItemTakesTheCataloguesNewPriceAndTitle()
     {
         TestHost.Init();
