@@ -146,4 +146,33 @@ public class JobTests
             saved.Dispose();
         }
     }
+
+    [Fact]
+    public void LockedTabKeepsItsListAndAClosedTemporaryListGoes()
+    {
+        using (MainForm form = Open())
+        {
+            RootBookFolder root = F<RootBookFolder>(form, "_rootBookFolder");
+            TabControl tabs = F<TabControl>(form, "tabControl_MainTab");
+            // Opens the tab menu over the tab at index, as a right click there does.
+            Action<int> tabMenu = index =>
+            {
+                Rectangle r = tabs.GetTabRect(index);
+                Cursor.Position = tabs.PointToScreen(new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+                typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F<ContextMenuStrip>(form, "contextMenuStrip_Tab"), new object[] { new CancelEventArgs() });
+            };
+            BaseBookItems first = BaseBookItems.CreateObject(typeof(SearchBookItems), root.TemporaryFolder, "一つ目", false);
+            BaseBookItems second = BaseBookItems.CreateObject(typeof(SearchBookItems), root.TemporaryFolder, "二つ目", false);
+            Show(form, first);
+            tabMenu(0);
+            F<ToolStripMenuItem>(form, "toolStripMenuItem_Lock").PerformClick();
+            Show(form, second);
+            Assert.Equal(new[] { first, second }, tabs.TabPages.Cast<TabPage>().Select(p => ((BookItemsTabPage)p).BookItems));
+
+            tabMenu(0);
+            F<ToolStripMenuItem>(form, "toolStripMenuItem_RemoveTab").PerformClick();
+            Assert.Equal(new[] { second }, tabs.TabPages.Cast<TabPage>().Select(p => ((BookItemsTabPage)p).BookItems));
+            Assert.DoesNotContain(first, root.TemporaryFolder.Nodes.Cast<TreeNode>());
+        }
+    }
 }
