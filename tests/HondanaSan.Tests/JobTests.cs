@@ -175,4 +175,16 @@ public class JobTests
             Assert.DoesNotContain(first, root.TemporaryFolder.Nodes.Cast<TreeNode>());
         }
     }
+
+    [Fact]
+    public void CopyPutsTheCurrentCellOnTheClipboard()
+    {
+        using (MainForm form = Open())
+        {
+            DataGridView grid = Show(form, Search(F<RootBookFolder>(form, "_rootBookFolder").TemporaryFolder, "月影"));
+            grid.CurrentCell = grid.Rows[0].Cells["Column_Title"];
+            F<ToolStripMenuItem>(form, "toolStripMenuItem_Copy").PerformClick();
+            Assert.Equal("月影の庭", Clipboard.GetText());
+        }
+    }
 }
