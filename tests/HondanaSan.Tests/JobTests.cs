@@ -187,4 +187,48 @@ public class JobTests
             Assert.Equal("月影の庭", Clipboard.GetText());
         }
     }
+
+    [Fact]
+    public void LayoutComesBackAtTheNextStart()
+    {
+        MySettings settings = MySettings.Instance;
+        Size size = settings.Size;
+        int splitter = settings.SplitterDistance1;
+        var columns = settings.ColumnSettings.ToList();
+        FieldInfo instance = typeof(MySettings).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
+        try
+        {
+            using (MainForm form = Open())
+            {
+                RootBookFolder root = F<RootBookFolder>(form, "_rootBookFolder");
+                form.Size = new Size(820, 610);
+                F<SplitContainer>(form, "splitContainer1").SplitterDistance = 230;
+                F<DataGridView>(form, "dataGridView1").Columns["Column_Title"].Width = 333;
+                Show(form, root.NewItems);
+                F<TreeView>(form, "treeView").SelectedNode = root.CheckItems;
+                F<ToolStripMenuItem>(form, "toolStripMenuItem_NewTab").PerformClick();
+                form.Close();
+            }
+
+            // The next start reads the settings file afresh.
+            instance.SetValue(null, null);
+            using (MainForm again = new TestHost.Window())
+            {
+                again.Show();
+                Application.DoEvents();
+                Assert.Equal(new Size(820, 610), again.Size);
+                Assert.Equal(230, F<SplitContainer>(again, "splitContainer1").SplitterDistance);
+                Assert.Equal(333, F<DataGridView>(again, "dataGridView1").Columns["Column_Title"].Width);
+                Assert.Equal(new[] { "新作", "アイテム監視" }, F<TabControl>(again, "tabControl_MainTab").TabPages.Cast<TabPage>().Select(p => p.Text));
+            }
+        }
+        finally
+        {
+            instance.SetValue(null, settings);
+            settings.Size = size;
+            settings.SplitterDistance1 = splitter;
+            settings.ColumnSettings = columns;
+            settings.TabPages.Clear();
+        }
+    }
 }
