@@ -24,21 +24,10 @@ public class JobTests
         MySettings.Instance.TabPages.Clear();
         MySettings.Instance.FilterText = "";
         MySettings.Instance.EnableIgnore = true;
-        // The watch's and new releases' notices: Mono has no Win32 balloon (main drops them there).
-        MySettings.Instance.EnableBalloon = false;
         MainForm form = new TestHost.Window();
         form.Show();
         Application.DoEvents();
         return form;
-    }
-
-    // Pumps messages until SearchManager has no request running or queued.
-    static void WaitIdle()
-    {
-        Func<bool> busy = () => SearchManager.Instance.IsAlive || SearchManager.Instance.RequestCount != 0;
-        for (DateTime end = DateTime.Now.AddSeconds(60); busy() && DateTime.Now < end; System.Threading.Thread.Sleep(20))
-            Application.DoEvents();
-        Assert.False(busy());
     }
 
     // A search list made as the search panel makes one, with the catalogue's answer in it.
@@ -49,7 +38,7 @@ public class JobTests
         request.Keywords = keywords;
         items.SetItemSearchRequest(request);
         items.Update();
-        WaitIdle();
+        TestHost.WaitForRequests();
         return items;
     }
 
@@ -61,9 +50,6 @@ public class JobTests
         Application.DoEvents();
         return F<DataGridView>(form, "dataGridView1");
     }
-
-    static CatalogueService.CatalogueServer Server =>
-        (CatalogueService.CatalogueServer)typeof(TestHost).GetField("_server", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
     static XElement Book(string asin, string title, int price, string date) => XElement.Parse(string.Format(
         "<item asin='{0}' ean='978{0}' node='465411' rank='1' date='{3}' price='{2}'><Title>{1}</Title><offer price='{2}'/></item>", asin, title, price, date));
@@ -77,7 +63,7 @@ public class JobTests
             DataGridView grid = Show(form, Search(root.TemporaryFolder, "青葉ビジネス"));
             F<ToolStripMenuItem>(form, "toolStripMenuItem_AllSelect").PerformClick();
             F<ToolStripButton>(form, "toolStripButton_Cart").PerformClick();
-            WaitIdle();
+            TestHost.WaitForRequests();
 
             grid = Show(form, root.CartItems);
             Assert.Equal(2, grid.Rows.Count);
@@ -85,14 +71,14 @@ public class JobTests
             grid.BeginEdit(true);
             grid.EditingControl.Text = "3";
             grid.EndEdit();
-            WaitIdle();
+            TestHost.WaitForRequests();
             grid.CurrentCell = grid.Rows[1].Cells["Column_Title"];
             F<ToolStripButton>(form, "toolStripButton_Delete").PerformClick();
-            WaitIdle();
+            TestHost.WaitForRequests();
 
             Cart cart = null;
             SearchManager.Instance.CartGetRequest(root.CartItems.HMAC, root.CartItems.CartId, (r, g, a) => cart = r.Cart[0], null, new object());
-            WaitIdle();
+            TestHost.WaitForRequests();
             DataRowView[] shown = grid.Rows.Cast<DataGridViewRow>().Select(r => (DataRowView)r.DataBoundItem).ToArray();
             Assert.Equal(new[] { "3" }, shown.Select(r => r["CartItemCount"].ToString()));
             Assert.Equal(shown.Select(r => r["Asin"] + " " + r["CartItemCount"]), cart.CartItems.CartItem.Select(i => i.ASIN + " " + i.Quantity));
@@ -104,19 +90,19 @@ public class JobTests
     public void WatchedItemTakesTheCataloguesNewPriceAndTitle()
     {
         TestHost.Init();
-        Server.Put(Book("4990900017", "見張りの塔", 1000, "2025-01-10"));
+        TestHost.Server.Put(Book("4990900017", "見張りの塔", 1000, "2025-01-10"));
         using (MainForm form = Open())
         {
             RootBookFolder root = F<RootBookFolder>(form, "_rootBookFolder");
             DataGridView grid = Show(form, Search(root.TemporaryFolder, "見張りの塔"));
             grid.CurrentCell = grid.Rows[0].Cells["Column_Title"];
             F<ToolStripMenuItem>(form, "toolStripMenuItem_SendItemCheck").PerformClick();
-            WaitIdle();
+            TestHost.WaitForRequests();
 
-            Server.Put(Book("4990900017", "見張りの塔 新装版", 1200, "2025-01-10"));
+            TestHost.Server.Put(Book("4990900017", "見張りの塔 新装版", 1200, "2025-01-10"));
             F<TreeView>(form, "treeView").SelectedNode = root.CheckItems;
             F<ToolStripMenuItem>(form, "toolStripMenuItem_Update").PerformClick();
-            WaitIdle();
+            TestHost.WaitForRequests();
             DataRow row = root.CheckItems.GetViewTable().Rows.Find("4990900017");
             Assert.Equal("見張りの塔 新装版", row["Title"]);
             Assert.Equal(1200, row["Price"]);
@@ -130,13 +116,13 @@ public class JobTests
         {
             RootBookFolder root = F<RootBookFolder>(form, "_rootBookFolder");
             SearchBookItems saved = Search(root.ItemFolder, "灯台守の娘");
-            Server.Put(Book("4990900025", "灯台守の娘 2", 1500, DateTime.Today.AddYears(1).ToString("yyyy-MM-dd")));
+            TestHost.Server.Put(Book("4990900025", "灯台守の娘 2", 1500, DateTime.Today.AddYears(1).ToString("yyyy-MM-dd")));
             TimeSpan interval = MySettings.Instance.ScheduleInterval;
             MySettings.Instance.ScheduleInterval = TimeSpan.Zero;
             try
             {
                 typeof(MainForm).GetMethod("timer1_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-                WaitIdle();
+                TestHost.WaitForRequests();
             }
             finally
             {

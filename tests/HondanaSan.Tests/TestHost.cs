@@ -16,6 +16,8 @@ using HondanaSan;
 public static class TestHost
 {
     private static readonly CatalogueServer _server = new CatalogueServer(FreePort());
+    /// <summary>テストが商品を加えるカタログ サーバです。</summary>
+    public static CatalogueServer Server { get { return _server; } }
     private static volatile bool _requestsEnded = true;
 
     static TestHost()
