@@ -161,6 +161,10 @@ namespace HondanaSan
             try
             {
                 BookItemsTabPage bookItemsPage = (BookItemsTabPage)this.contextMenuStrip_Tab.Tag;
+                // Mono moves the focus out of a removed page before it mends the selected index, so the
+                // tab control's Enter reads the removed page and throws, and the index stays past the
+                // last tab for the next paint. The focus goes to the tab control first.
+                if (Type.GetType("Mono.Runtime") != null) this.tabControl_MainTab.Focus();
                 // Only temporary items are disposed. Items saved in the tree outlive their tab.
                 this.tabControl_MainTab.TabPages.Remove(bookItemsPage);
                 BaseBookItems baseBookItem = bookItemsPage.BookItems;

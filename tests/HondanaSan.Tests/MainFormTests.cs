@@ -210,4 +210,17 @@ public class MainFormTests
             Assert.Same(root.TagListFolder, tree.SelectedNode);
         }
     }
+    [Fact]
+    public void ClosingTheSelectedTabWhileItsListHasTheFocus()
+    {
+        using (MainForm form = Open())
+        {
+            OpenList(form, NewList(form, "猫の本")).Focus();
+            TabControl tabs = F<TabControl>(form, "tabControl_MainTab");
+            F<ContextMenuStrip>(form, "contextMenuStrip_Tab").Tag = (BookItemsTabPage)tabs.SelectedTab;
+            F<ToolStripMenuItem>(form, "toolStripMenuItem_RemoveTab").PerformClick();
+            Assert.Equal(0, tabs.TabCount);
+            Assert.Equal(-1, tabs.SelectedIndex);
+        }
+    }
 }
