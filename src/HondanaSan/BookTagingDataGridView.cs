@@ -58,6 +58,17 @@ namespace HondanaSan
 			}
 		}
 
+		/// <summary>
+		/// Monoは結び付けた行の編集を始めないので、セルの値がすぐ行に書かれ、フィルタから外れる行(削除の印など)が確定の途中で消えてグリッドの行がずれる。
+		/// Windowsと同じく、行を離れるまで値を行の編集に留める
+		/// </summary>
+		protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
+		{
+			base.OnCellBeginEdit(e);
+			System.ComponentModel.IEditableObject row = this.Rows[e.RowIndex].DataBoundItem as System.ComponentModel.IEditableObject;
+			if (Type.GetType("Mono.Runtime") != null && !e.Cancel && row != null) row.BeginEdit();
+		}
+
 		private void AmazonItemListView_KeyUp(object sender, KeyEventArgs e)
 		{
 			switch (e.KeyCode)

@@ -83,6 +83,7 @@ public class MainFormTests
             TabControl tabs = F<TabControl>(form, "tabControl_MainTab");
             Assert.Equal(items.Title, tabs.SelectedTab.Text);
             Assert.Same(tabs.SelectedTab, grid.Parent);
+            Console.WriteLine("grid " + string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Count + ":" + r.DataBoundItem)));
             Assert.Equal(2, grid.Rows.Count);
             Assert.Equal("2Item", F<ToolStripStatusLabel>(form, "toolStripStatusLabel_Count").Text);
         }
@@ -111,6 +112,7 @@ public class MainFormTests
             F<ToolStripButton>(form, "toolStripButton_Ignore").PerformClick();
             Assert.Equal(1, grid.Rows.Count);
             F<ToolStripMenuItem>(form, "toolStripMenuItem_EnableIgnore").PerformClick();
+            Console.WriteLine("grid " + string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Count + ":" + r.DataBoundItem)));
             Assert.Equal(2, grid.Rows.Count);
         }
     }
@@ -222,5 +224,36 @@ public class MainFormTests
             Assert.Equal(0, tabs.TabCount);
             Assert.Equal(-1, tabs.SelectedIndex);
         }
+    }
+    [Fact]
+    public void CartRowTickedForDeletionLeavesTheGrid()
+    {
+        using (MainForm form = Open())
+        {
+            CartBookItems cart = F<RootBookFolder>(form, "_rootBookFolder").CartItems;
+            DataTable table = NewList(form).GetViewTable();
+            foreach (string asin in new[] { "B0CAT00101", "B0CAT00102", "B0CAT00103" })
+            {
+                DataRow row = table.NewRow();
+                row["Asin"] = asin;
+                row["OfferListingId"] = asin + ".0";
+                cart.AddItem(row);
+            }
+            DataGridView grid = OpenList(form, cart);
+            WaitForRequests();
+            grid.CurrentCell = grid.Rows[1].Cells["Column_Delete"];
+            grid.BeginEdit(true);
+            ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = true;
+            grid.NotifyCurrentCellDirty(true);
+            grid.CurrentCell = grid.Rows[0].Cells["Column_Title"];
+            WaitForRequests();
+            Assert.Equal(2, grid.Rows.Count);
+        }
+    }
+
+    static void WaitForRequests()
+    {
+        for (DateTime end = DateTime.Now.AddSeconds(30); (SearchManager.Instance.IsAlive || SearchManager.Instance.RequestCount != 0) && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+            Application.DoEvents();
     }
 }
