@@ -940,6 +940,12 @@ namespace HondanaSan
                     }
                     break;
             }
+            // Mono raises no RowsAdded for bound rows, so the count and the first-row selection
+            // also follow rows that arrive and the rows shown after a reset (a new filter).
+            if (Type.GetType("Mono.Runtime") != null && (e.ListChangedType == System.ComponentModel.ListChangedType.ItemAdded || e.ListChangedType == System.ComponentModel.ListChangedType.Reset))
+            {
+                this.dataGridView1_RowsAdded(this.dataGridView1, null);
+            }
         }
         #endregion
 

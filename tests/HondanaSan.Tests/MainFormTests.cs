@@ -251,6 +251,23 @@ public class MainFormTests
         }
     }
 
+    [Fact]
+    public void ItemCountFollowsRowsThatArriveAndTheFilter()
+    {
+        using (MainForm form = Open())
+        {
+            BaseBookItems items = NewList(form);
+            OpenList(form, items);
+            foreach (DataRow row in NewList(form, "猫の本", "犬の本").GetViewTable().Rows)
+                items.GetViewTable().Rows.Add(row.ItemArray);
+            Assert.Equal("2Item", F<ToolStripStatusLabel>(form, "toolStripStatusLabel_Count").Text);
+            Assert.Same(items.GetViewTable().Rows[0], form.ItemLookUpRow);
+            F<ToolStripMenuItem>(form, "toolStripMenuItem_TitleFilter").PerformClick();
+            F<ToolStripTextBox>(form, "toolStripTextBox1").Text = "猫";
+            Assert.Equal("1Item", F<ToolStripStatusLabel>(form, "toolStripStatusLabel_Count").Text);
+        }
+    }
+
     static void WaitForRequests()
     {
         for (DateTime end = DateTime.Now.AddSeconds(30); (SearchManager.Instance.IsAlive || SearchManager.Instance.RequestCount != 0) && DateTime.Now < end; System.Threading.Thread.Sleep(20))
