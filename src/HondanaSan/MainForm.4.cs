@@ -161,6 +161,10 @@ namespace HondanaSan
             try
             {
                 BookItemsTabPage bookItemsPage = (BookItemsTabPage)this.contextMenuStrip_Tab.Tag;
+                // Mono moves the focus out of a removed page before it mends the selected index, so the
+                // tab control's Enter reads the removed page and throws, and the index stays past the
+                // last tab for the next paint. The focus goes to the tab control first.
+                if (Type.GetType("Mono.Runtime") != null) this.tabControl_MainTab.Focus();
                 // Only temporary items are disposed. Items saved in the tree outlive their tab.
                 this.tabControl_MainTab.TabPages.Remove(bookItemsPage);
                 BaseBookItems baseBookItem = bookItemsPage.BookItems;
@@ -936,6 +940,12 @@ namespace HondanaSan
                         gridViewRow.Tag = (null);
                     }
                     break;
+            }
+            // Mono raises no RowsAdded for bound rows, so the count and the first-row selection
+            // also follow rows that arrive and the rows shown after a reset (a new filter).
+            if (Type.GetType("Mono.Runtime") != null && (e.ListChangedType == System.ComponentModel.ListChangedType.ItemAdded || e.ListChangedType == System.ComponentModel.ListChangedType.Reset))
+            {
+                this.dataGridView1_RowsAdded(this.dataGridView1, null);
             }
         }
         #endregion

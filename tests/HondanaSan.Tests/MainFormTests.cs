@@ -83,6 +83,7 @@ public class MainFormTests
             TabControl tabs = F<TabControl>(form, "tabControl_MainTab");
             Assert.Equal(items.Title, tabs.SelectedTab.Text);
             Assert.Same(tabs.SelectedTab, grid.Parent);
+            Console.WriteLine("grid " + string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Count + ":" + r.DataBoundItem)));
             Assert.Equal(2, grid.Rows.Count);
             Assert.Equal("2Item", F<ToolStripStatusLabel>(form, "toolStripStatusLabel_Count").Text);
         }
@@ -111,6 +112,7 @@ public class MainFormTests
             F<ToolStripButton>(form, "toolStripButton_Ignore").PerformClick();
             Assert.Equal(1, grid.Rows.Count);
             F<ToolStripMenuItem>(form, "toolStripMenuItem_EnableIgnore").PerformClick();
+            Console.WriteLine("grid " + string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Count + ":" + r.DataBoundItem)));
             Assert.Equal(2, grid.Rows.Count);
         }
     }
@@ -209,5 +211,66 @@ public class MainFormTests
             typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F<ContextMenuStrip>(form, "contextMenuStrip_TreeView"), new object[] { new System.ComponentModel.CancelEventArgs() });
             Assert.Same(root.TagListFolder, tree.SelectedNode);
         }
+    }
+    [Fact]
+    public void ClosingTheSelectedTabWhileItsListHasTheFocus()
+    {
+        using (MainForm form = Open())
+        {
+            OpenList(form, NewList(form, "猫の本")).Focus();
+            TabControl tabs = F<TabControl>(form, "tabControl_MainTab");
+            F<ContextMenuStrip>(form, "contextMenuStrip_Tab").Tag = (BookItemsTabPage)tabs.SelectedTab;
+            F<ToolStripMenuItem>(form, "toolStripMenuItem_RemoveTab").PerformClick();
+            Assert.Equal(0, tabs.TabCount);
+            Assert.Equal(-1, tabs.SelectedIndex);
+        }
+    }
+    [Fact]
+    public void CartRowTickedForDeletionLeavesTheGrid()
+    {
+        using (MainForm form = Open())
+        {
+            CartBookItems cart = F<RootBookFolder>(form, "_rootBookFolder").CartItems;
+            DataTable table = NewList(form).GetViewTable();
+            foreach (string asin in new[] { "B0CAT00101", "B0CAT00102", "B0CAT00103" })
+            {
+                DataRow row = table.NewRow();
+                row["Asin"] = asin;
+                row["OfferListingId"] = asin + ".0";
+                cart.AddItem(row);
+            }
+            DataGridView grid = OpenList(form, cart);
+            WaitForRequests();
+            grid.CurrentCell = grid.Rows[1].Cells["Column_Delete"];
+            grid.BeginEdit(true);
+            ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = true;
+            grid.NotifyCurrentCellDirty(true);
+            grid.CurrentCell = grid.Rows[0].Cells["Column_Title"];
+            WaitForRequests();
+            Assert.Equal(2, grid.Rows.Count);
+        }
+    }
+
+    [Fact]
+    public void ItemCountFollowsRowsThatArriveAndTheFilter()
+    {
+        using (MainForm form = Open())
+        {
+            BaseBookItems items = NewList(form);
+            OpenList(form, items);
+            foreach (DataRow row in NewList(form, "猫の本", "犬の本").GetViewTable().Rows)
+                items.GetViewTable().Rows.Add(row.ItemArray);
+            Assert.Equal("2Item", F<ToolStripStatusLabel>(form, "toolStripStatusLabel_Count").Text);
+            Assert.Same(items.GetViewTable().Rows[0], form.ItemLookUpRow);
+            F<ToolStripMenuItem>(form, "toolStripMenuItem_TitleFilter").PerformClick();
+            F<ToolStripTextBox>(form, "toolStripTextBox1").Text = "猫";
+            Assert.Equal("1Item", F<ToolStripStatusLabel>(form, "toolStripStatusLabel_Count").Text);
+        }
+    }
+
+    static void WaitForRequests()
+    {
+        for (DateTime end = DateTime.Now.AddSeconds(30); (SearchManager.Instance.IsAlive || SearchManager.Instance.RequestCount != 0) && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+            Application.DoEvents();
     }
 }
