@@ -60,7 +60,7 @@ namespace HondanaSan
 
 		/// <summary>
 		/// Monoは結び付けた行の編集を始めないので、セルの値がすぐ行に書かれ、フィルタから外れる行(削除の印など)が確定の途中で消えてグリッドの行がずれる。
-		/// Windowsと同じく、行を離れるまで値を行の編集に留める
+		/// Windowsと同じく、行を離れるまで値を行の編集に留める(一覧の切り替えと終了の時はMainFormが確定する)
 		/// </summary>
 		protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
 		{

@@ -229,6 +229,9 @@ namespace HondanaSan
     {
       if (!IsInitialized)//キャンセルされた時に保存しない
         return;
+      // Under Mono the row edit the grid began (BookTagingDataGridView) is committed here, so its
+      // change is written with the rest.
+      if (Type.GetType("Mono.Runtime") != null) bindingSource1.EndEdit();
       {
         bool searchComplete = true;
         _rootBookFolder.Foreach((items) =>

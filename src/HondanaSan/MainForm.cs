@@ -627,6 +627,8 @@ namespace HondanaSan
 			get { return _currentDataTable; }
 			set
 			{
+				// Monoではグリッドが始めた行の編集(BookTagingDataGridView)を、前のテーブルを離れる前に確定する
+				if (Type.GetType("Mono.Runtime") != null) bindingSource1.EndEdit();
 				if (_currentDataTable != null)
 				{
 					_currentDataTable.ColumnChanging -= _currentDataTable_ColumnChanging_Asin;

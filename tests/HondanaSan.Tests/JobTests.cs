@@ -60,6 +60,8 @@ public class JobTests
         using (MainForm form = Open())
         {
             RootBookFolder root = F<RootBookFolder>(form, "_rootBookFolder");
+            root.CartItems.ClearCart();
+            TestHost.WaitForRequests();
             DataGridView grid = Show(form, Search(root.TemporaryFolder, "青葉ビジネス"));
             F<ToolStripMenuItem>(form, "toolStripMenuItem_AllSelect").PerformClick();
             F<ToolStripButton>(form, "toolStripButton_Cart").PerformClick();

@@ -83,7 +83,6 @@ public class MainFormTests
             TabControl tabs = F<TabControl>(form, "tabControl_MainTab");
             Assert.Equal(items.Title, tabs.SelectedTab.Text);
             Assert.Same(tabs.SelectedTab, grid.Parent);
-            Console.WriteLine("grid " + string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Count + ":" + r.DataBoundItem)));
             Assert.Equal(2, grid.Rows.Count);
             Assert.Equal("2Item", F<ToolStripStatusLabel>(form, "toolStripStatusLabel_Count").Text);
         }
@@ -112,7 +111,6 @@ public class MainFormTests
             F<ToolStripButton>(form, "toolStripButton_Ignore").PerformClick();
             Assert.Equal(1, grid.Rows.Count);
             F<ToolStripMenuItem>(form, "toolStripMenuItem_EnableIgnore").PerformClick();
-            Console.WriteLine("grid " + string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Count + ":" + r.DataBoundItem)));
             Assert.Equal(2, grid.Rows.Count);
         }
     }
@@ -212,6 +210,7 @@ public class MainFormTests
             Assert.Same(root.TagListFolder, tree.SelectedNode);
         }
     }
+
     [Fact]
     public void ClosingTheSelectedTabWhileItsListHasTheFocus()
     {
@@ -225,12 +224,15 @@ public class MainFormTests
             Assert.Equal(-1, tabs.SelectedIndex);
         }
     }
+
     [Fact]
     public void CartRowTickedForDeletionLeavesTheGrid()
     {
         using (MainForm form = Open())
         {
             CartBookItems cart = F<RootBookFolder>(form, "_rootBookFolder").CartItems;
+            cart.ClearCart();
+            TestHost.WaitForRequests();
             DataTable table = NewList(form).GetViewTable();
             foreach (string asin in new[] { "B0CAT00101", "B0CAT00102", "B0CAT00103" })
             {
@@ -240,14 +242,30 @@ public class MainFormTests
                 cart.AddItem(row);
             }
             DataGridView grid = OpenList(form, cart);
-            WaitForRequests();
+            TestHost.WaitForRequests();
             grid.CurrentCell = grid.Rows[1].Cells["Column_Delete"];
             grid.BeginEdit(true);
             ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = true;
             grid.NotifyCurrentCellDirty(true);
             grid.CurrentCell = grid.Rows[0].Cells["Column_Title"];
-            WaitForRequests();
+            TestHost.WaitForRequests();
             Assert.Equal(2, grid.Rows.Count);
+        }
+    }
+
+    [Fact]
+    public void EditInARowIsCommittedWhenAnotherListIsShown()
+    {
+        using (MainForm form = Open())
+        {
+            BaseBookItems items = NewList(form, "猫の本");
+            DataGridView grid = OpenList(form, items);
+            grid.CurrentCell = grid.Rows[0].Cells["Column_Tag"];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "猫";
+            grid.EndEdit();
+            OpenList(form, NewList(form));
+            Assert.Equal("猫", items.GetViewTable().Rows[0]["Tag", DataRowVersion.Current]);
         }
     }
 
@@ -266,11 +284,5 @@ public class MainFormTests
             F<ToolStripTextBox>(form, "toolStripTextBox1").Text = "猫";
             Assert.Equal("1Item", F<ToolStripStatusLabel>(form, "toolStripStatusLabel_Count").Text);
         }
-    }
-
-    static void WaitForRequests()
-    {
-        for (DateTime end = DateTime.Now.AddSeconds(30); (SearchManager.Instance.IsAlive || SearchManager.Instance.RequestCount != 0) && DateTime.Now < end; System.Threading.Thread.Sleep(20))
-            Application.DoEvents();
     }
 }
