@@ -664,8 +664,6 @@ namespace HondanaSan
 				dataGridView1.DataSource = null;
 				dataGridView1.DataSource = bindingSource1;
 				UpdateFilter();
-				// Monoは結び付けで作った行にRowsAddedを起こさないので、件数と最初の行の選択をここでも行う
-				dataGridView1_RowsAdded(dataGridView1, null);
 			}
 		}
 
