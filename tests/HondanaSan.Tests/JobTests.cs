@@ -9,27 +9,13 @@ using System.Xml.Linq;
 using HondanaSan;
 using HondanaSan.Amazon;
 using Xunit;
+using static MainFormTests;
 
 /// <summary>
 /// The program's jobs as MainForm joins them, against the catalogue stand-in.
 /// </summary>
 public class JobTests
 {
-    static T F<T>(MainForm form, string name) =>
-        (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-
-    static MainForm Open()
-    {
-        TestHost.Init();
-        MySettings.Instance.TabPages.Clear();
-        MySettings.Instance.FilterText = "";
-        MySettings.Instance.EnableIgnore = true;
-        MainForm form = new TestHost.Window();
-        form.Show();
-        Application.DoEvents();
-        return form;
-    }
-
     // A search list made as the search panel makes one, with the catalogue's answer in it.
     static SearchBookItems Search(BaseBookItems folder, string keywords)
     {

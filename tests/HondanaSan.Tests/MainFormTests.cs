@@ -9,12 +9,12 @@ using Xunit;
 
 public class MainFormTests
 {
-    static T F<T>(MainForm form, string name)
+    internal static T F<T>(MainForm form, string name)
     {
         return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
     }
 
-    static MainForm Open()
+    internal static MainForm Open()
     {
         TestHost.Init();
         MySettings.Instance.TabPages.Clear();
