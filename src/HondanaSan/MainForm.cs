@@ -664,6 +664,8 @@ namespace HondanaSan
 				dataGridView1.DataSource = null;
 				dataGridView1.DataSource = bindingSource1;
 				UpdateFilter();
+				// Monoは結び付けで作った行にRowsAddedを起こさず、フィルタが変わらなければResetも来ないので、件数と最初の行の選択をここでも行う
+				if (Type.GetType("Mono.Runtime") != null) dataGridView1_RowsAdded(dataGridView1, null);
 			}
 		}
 

@@ -283,6 +283,11 @@ public class MainFormTests
             F<ToolStripMenuItem>(form, "toolStripMenuItem_TitleFilter").PerformClick();
             F<ToolStripTextBox>(form, "toolStripTextBox1").Text = "猫";
             Assert.Equal("1Item", F<ToolStripStatusLabel>(form, "toolStripStatusLabel_Count").Text);
+            F<ToolStripTextBox>(form, "toolStripTextBox1").Text = "";
+            items.GetViewTable().Rows[0]["Tag"] = "猫";
+            DataTable stock = F<RootBookFolder>(form, "_rootBookFolder").DataBaseItems.GetViewTable();
+            OpenList(form, F<RootBookFolder>(form, "_rootBookFolder").DataBaseItems);
+            Assert.Equal(stock.Rows.Count + "Item", F<ToolStripStatusLabel>(form, "toolStripStatusLabel_Count").Text);
         }
     }
 }
