@@ -20,9 +20,7 @@ public class CatalogueClientTests
 
     static void WaitFor(Func<bool> done)
     {
-        for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(20))
-            Application.DoEvents();
-        Assert.True(done());
+        Assert.True(TestHost.Pump(done));
         TestHost.WaitForRequests();
     }
 

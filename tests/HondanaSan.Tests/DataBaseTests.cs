@@ -3,27 +3,13 @@ using System.Data;
 using System.Data.Common;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using HondanaSan;
 using Xunit;
+using static MainFormTests;
 
 public class DataBaseTests
 {
-    static T F<T>(MainForm form, string name)
-    {
-        return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-    }
-
-    static MainForm Open()
-    {
-        TestHost.Init();
-        MainForm form = new TestHost.Window();
-        form.Show();
-        Application.DoEvents();
-        return form;
-    }
-
     /// <summary>
     /// 題名ごとに一行の一覧をタブに開き、各行に題名をタグとして付けます。
     /// </summary>

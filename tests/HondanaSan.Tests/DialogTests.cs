@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using HondanaSan;
 using Xunit;
+using static MainFormTests;
 
 public class DialogTests
 {
@@ -28,25 +29,13 @@ public class DialogTests
     static object Call(MainForm form, string method, params object[] args) =>
         typeof(MainForm).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
 
-    static T Field<T>(MainForm form, string name) =>
-        (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-
     // Runs the menu handler and returns the list it made in the temporary folder.
     static T Made<T>(MainForm form, string handler) where T : BaseBookItems
     {
-        var temporary = Field<RootBookFolder>(form, "_rootBookFolder").TemporaryFolder;
+        var temporary = F<RootBookFolder>(form, "_rootBookFolder").TemporaryFolder;
         var before = temporary.Nodes.Cast<TreeNode>().ToList();
         Call(form, handler, null, EventArgs.Empty);
         return temporary.Nodes.OfType<T>().Single(n => !before.Contains(n));
-    }
-
-    static MainForm Open()
-    {
-        TestHost.Init();
-        var form = new TestHost.Window();
-        form.Show();
-        Application.DoEvents();
-        return form;
     }
 
     [Fact]
@@ -106,7 +95,7 @@ public class DialogTests
         using (var form = Open())
         {
             typeof(MainForm).GetProperty("CurrentListBookItems", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(form, Field<RootBookFolder>(form, "_rootBookFolder").DataBaseItems);
+                .SetValue(form, F<RootBookFolder>(form, "_rootBookFolder").DataBaseItems);
             OnDialog<ItemEditDialog>(d =>
             {
                 d.ItemTitle = "手書きの本";

@@ -27,7 +27,7 @@ public class ItemLookupPanelTests
                 panel.ItemLoaded += delegate { loaded = true; };
                 panel.SelectedIndex = 1;
                 panel.Asin = "4990100018";
-                Pump(() => loaded);
+                Assert.True(TestHost.Pump(() => loaded));
 
                 DataGridView data = (DataGridView)panel.Controls.Find("dataGridView_Data", true)[0];
                 string[] rows = data.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value).ToArray();
@@ -37,7 +37,7 @@ public class ItemLookupPanelTests
 
                 panel.SelectedIndex = 0;
                 PictureViewer.PictureViewer viewer = (PictureViewer.PictureViewer)panel.Controls.Find("pictureViewer1", true)[0];
-                Pump(() => viewer.Image != null && viewer.State == PictureViewer.ImageViewItemState.Normal);
+                Assert.True(TestHost.Pump(() => viewer.Image != null && viewer.State == PictureViewer.ImageViewItemState.Normal));
                 Assert.EndsWith("/4990100018.Large.png", viewer.Url);
             }
             finally
@@ -45,16 +45,5 @@ public class ItemLookupPanelTests
                 SearchManager.Instance.SynchronizingObject = null;
             }
         }
-    }
-
-    private static void Pump(Func<bool> done)
-    {
-        DateTime end = DateTime.Now.AddSeconds(30);
-        while (!done() && DateTime.Now < end)
-        {
-            Application.DoEvents();
-            Thread.Sleep(20);
-        }
-        Assert.True(done());
     }
 }

@@ -29,9 +29,7 @@ public class SearchPanelTests : IDisposable
 
     static void WaitFor(Func<bool> done)
     {
-        for (var end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; System.Threading.Thread.Sleep(20))
-            Application.DoEvents();
-        Assert.True(done());
+        Assert.True(TestHost.Pump(done));
     }
 
     TreeNode Root(string searchIndex) =>

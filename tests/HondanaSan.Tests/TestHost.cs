@@ -67,8 +67,17 @@ public static class TestHost
     /// </summary>
     public static void WaitForRequests()
     {
-        for (DateTime end = DateTime.Now.AddSeconds(30); !_requestsEnded && DateTime.Now < end; Thread.Sleep(20))
+        Pump(() => _requestsEnded);
+    }
+
+    /// <summary>
+    /// done が真になるまで (長くて 30 秒) メッセージを処理しながら待ち、done の値を返します。
+    /// </summary>
+    public static bool Pump(Func<bool> done)
+    {
+        for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(20))
             Application.DoEvents();
+        return done();
     }
 
     /// <summary>
