@@ -73,6 +73,8 @@ namespace HondanaSan.Tests
             serializer.Serialize(writer, holder);
             var loaded = (DictionaryHolder)serializer.Deserialize(new StringReader(writer.ToString()));
             Assert.Equal(holder.Values, loaded.Values);
+            var copied = new List<Pair<string, int>>(holder.Items);
+            Assert.Equal(new[] { "x=1", "y=2" }, copied.ConvertAll(p => p.First + "=" + p.Second));
         }
 
         [Fact]

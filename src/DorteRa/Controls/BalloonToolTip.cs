@@ -331,8 +331,7 @@ namespace DorteRa.Controls
             _toolInfo = new TOOLINFO();
             _toolInfo.cbSize = 0;
 
-            // Stored value only. It reaches the control when the MaxWidth setter is given a
-            // different value.
+            // Sent to the control once its window is made, below.
             _maxWidth = 250;
 
             _balloonWindow = new HookWindow();
@@ -349,6 +348,7 @@ namespace DorteRa.Controls
             // activated.
             SetWindowPos(_balloonWindow.Handle, HWND_TOPMOST, 0, 0, 0, 0,
                 (SWP_NOSIZE | SWP_NOMOVE | SWP_NOACTIVATE));
+            SendMessage(_balloonWindow.Handle, TTM_SETMAXTIPWIDTH, 0, new IntPtr(_maxWidth));
         }
 
         /// <summary>
@@ -597,14 +597,15 @@ namespace DorteRa.Controls
             CheckDispose();
 
             // The struct is copied into unmanaged memory, sent, and then read back, so any fields
-            // the control fills in replace _toolInfo. The memory is freed even if marshalling
-            // throws.
+            // the control fills in replace _toolInfo. The text's native copy is then destroyed, and
+            // the memory is freed even if marshalling throws.
             IntPtr hGlobalInfo = Marshal.AllocHGlobal(Marshal.SizeOf(this._toolInfo));
             try
             {
                 Marshal.StructureToPtr(this._toolInfo, hGlobalInfo, false);
                 int ret = SendMessage(_balloonWindow.Handle, message, wparam, hGlobalInfo);
                 this._toolInfo = (TOOLINFO)Marshal.PtrToStructure(hGlobalInfo, typeof(TOOLINFO));
+                Marshal.DestroyStructure(hGlobalInfo, typeof(TOOLINFO));
                 return ret;
             }
             finally

@@ -74,9 +74,9 @@ namespace DorteRa.Core
                 throw new ArgumentOutOfRangeException("arrayIndex");
             }
 
-            for (int i = arrayIndex; i < array.Length; i++)
+            foreach (KeyValuePair<TKey, TValue> pair in Dictionary)
             {
-                Dictionary.Add(array[i].First, array[i].Second);
+                array[arrayIndex++] = new Pair<TKey, TValue>(pair.Key, pair.Value);
             }
         }
 

@@ -228,8 +228,8 @@ namespace DorteRa.Core
 
         public bool Remove(KeyValuePair<TKey, TValue> item)
         {
-            // Removes by key alone. The pair's value is not checked before removal.
-            return Remove(item.Key);
+            // Removes only when both key and value match, as Contains compares them.
+            return Contains(item) && Remove(item.Key);
         }
         #endregion
 

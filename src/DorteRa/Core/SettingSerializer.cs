@@ -40,9 +40,8 @@ namespace DorteRa.Core
             // 一時ファイルに保存する
             try
             {
-                // The runtime type of t is used here, while Load uses typeof(T); keep both sides
-                // on the same type so the file reads back.
-                XmlSerializer xs = new XmlSerializer(t.GetType());
+                // typeof(T), as Load uses, so the file reads back.
+                XmlSerializer xs = new XmlSerializer(typeof(T));
                 // The temp file sits beside the target as path plus "_", for example "a.xml"
                 // becomes "a.xml_". FileMode.Create truncates a leftover temp file from an earlier
                 // failed run.
