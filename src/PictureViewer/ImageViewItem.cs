@@ -226,14 +226,15 @@ namespace PictureViewer
                     {
                         // Loading and decoding happen synchronously here. Completion is raised
                         // directly, not through the context.
-                        PrivateImage = GetThumbnail(new Bitmap(Path), size);
+                        PrivateImage = GetThumbnail(new Bitmap(uri.LocalPath), size);
                     }
                     else
                     {
+                        // A Bitmap reads from its stream for as long as it lives, so the data is
+                        // kept in a memory stream that is not closed.
                         using (WebClient web = new WebClient())
-                        using (Stream stream = web.OpenRead(uri))
                         {
-                            PrivateImage = GetThumbnail(new Bitmap(stream), size);
+                            PrivateImage = GetThumbnail(new Bitmap(new MemoryStream(web.DownloadData(uri))), size);
                         }
                     }
 
@@ -247,7 +248,7 @@ namespace PictureViewer
                 {
                     // The stream is owned by CallBackState and closed by its Dispose at the end of
                     // the read chain.
-                    FileStream stream = new FileStream(Path, FileMode.Open, FileAccess.Read);
+                    FileStream stream = new FileStream(uri.LocalPath, FileMode.Open, FileAccess.Read);
                     PostChanged(0, stream.Length, false);
 
                     CallBackState state = new CallBackState(Path, stream, stream.Length, size);
@@ -409,10 +410,9 @@ namespace PictureViewer
                 {
                     if (state.path.Equals(path))
                     {
-                        // The buffer is rewound before decoding; a Bitmap made from the stream
-                        // reads from the current position.
-                        state.memoryStream.Position = 0;
-                        Image image = GetThumbnail(new Bitmap(state.memoryStream), state.Size);
+                        // The Bitmap reads from its stream for as long as it lives, so it gets its own
+                        // stream over the bytes read; state.Dispose below closes the buffer.
+                        Image image = GetThumbnail(new Bitmap(new MemoryStream(state.memoryStream.ToArray())), state.Size);
                         SafelyOperated(new MethodInvoker(() => PrivateImage = image), true);
                     }
                     state.Dispose();
@@ -422,6 +422,7 @@ namespace PictureViewer
             }
             catch (Exception error)
             {
+                ((CallBackState)result.AsyncState).Dispose();
                 PostCompleted(error, false, true);
             }
         }
@@ -484,9 +485,14 @@ namespace PictureViewer
             }
 
             // Images are only ever shrunk; a ratio of 1 or more keeps the original. For example, a
-            // 400x200 image with size 100x100 gives 0.25 and a 100x50 result.
+            // 400x200 image with size 100x100 gives 0.25 and a 100x50 result. The full-size image
+            // is disposed once the thumbnail is made.
             if (ratio < 1.0f)
-                return image.GetThumbnailImage((int)(image.Width * ratio), (int)(image.Height * ratio), null, IntPtr.Zero);
+            {
+                Image thumbnail = image.GetThumbnailImage((int)(image.Width * ratio), (int)(image.Height * ratio), null, IntPtr.Zero);
+                image.Dispose();
+                return thumbnail;
+            }
             else
                 return image;
         }
@@ -522,6 +528,8 @@ namespace PictureViewer
                 {
                     newItem.Image = this.Image;
                 }
+                // Setting Image clears the path, so the path copied above is put back.
+                newItem._path = this.Path;
             }
             return newItem;
         }

@@ -479,7 +479,7 @@ namespace PictureViewer
             // list any value becomes -1 and Url is cleared.
             set
             {
-                if (value >= _urlList.Count) value = 0;
+                if (value >= _urlList.Count) value = (_urlList.Count > 0) ? 0 : -1;
                 if (value < 0) value = _urlList.Count - 1;
                 // Nothing is reloaded and no event fires when the index after wrapping is
                 // unchanged.
@@ -532,9 +532,13 @@ namespace PictureViewer
                 var wscale = (double)Width / pre_size.Width;
                 var hscale = (double)Height / pre_size.Height;
                 // The scale follows the shorter side: 400x300 to 800x600 uses the height ratio 2.0
-                // and doubles ImageScale. A square control keeps its scale.
-                if (Width < Height) ImageScale *= wscale;
-                if (Width > Height) ImageScale *= hscale;
+                // and doubles ImageScale. A square control keeps its scale, and so does a resize to or
+                // from a size with a zero side, which gives no ratio.
+                if (pre_size.Width > 0 && pre_size.Height > 0 && Width > 0 && Height > 0)
+                {
+                    if (Width < Height) ImageScale *= wscale;
+                    if (Width > Height) ImageScale *= hscale;
+                }
                 i.EndInit();
             }
             else
@@ -617,8 +621,8 @@ namespace PictureViewer
 
         private void toolStrip1_MouseLeave(object sender, EventArgs e)
         {
-            var control = GetChildAtPoint(PointToClient(Cursor.Position));
-            if (control != this)
+            // The toolbar stays visible while the pointer is still over the viewer.
+            if (!ClientRectangle.Contains(PointToClient(Cursor.Position)))
             {
                 toolStrip1.Visible = false;
             }
@@ -732,10 +736,17 @@ namespace PictureViewer
 
             if(openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                _saveFileName = openFileDialog1.FileName;
-                // The new Bitmap goes through the Image property, which hands it to the view item.
-                Image = new Bitmap(openFileDialog1.FileName);
-                Invalidate();
+                try
+                {
+                    _saveFileName = openFileDialog1.FileName;
+                    // The new Bitmap goes through the Image property, which hands it to the view item.
+                    Image = new Bitmap(openFileDialog1.FileName);
+                    Invalidate();
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
             }
         }
 
@@ -872,10 +883,10 @@ namespace PictureViewer
                     break;
                 default:
                     if (Image == null) return;
-                    // Smoothing true selects SmoothingMode.Default, and false selects AntiAlias.
+                    // Smoothing true selects SmoothingMode.AntiAlias, and false selects Default.
                     g.SmoothingMode = Smoothing
-                        ? System.Drawing.Drawing2D.SmoothingMode.Default
-                        : System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+                        ? System.Drawing.Drawing2D.SmoothingMode.AntiAlias
+                        : System.Drawing.Drawing2D.SmoothingMode.Default;
                     System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
                     // The matrix moves the origin to the picture centre first, so rotation and
                     // scale act around the picture centre and not its top-left corner.
@@ -904,10 +915,11 @@ namespace PictureViewer
                     matrix.Translate(-(float)Image.Width / 2, -(float)Image.Height / 2);
                     g.Transform = matrix;
                     g.DrawImage(Image, new Rectangle(0, 0, Image.Width, Image.Height));
+                    matrix.Dispose();
 
                     // The identity transform and default smoothing are restored so later drawing
                     // on the same Graphics is not transformed.
-                    g.Transform = new System.Drawing.Drawing2D.Matrix();
+                    g.ResetTransform();
                     g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.Default;
                     break;
             }
@@ -944,9 +956,11 @@ namespace PictureViewer
         public void SaveImage(string inPath, int inWidth, int inHeight, System.Drawing.Imaging.ImageFormat inImageFormat)
         {
             // The copy is disposed after saving; the displayed image stays untouched.
+            // CreateImage has already shown why when it returns null.
             using (Image bitmap = CreateImage(inWidth, inHeight))
             {
-                bitmap.Save(inPath, inImageFormat);
+                if (bitmap != null)
+                    bitmap.Save(inPath, inImageFormat);
             }
         }
 

@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -45,5 +47,45 @@ public class ItemLookupPanelTests
                 SearchManager.Instance.SynchronizingObject = null;
             }
         }
+    }
+
+    [Fact]
+    public void PictureViewerLoadsFileAddressesAndKeepsItsScale()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "PictureViewerTest.png");
+        using (Bitmap bitmap = new Bitmap(40, 20))
+            bitmap.Save(file);
+        string url = new Uri(file).AbsoluteUri;
+        using (Form form = new Form())
+        {
+            PictureViewer.PictureViewer viewer = new PictureViewer.PictureViewer { MinimumSize = Size.Empty };
+            form.Controls.Add(viewer);
+            form.Show();
+            // 空のリストに空の範囲を足しても、何も選ばない。
+            viewer.AddRangeUrlList(new string[0]);
+            Assert.Equal(-1, viewer.LoadIndex);
+
+            // ファイルのアドレスは、待っても待たなくても読める。
+            viewer.WaitOnLoad = true;
+            viewer.Url = url;
+            Assert.NotNull(viewer.Image);
+            viewer.Image = null;
+            viewer.WaitOnLoad = false;
+            viewer.Url = url;
+            Assert.True(TestHost.Pump(() => viewer.State != PictureViewer.ImageViewItemState.Loading));
+            Assert.NotNull(viewer.Image);
+
+            // 枠に合わせる倍率は、畳んで戻しても変わらない。
+            viewer.LocationMode = PictureViewer.PictureViewer.EnumLocationMode.ScaleFit;
+            viewer.Size = new Size(200, 100);
+            double scale = viewer.ImageScale;
+            viewer.Size = new Size(200, 0);
+            viewer.Size = new Size(200, 100);
+            Assert.Equal(scale, viewer.ImageScale);
+        }
+
+        PictureViewer.ImageViewItem item = new PictureViewer.ImageViewItem(url);
+        item.CreateImage(true);
+        Assert.Equal(url, item.Clone().Path);
     }
 }
