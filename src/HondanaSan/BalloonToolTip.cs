@@ -203,8 +203,9 @@ namespace HondanaSan
 					IntPtr ptr=Marshal.AllocHGlobal(Marshal.SizeOf( this._toolInfo ));
 					try
 					{
-						Marshal.StructureToPtr(this._toolInfo,ptr,true);
+						Marshal.StructureToPtr(this._toolInfo,ptr,false);
 						NativeMethods.SendMessage(this._balloonWindow .Handle,NativeMethods.TTM_TRACKACTIVATE,(this._active?-1:0),ptr);
+						Marshal.DestroyStructure(ptr,typeof(NativeMethods.TOOLINFO));
 					}finally
 					{
 						Marshal.FreeHGlobal(ptr);
@@ -372,9 +373,10 @@ namespace HondanaSan
 			{
 				IntPtr ptr=Marshal.AllocHGlobal(Marshal.SizeOf(toolInfo));
 				try{
-					Marshal.StructureToPtr(toolInfo,ptr,true);
+					Marshal.StructureToPtr(toolInfo,ptr,false);
 					NativeMethods.SendMessage(this._balloonWindow.Handle,message,0,ptr);
 					this._toolInfo=(NativeMethods.TOOLINFO)Marshal.PtrToStructure(ptr,typeof(NativeMethods.TOOLINFO));
+					Marshal.DestroyStructure(ptr,typeof(NativeMethods.TOOLINFO));
 				}finally
 				{
 					Marshal.FreeHGlobal(ptr);

@@ -432,9 +432,14 @@ namespace HondanaSan
                         // CartCreate with its offer and merged quantity.
                         CartRequest request = GetCartRequest(RequestType.Add);
                         if (request == null) return;
-                        // An item without an OfferListingId cannot be sent. The request stays at
-                        // the head, so nothing moves until the queue changes.
-                        if (request.OfferListingId == null) return;
+                        // An item without an OfferListingId cannot be sent. It is dropped and the
+                        // next request is tried, so a later Add can still create the cart.
+                        if (request.OfferListingId == null)
+                        {
+                            _requestQueue.RemoveAt(0);
+                            Sync(inThread);
+                            return;
+                        }
                         SearchManager.Instance.CartCreateRequest(request.OfferListingId, request.Quantity, new HondanaSan.SearchManager.CartCreateCompleteHandler(CartCreateComplete), table, this);
                     }
                     break;
@@ -492,14 +497,15 @@ namespace HondanaSan
                         case RequestType.Remove:
                             DataRow removeRow = GetCartItemDataRow(cartRequest.Item, table);
                             // No matching cart row exists, so the Remove is discarded locally.
-                            // Nothing is sent, so no handler runs and Sync is not called again
-                            // from here.
+                            // Nothing is sent, so no handler runs; Sync goes on with the next
+                            // request here.
                             if (removeRow == null)
                             {
                                 if (_requestQueue.Count > 0)
                                 {
                                     _requestQueue.RemoveAt(0);
                                 }
+                                Sync(inThread);
                             }
                             else
                             {

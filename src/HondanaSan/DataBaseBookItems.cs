@@ -66,7 +66,7 @@ namespace HondanaSan
 				{
 					command.Parameters.Add(command.CreateParameter());
 				}
-				command.Parameters[0].DbType=DbType.Date;
+				command.Parameters[0].DbType=DbType.DateTime;
 				command.Parameters[1].DbType=DbType.String;
 				command.Parameters[2].DbType=DbType.String;
 				command.Parameters[3].DbType=DbType.String;
@@ -77,7 +77,7 @@ namespace HondanaSan
 				command.Parameters[8].DbType=DbType.String;
 				command.Parameters[9].DbType=DbType.Date;
 				command.Parameters[10].DbType=DbType.Int32;
-				command.Parameters[11].DbType=DbType.Date;
+				command.Parameters[11].DbType=DbType.DateTime;
 				// Entries are copied to a list first because the loop removes them from _values,
 				// which would break enumeration of the dictionary itself.
 				List<KeyValuePair<DataRow,DateTime> > rows=new List<KeyValuePair<DataRow,DateTime> > ();
@@ -88,9 +88,9 @@ namespace HondanaSan
 				foreach (KeyValuePair<DataRow,DateTime> item in rows)
 				{
 					DateTime dt = item.Value;
-					// Milliseconds are dropped so the value written and the value compared match
-					// at whole-second precision, e.g. 12:00:05.730 becomes 12:00:05.000.
-					dt=dt.AddMilliseconds(-dt.Millisecond);
+					// Fractions of a second are dropped so the value written and the value compared
+					// match at whole-second precision, e.g. 12:00:05.730 becomes 12:00:05.000.
+					dt=dt.AddTicks(-(dt.Ticks%TimeSpan.TicksPerSecond));
 					command.Parameters[0].Value=dt;
 					command.Parameters[1].Value=GetDataRowValue(item.Key,BookItemElementName.Title,DBNull.Value);
 					command.Parameters[2].Value=GetDataRowValue(item.Key,BookItemElementName.DetailPageURL,DBNull.Value);

@@ -11,6 +11,7 @@ namespace HondanaSan
     public abstract class LogBookItems : HederBookItems
     {
         private uint _count;
+        private bool _logReadFailed;
         public LogBookItems(string name, BaseBookFolder parent) : base(name, parent) { }
 
         protected override string HeaderFile
@@ -60,7 +61,11 @@ namespace HondanaSan
                 // Must run after base.OnAttachTable and before the handlers below are attached,
                 // otherwise replaying the log would log every value again and double-count rows.
                 ReadBookItemValue(table, StorageElementType); //rowの値が確定してから呼ばないと駄目 
-            } catch {}
+            } catch {
+                // The table then lacks the log's rows, so CompactionInternal must not rewrite the
+                // log from it. Later changes are still appended to the log.
+                _logReadFailed = true;
+            }
             table.ColumnChanging += new DataColumnChangeEventHandler(OnTableColumnChanging);
             table.RowChanged += new DataRowChangeEventHandler(OnTableRowChanged);
             table.RowDeleting += new DataRowChangeEventHandler(OnTableRowDeleting);
@@ -169,7 +174,8 @@ namespace HondanaSan
         protected virtual void OnTableRowChanged( object sender , DataRowChangeEventArgs e )
         {
             // Appended rows need no log line because replay appends new keys in order; only a row
-            // inserted before the end records an Index line.
+            // inserted before the end records an Index line. A known key moved to the end is
+            // logged by InsertID.
             if ( e.Action == DataRowAction.Add ) {
                 int index = e.Row.Table.Rows.IndexOf(e.Row);
                 if (e.Row.Table.Rows.Count-1 != index) {
@@ -185,8 +191,10 @@ namespace HondanaSan
         }
         protected virtual void OnTableRowDeleting( object sender , DataRowChangeEventArgs e )
         {
-            // Deleting a row always lowers Count, even when its Delete flag was already true.
-            Count--;
+            // A row whose Delete flag is already true was uncounted then, so only an active row
+            // lowers Count.
+            if ( !(bool)GetDataRowValue( e.Row , BookItemElementName.Delete , false ) )
+                Count--;
         }
         protected virtual void OnTableColumnChanging( object sender , DataColumnChangeEventArgs e )
         {
@@ -300,6 +308,7 @@ namespace HondanaSan
         protected void CompactionInternal()
         {
             DataTable table = AttachTable();
+            if ( _logReadFailed ) throw new Exception( "ログを読み込めなかったため最適化できません｡" );
 
             LogFileWriteRequest request = LogWriteRequest;
             request.Clear();
@@ -393,6 +402,10 @@ namespace HondanaSan
                     // An existing row is revived as not deleted and not ignored, then moved, so
                     // adding a known key never duplicates it.
                     row = MoveDataRow(row, index);
+                    // Replay keeps a known key where it was first logged, so a move to the end,
+                    // which OnTableRowChanged leaves out, gets its own Index line.
+                    if ( table.Rows.IndexOf( row ) == table.Rows.Count - 1 )
+                        LogWriteRequest.Add( id , "Index" , ( table.Rows.Count - 1 ).ToString() , table );
                 } else {
                     row = table.NewRow();
                     row[KeyElementType.ToString()] = id;
@@ -443,15 +456,16 @@ namespace HondanaSan
             #endregion
 
             /// <summary>
-            /// CRLF in a value is escaped as a literal backslash-n so each entry stays on one line.
-            /// A value containing a real backslash-n cannot be told apart on replay.
+            /// A line break in a value, CRLF or a bare LF, is escaped as a literal backslash-n so each
+            /// entry stays on one line; replay turns it back into CRLF. A value containing a real
+            /// backslash-n cannot be told apart on replay.
             /// </summary>
             public void Add( string asin , string type , string value , DataTable syncTable )
             {
                 if (_syncTable == null)
                     _syncTable = syncTable;
-                if ( value.Contains( "\r\n" ) )
-                    value = value.Replace( "\r\n" , "\\n" );
+                if ( value.Contains( "\n" ) )
+                    value = value.Replace( "\r\n" , "\n" ).Replace( "\n" , "\\n" );
                 _values.Add( string.Format( "{0},{1},{2}\r\n" , asin , type , value ) );
             }
             public void Clear()

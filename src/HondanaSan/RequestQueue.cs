@@ -374,7 +374,9 @@ namespace HondanaSan
         /// </summary>
         public bool Join(int time)
         {
-            return !IsAlive || _currentThread.Join(time);
+            // The entry is read once, because the running wrapper may clear _currentThread.
+            RequestThread current = _currentThread;
+            return current == null || current.Join(time);
         }
 
         public int RequestCount
@@ -519,6 +521,11 @@ namespace HondanaSan
                 }
                 catch (Exception exce)
                 {
+                    // DynamicInvoke wraps the work's exception; handlers get the original one.
+                    while (exce is System.Reflection.TargetInvocationException && exce.InnerException != null)
+                    {
+                        exce = exce.InnerException;
+                    }
                     InvokeDelicate(RequestExceptionDelicate, new object[]
                         {
                         this,
@@ -526,10 +533,22 @@ namespace HondanaSan
                         true);
                 }
 
-                InvokeDelicate(EndRequestDelicate, new object[]
-                    {
-                    this,
-                    new RequestQueueEndEventArgs(endMessage, key)}, true);
+                try
+                {
+                    InvokeDelicate(EndRequestDelicate, new object[]
+                        {
+                        this,
+                        new RequestQueueEndEventArgs(endMessage, key)}, true);
+                }
+                catch (Exception exce)
+                {
+                    // A failing EndRequest handler is reported, and the next entry still starts.
+                    InvokeDelicate(RequestExceptionDelicate, new object[]
+                        {
+                        this,
+                        new RequestQueueExceptionEventArgs(exce, key)},
+                        true);
+                }
 
                 RequestThread nextRequest = null;
                 // The next entry is chosen and started under the lock, so an EnqueueRequest

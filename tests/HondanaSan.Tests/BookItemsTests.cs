@@ -74,6 +74,30 @@ public class BookItemsTests
         Assert.Equal(new[] { "A1", "A2" }, table.Rows.Cast<DataRow>().Select(r => (string)r["Asin"]));
         Assert.Equal("二", table.Rows[1]["Title"]);
         Assert.Equal(2u, read.Count);
+
+        // AddID moves a known key to the end; a line feed in a value stays inside it.
+        read.AddID("A1");
+        read.AddItem(Row("A3", "三\n続き"));
+        table = ((FavoriteBookItems)Find(BaseBookItems.CreateRoot().ItemFolder, fav.Title)).GetViewTable();
+        Assert.Equal(new[] { "A3", "A2", "A1" }, table.Rows.Cast<DataRow>().Select(r => (string)r["Asin"]));
+        Assert.Equal("三\r\n続き", table.Rows[0]["Title"]);
+        read.Dispose();
+    }
+
+    [Fact]
+    public void UnreadLogIsNotCompactedAway()
+    {
+        RootBookFolder root = BaseBookItems.CreateRoot();
+        FavoriteBookItems fav = (FavoriteBookItems)BaseBookItems.CreateObject(typeof(FavoriteBookItems), root.ItemFolder, "読めない", false);
+        fav.AddItem(Row("A1", "一"));
+        FavoriteBookItems read = (FavoriteBookItems)Find(BaseBookItems.CreateRoot().ItemFolder, fav.Title);
+        // Another program holds the log while the list is read.
+        using (File.Open(fav.LogFilePath, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            read.GetViewTable();
+        Assert.ThrowsAny<Exception>(() => read.Compaction());
+
+        read = (FavoriteBookItems)Find(BaseBookItems.CreateRoot().ItemFolder, fav.Title);
+        Assert.Equal("一", read.GetViewTable().Rows.Find("A1")["Title"]);
         read.Dispose();
     }
 

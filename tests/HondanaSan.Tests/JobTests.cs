@@ -71,6 +71,16 @@ public class JobTests
             Assert.Equal(new[] { "3" }, shown.Select(r => r["CartItemCount"].ToString()));
             Assert.Equal(shown.Select(r => r["Asin"] + " " + r["CartItemCount"]), cart.CartItems.CartItem.Select(i => i.ASIN + " " + i.Quantity));
             Assert.Equal(string.Format("￥ {0:#,0}", shown.Sum(r => (int)r["CartItemPrice"] * (int)r["CartItemCount"])), root.CartItems.Price);
+
+            // A new cart is still made when the first item queued has no offer to send.
+            CartBookItems fresh = new CartBookItems("新しいカート", root.TemporaryFolder);
+            DataTable plain = new DataTable();
+            plain.Columns.Add("Asin");
+            fresh.AddItem(plain.Rows.Add("4990100018"));
+            fresh.AddItem(Search(root.TemporaryFolder, "月影").GetViewTable().Rows[0]);
+            TestHost.WaitForRequests();
+            Assert.NotNull(fresh.CartId);
+            fresh.Dispose();
         }
     }
 
