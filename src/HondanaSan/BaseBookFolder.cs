@@ -258,10 +258,10 @@ namespace HondanaSan
 
                     int b = Array.BinarySearch(nodes, item, new BookItemsItemComparer(Types));
                     // BinarySearch returns the bitwise complement of the insertion point when no
-                    // equal element is found, so for a negative result Math.Abs(b) - 1 is that
-                    // insertion point: -3 gives 2. A non-negative result (an equal element found)
-                    // also has one subtracted, so the item lands one slot before the match.
-                    b = Math.Abs(b) - 1;
+                    // equal element is found, so for a negative result ~b is that insertion point:
+                    // -3 gives 2. A non-negative result (an equal element found) is used as it is,
+                    // so the item lands just before the match.
+                    b = b < 0 ? ~b : b;
                     if (b != item.Index)
                     {
                         col.Remove(item);
@@ -417,6 +417,8 @@ namespace HondanaSan
                     }
                 }
             }
+            dr.Close();
+            cmd.Dispose();
 
             foreach (KeyValuePair<string, string> i in dic)
             {
@@ -465,10 +467,9 @@ namespace HondanaSan
                         if (!string.IsNullOrEmpty(tag))
                         {
                             Color c = ColorTranslator.FromHtml(value);
-                            // The lookup uses the raw header key text while the dictionary is
-                            // keyed by normalised text, so only a title whose normalised form
-                            // equals itself will match.
-                            SyncTagBookItems item = _tagDictionary[tag];
+                            // The header holds the raw title, so it is normalised like the
+                            // dictionary's keys before the lookup.
+                            SyncTagBookItems item = _tagDictionary[TagTextBuilder.TagTextRegular(tag)];
                             item.Color = c;
                         }
                     }

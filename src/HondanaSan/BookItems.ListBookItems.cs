@@ -262,10 +262,10 @@ namespace HondanaSan
                     throw new Exception(response.Items[0].Item[0].Errors[0].Message + ":" + response.Items[0].Item[0].Errors[0].Code);
                 }
 
-                // Unlike the lookup path, the Delete flag is not checked again here before
-                // writing.
+                // As in the lookup path, a row marked deleted while the request was pending is not
+                // written to.
                 DataRow row = table.Rows.Find(bookItemKey);
-                if (row != null)
+                if (row != null && !(bool)GetDataRowValue(row, BookItemElementName.Delete, false))
                 {
                     try
                     {

@@ -54,9 +54,10 @@ namespace HondanaSan
 			// Limits are set before Value, so the value is checked against this cell's range.
 			editor.Maximum = this.Maximum;
 			editor.Minimum = this.Minimum;
-			// A null cell value throws here, and a value outside Minimum..Maximum makes
-			// NumericUpDown throw.
-			editor.Value = decimal.Parse(this.Value.ToString());
+			// An empty cell (null or DBNull) starts at Minimum; a value outside
+			// Minimum..Maximum makes NumericUpDown throw.
+			string text = Convert.ToString(this.Value);
+			editor.Value = string.IsNullOrEmpty(text) ? this.Minimum : decimal.Parse(text);
 		}
 	}
 }

@@ -61,9 +61,9 @@ namespace HondanaSan
 			 }
 			 set
 			 {
-				 // Accepts only a DataGridViewNumericUpDownCell or a base type of it; null passes
-				 // through to the base setter.
-				 if(value != null && !value.GetType().IsAssignableFrom(typeof(DataGridViewNumericUpDownCell)))
+				 // Accepts only a DataGridViewNumericUpDownCell or a type derived from it; null
+				 // passes through to the base setter.
+				 if(value != null && !typeof(DataGridViewNumericUpDownCell).IsAssignableFrom(value.GetType()))
 				 {
 					 throw new InvalidCastException("CellTemplateはDataGridViewNumericUpDownCellでなくてはなりません。");
 				 }

@@ -357,6 +357,8 @@ namespace HondanaSan
 
             // The grid's own transform is restored so other cells paint unaffected.
             g.Transform = bk;
+            matrix.Dispose();
+            bk.Dispose();
         }
     }
 }

@@ -509,11 +509,11 @@ namespace HondanaSan {
 				if(item.ItemAttributes.PackageDimensions.Length!=null) {
 					rows.Add(new string[] { "長さ",string.Format("{0} {1}",item.ItemAttributes.PackageDimensions.Length.Value,item.ItemAttributes.PackageDimensions.Length.Units) });
 				}
-				if(item.Tracks!=null) {
-					foreach(TracksDisc disc in item.Tracks) {
-						foreach(TracksDiscTrack track in disc.Track) {
-							rows.Add(new string[] { string.Format("ディスク{0},Track{1}",disc.Number,track.Number),track.Value });
-						}
+			}
+			if(item.Tracks!=null) {
+				foreach(TracksDisc disc in item.Tracks) {
+					foreach(TracksDiscTrack track in disc.Track) {
+						rows.Add(new string[] { string.Format("ディスク{0},Track{1}",disc.Number,track.Number),track.Value });
 					}
 				}
 			}

@@ -514,8 +514,8 @@ namespace HondanaSan
 
     private void toolStripMenuItem_Version_Click(object sender, EventArgs e)
     {
-      VersionDialog dialog = new VersionDialog();
-      dialog.ShowDialog();
+      using (VersionDialog dialog = new VersionDialog())
+        dialog.ShowDialog();
     }
 
     private void toolStripMenuItem_AllSelect_Click(object sender, EventArgs e)

@@ -268,9 +268,8 @@ namespace HondanaSan
                     {
                         WhereStringBuilder rw = new WhereStringBuilder(new char[] { '_', '%' });
                         DbConnection con = MySettings.Instance.WriteConnection;
-                        DbCommand cmd;
+                        using (DbCommand cmd = con.CreateCommand())
                         {
-                            cmd = con.CreateCommand();
                             // Tags are stored as one space-separated string. Padding it with
                             // spaces on both sides lets " tag " match only a whole tag. InStr with
                             // compare mode 1 is a text (case-insensitive) search. Only the first
@@ -339,9 +338,8 @@ namespace HondanaSan
                     try
                     {
                         DbConnection con = MySettings.Instance.WriteConnection;
-                        DbCommand cmd;
+                        using (DbCommand cmd = con.CreateCommand())
                         {
-                            cmd = con.CreateCommand();
                             WhereStringBuilder rw = new WhereStringBuilder(new char[] { '_', '%' });
 
                             // If the two names have different TagTextRegular forms, the rename
@@ -588,8 +586,9 @@ namespace HondanaSan
             if (treeView.SelectedNode == t)
             {
                 // If the cursor rests on the selected node for more than 250 ms, a hidden
-                // neighbour is selected so the tree scrolls. Otherwise the node is expanded.
-                if (_preTreeViewDragPosition == mPoint && Environment.TickCount - _preTreeViewDragPositionTick > 250)
+                // neighbour is selected so the tree scrolls. Otherwise the node is expanded. Over
+                // an empty area with no node selected there is no node to act on.
+                if (t != null && _preTreeViewDragPosition == mPoint && Environment.TickCount - _preTreeViewDragPositionTick > 250)
                 {
                     if (t.PrevVisibleNode != null && !t.PrevVisibleNode.IsVisible)
                         treeView.SelectedNode = t.PrevVisibleNode;
@@ -706,7 +705,10 @@ namespace HondanaSan
                         }
                     }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MySettings.ShowErrorDialog(this, ex.Message);
+            }
         }
         private void treeView_KeyDown(object sender, KeyEventArgs e)
         {
@@ -719,7 +721,10 @@ namespace HondanaSan
                     TabLoadItems(nObj, MySettings.Instance.CreateTab_Tree);
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MySettings.ShowErrorDialog(this, ex.Message);
+            }
         }
         private void treeView1_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
@@ -732,7 +737,10 @@ namespace HondanaSan
                 if (nObj.Items.Count == 0)
                     nObj.Update();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MySettings.ShowErrorDialog(this, ex.Message);
+            }
         }
 
         #endregion
@@ -779,7 +787,10 @@ namespace HondanaSan
                 BaseBookItems nObj = (BaseBookItems)n;
                 TabLoadItems(nObj, false);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MySettings.ShowErrorDialog(this, ex.Message);
+            }
 
         }
 
@@ -791,7 +802,10 @@ namespace HondanaSan
                 BaseBookItems nObj = (BaseBookItems)n;
                 TabLoadItems(nObj, true);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MySettings.ShowErrorDialog(this, ex.Message);
+            }
         }
 
         private void toolStripMenuItem_Update_Click(object sender, EventArgs e)

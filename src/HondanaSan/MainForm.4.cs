@@ -308,6 +308,7 @@ namespace HondanaSan
                 e.Graphics.FillRectangle(System.Drawing.SystemBrushes.ControlLightLight, e.Bounds);
             }
             e.Graphics.DrawString(bookItemsPage.BookItems.Title, font, brush, paintRect, stringFormat);
+            stringFormat.Dispose();
         }
         #endregion
         #region DataGridView

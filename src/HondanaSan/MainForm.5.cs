@@ -396,7 +396,7 @@ namespace HondanaSan
                                 // reused for every later one.
                                 if (report == null)
                                     report = new ReportProgressHandler(
-                                        state => worker.ReportProgress((int)((double)reader.LinePosition / XmlStream.Length * 100), state));
+                                        state => worker.ReportProgress((int)((double)XmlStream.Position / XmlStream.Length * 100), state));
                                 ReadXML(child, importFolder, report);
                                 break;
                         }

@@ -1038,9 +1038,11 @@ namespace HondanaSan
             get
             {
                 DbConnection cnn = WriteConnection;
-                DbCommand cmd = cnn.CreateCommand();
-                cmd.CommandText = "SELECT @@IDENTITY";
-                return (int)cmd.ExecuteScalar();
+                using (DbCommand cmd = cnn.CreateCommand())
+                {
+                    cmd.CommandText = "SELECT @@IDENTITY";
+                    return (int)cmd.ExecuteScalar();
+                }
             }
         }
         #endregion
@@ -1180,8 +1182,8 @@ namespace HondanaSan
                 try
                 {
                     _showDialog = true;
-                    OptionDialog dialog = new OptionDialog();
-                    dialog.ShowDialog(owner);
+                    using (OptionDialog dialog = new OptionDialog())
+                        dialog.ShowDialog(owner);
                 }
                 finally
                 {

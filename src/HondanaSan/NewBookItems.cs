@@ -33,8 +33,8 @@ namespace HondanaSan
 			{
 				return false;
 			}
-			// A non-string value in the key column makes this cast throw.
-			string key = (string)row[KeyElementType.ToString()];
+			// A DBNull or other non-string value in the key column gives null, and so false.
+			string key = row[KeyElementType.ToString()] as string;
 			if (string.IsNullOrEmpty(key))
 			{
 				return false;

@@ -345,6 +345,7 @@ public class PanelToolStrip : ToolStrip
         stringFormat.Trimming = StringTrimming.EllipsisWord;
         e.Graphics.DrawString(Text, Font, Focused ? SystemBrushes.ActiveCaptionText : SystemBrushes.InactiveCaptionText, captionTextBounds, stringFormat);
         e.Graphics.DrawString("×", Font, Focused ? SystemBrushes.ActiveCaptionText : SystemBrushes.InactiveCaptionText, CloseBoxBounds, stringFormat);
+        stringFormat.Dispose();
     }
 
     protected override void OnGotFocus(EventArgs e)
@@ -512,24 +513,25 @@ public class PanelToolStrip : ToolStrip
             }
         }
 
-        // Resizes from the mouse position, which is relative to the strip. The Left and Right
-        // cases are mirrored to match how BoundCollision labels those edges.
+        // Resizes from the mouse position, which is relative to the strip, so the strip's own
+        // position in its panel takes no part. The Left and Right cases are mirrored to match how
+        // BoundCollision labels those edges.
         if (_isDrag != BoundsPosition.Non)
         {
             Size size = Size;
             switch (_isDrag)
             {
                 case BoundsPosition.Top:
-                    size = new Size(Bounds.Width, Bounds.Y + Bounds.Height - mea.Y);
+                    size = new Size(Bounds.Width, Bounds.Height - mea.Y);
                     break;
                 case BoundsPosition.Bottom:
-                    size = new Size(Bounds.Width, mea.Y - Bounds.Y);
+                    size = new Size(Bounds.Width, mea.Y);
                     break;
                 case BoundsPosition.Left:
                     size = new Size(mea.X, Bounds.Height);
                     break;
                 case BoundsPosition.Right:
-                    size = new Size(Bounds.X + Bounds.Width - mea.X, Bounds.Height);
+                    size = new Size(Bounds.Width - mea.X, Bounds.Height);
                     break;
             }
 

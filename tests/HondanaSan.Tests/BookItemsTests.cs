@@ -45,6 +45,16 @@ public class BookItemsTests
     }
 
     [Fact]
+    public void ListMadeBesideASystemListStaysInTheTree()
+    {
+        RootBookFolder root = BaseBookItems.CreateRoot();
+        BaseBookItems folder = BaseBookItems.CreateObject(typeof(BookFolder), root.ItemFolder, "並び", false);
+        BaseBookItems.CreateObject(typeof(FavoriteBookItems), folder, "固定", true);
+        BaseBookItems fav = BaseBookItems.CreateObject(typeof(FavoriteBookItems), folder, "後から", false);
+        Assert.Contains(fav, folder.Nodes.Cast<object>());
+    }
+
+    [Fact]
     public void RenamedListKeepsItsRows()
     {
         RootBookFolder root = BaseBookItems.CreateRoot();

@@ -104,6 +104,17 @@ public class DataBaseTests
     }
 
     [Fact]
+    public void TagColourComesBackAtTheNextStart()
+    {
+        using (MainForm form = Open())
+            Tag(form, "Tint");
+        using (MainForm form = Open())
+            F<RootBookFolder>(form, "_rootBookFolder").TagListFolder.Tags.Single(t => t.Title == "Tint").Color = System.Drawing.Color.Red;
+        using (MainForm form = Open())
+            Assert.Equal(System.Drawing.Color.Red, F<RootBookFolder>(form, "_rootBookFolder").TagListFolder.Tags.Single(t => t.Title == "Tint").Color);
+    }
+
+    [Fact]
     public void LocalSearchFindsRowsByTagAndByText()
     {
         using (MainForm form = Open())

@@ -117,6 +117,7 @@ public class JobTests
                 MySettings.Instance.ScheduleInterval = interval;
             }
             Assert.True(root.NewItems.GetViewTable().Rows.Contains("4990900025"));
+            Assert.False(root.NewItems.Contains(root.NewItems.GetViewTable().NewRow()));
             saved.Dispose();
         }
     }

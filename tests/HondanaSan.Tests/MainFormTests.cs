@@ -74,6 +74,42 @@ public class MainFormTests
     }
 
     [Fact]
+    public void SearchPanelBottomEdgeFollowsTheMouse()
+    {
+        using (MainForm form = Open())
+        {
+            PanelToolStrip panel = F<PanelToolStrip>(form, "panelToolStrip_SearchPanel");
+            F<ToolStripContainer>(form, "toolStripContainer1").TopToolStripPanel.Join(panel, 3);
+            Application.DoEvents();
+            Assert.True(panel.Top > 0);
+            Action<string, int> mouse = (name, y) => typeof(PanelToolStrip).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 50, y, 0) });
+            int height = panel.Height;
+            mouse("OnMouseDown", height - 1);
+            mouse("OnMouseMove", height + 40);
+            mouse("OnMouseUp", height + 40);
+            Assert.Equal(height + 40, panel.Height);
+        }
+    }
+
+    [Fact]
+    public void DragOverAnEmptyTreeAreaWithNothingSelected()
+    {
+        using (MainForm form = Open())
+        {
+            TreeView tree = F<TreeView>(form, "treeView");
+            tree.CollapseAll();
+            tree.SelectedNode = null;
+            Cursor.Position = tree.PointToScreen(new System.Drawing.Point(5, tree.Nodes[0].Bounds.Bottom + 10));
+            MethodInfo dragOver = typeof(MainForm).GetMethod("treeView1_DragOver", BindingFlags.NonPublic | BindingFlags.Instance);
+            DragEventArgs e = new DragEventArgs(new DataObject(typeof(TreeNode).FullName, tree.Nodes[0]), 0, 0, 0, DragDropEffects.Move, DragDropEffects.None);
+            dragOver.Invoke(form, new object[] { tree, e });
+            System.Threading.Thread.Sleep(300);
+            dragOver.Invoke(form, new object[] { tree, e });
+            Assert.Equal(DragDropEffects.None, e.Effect);
+        }
+    }
+
+    [Fact]
     public void OpenedListShowsItsRowsInATab()
     {
         using (MainForm form = Open())
