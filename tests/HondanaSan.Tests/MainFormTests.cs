@@ -302,6 +302,16 @@ public class MainFormTests
             grid.EndEdit();
             OpenList(form, NewList(form));
             Assert.Equal("猫", items.GetViewTable().Rows[0]["Tag", DataRowVersion.Current]);
+
+            // 三行目を選んだまま一行の一覧のタブに戻っても、そこから先へ移れる。
+            BaseBookItems one = NewList(form, "鳥の本");
+            OpenList(form, one);
+            grid = OpenList(form, NewList(form, "猫の本", "猫の絵本", "犬の本"));
+            grid.CurrentCell = grid.Rows[2].Cells["Column_Tag"];
+            F<TabControl>(form, "tabControl_MainTab").SelectedIndex--;
+            Assert.Equal("1Item", F<ToolStripStatusLabel>(form, "toolStripStatusLabel_Count").Text);
+            OpenList(form, items);
+            Assert.Equal("猫", items.GetViewTable().Rows[0]["Tag"]);
         }
     }
 
