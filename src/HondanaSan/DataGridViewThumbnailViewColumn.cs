@@ -95,10 +95,9 @@ namespace HondanaSan
         {
             set
             {
-                // IsAssignableFrom is checked from the given type's side, so only the exact
-                // DataGridViewThumbnailViewCell type passes; a subclass is rejected as well. Null
-                // is allowed through to the base.
-                if (value != null && !value.GetType().IsAssignableFrom(typeof(DataGridViewThumbnailViewCell)))
+                // Only a DataGridViewThumbnailViewCell or a type derived from it passes. Null is
+                // allowed through to the base.
+                if (value != null && !typeof(DataGridViewThumbnailViewCell).IsAssignableFrom(value.GetType()))
                 {
                     throw new InvalidCastException("CellTemplateはDataGridViewThumbnailViewCellでなくてはなりません。");
                 }

@@ -154,7 +154,7 @@ namespace HondanaSan
 										command.Parameters.Add(command.CreateParameter());
 									command.Parameters[0].DbType = DbType.String;
 									command.Parameters[1].DbType = DbType.String;
-									command.Parameters[2].DbType = DbType.Date;
+									command.Parameters[2].DbType = DbType.DateTime;
 									command.Parameters[3].DbType = DbType.String;
 									command.Parameters[4].DbType = DbType.String;
 									command.Parameters[5].DbType = DbType.String;
@@ -265,7 +265,7 @@ namespace HondanaSan
 											command.Parameters.Add(command.CreateParameter());
 										command.Parameters[0].DbType = DbType.String;
 										command.Parameters[1].DbType = DbType.String;
-										command.Parameters[2].DbType = DbType.Date;
+										command.Parameters[2].DbType = DbType.DateTime;
 										command.Parameters[3].DbType = DbType.String;
 										command.Parameters[4].DbType = DbType.String;
 										command.Parameters[5].DbType = DbType.String;
@@ -360,7 +360,7 @@ namespace HondanaSan
 									command.Parameters.Add(command.CreateParameter());
 								command.Parameters[0].DbType = DbType.String;
 								command.Parameters[1].DbType = DbType.String;
-								command.Parameters[2].DbType = DbType.Date;
+								command.Parameters[2].DbType = DbType.DateTime;
 								command.Parameters[3].DbType = DbType.String;
 								command.Parameters[4].DbType = DbType.String;
 								command.Parameters[5].DbType = DbType.String;
@@ -435,7 +435,7 @@ namespace HondanaSan
 									for (int i = 0; i != 11; i++)
 										command.Parameters.Add(command.CreateParameter());
 									command.Parameters[0].DbType = DbType.String;
-									command.Parameters[1].DbType = DbType.Date;
+									command.Parameters[1].DbType = DbType.DateTime;
 									command.Parameters[2].DbType = DbType.String;
 									command.Parameters[3].DbType = DbType.String;
 									command.Parameters[4].DbType = DbType.String;
