@@ -659,11 +659,10 @@ namespace HondanaSan
 				// 前のテーブルの並べ替えとフィルタは新しいテーブルに列がないことがあるので外してから切り替える
 				bindingSource1.Sort = null;
 				bindingSource1.Filter = null;
-				// Monoは前の一覧の位置を新しい一覧に持ち越し、結び付いたグリッドがその位置の行を探して失敗するので、先にグリッドを外す
-				if (Type.GetType("Mono.Runtime") != null) dataGridView1.DataSource = null;
-				bindingSource1.DataSource = value;
-				// グリッドの列を新しいテーブルの列に結び付け直す
+				// グリッドを外してから切り替え、新しいテーブルの列に結び付け直す。
+				// Monoは前の一覧の位置を新しい一覧に持ち越すので、結び付いたままのグリッドはその位置の行を探して失敗する
 				dataGridView1.DataSource = null;
+				bindingSource1.DataSource = value;
 				dataGridView1.DataSource = bindingSource1;
 				UpdateFilter();
 				// Monoは結び付けで作った行にRowsAddedを起こさず、フィルタが変わらなければResetも来ないので、件数と最初の行の選択をここでも行う
