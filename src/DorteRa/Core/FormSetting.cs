@@ -101,7 +101,7 @@ namespace DorteRa.Core
         #endregion
 
 
-        #region updload
+        #region Save, Load
 
         /// <summary>
         /// コントロールの属性を読み込みます
