@@ -33,11 +33,11 @@ namespace DorteRa.Core
 
             // GetInterface matches interfaces by full name only, so TPlugin has to be an interface
             // for any type to match.
-            string TPluginFullName = typeof(TPlugin).FullName;
+            string pluginFullName = typeof(TPlugin).FullName;
 			List<Type> pluginTypeList = new List<Type>();
             // Guid.Empty means no GUID filter; any other value keeps only the type whose GUID
             // equals it.
-            bool isGuid = (guid != Guid.Empty);
+            bool filterByGuid = (guid != Guid.Empty);
 
             // 読み込み
             try
@@ -49,7 +49,7 @@ namespace DorteRa.Core
 					// クラスかつInterfaceを継承している場合
 					if (type.IsClass && type.IsPublic &&
                         type.IsAbstract == false &&
-						type.GetInterface(TPluginFullName) != null)
+						type.GetInterface(pluginFullName) != null)
                     {
 						// コンストラクタ探し
 						ConstructorInfo constructor = type.GetConstructor(new Type[] { });
@@ -58,7 +58,7 @@ namespace DorteRa.Core
                         if (constructor != null)
 						{
 							// ユニークアダオ識別用判定
-							if (isGuid)
+							if (filterByGuid)
                             {
                                 // type.GUID comes from a GuidAttribute if present; otherwise the
                                 // runtime generates one, which a caller cannot know ahead of time.
