@@ -36,19 +36,19 @@ namespace DorteRa.Core
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        /// <param name="mess">メッセージ</param>
-		public CheckedException(string mess)
-			: base(mess)
+        /// <param name="message">メッセージ</param>
+		public CheckedException(string message)
+			: base(message)
 		{
 		}
 
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        /// <param name="mess">メッセージ</param>
+        /// <param name="message">メッセージ</param>
         /// <param name="err">内部エラー</param>
-		public CheckedException(string mess, Exception err)
-			: base(mess + "\r\n" + err.Message, err)
+		public CheckedException(string message, Exception err)
+			: base(message + "\r\n" + err.Message, err)
 		{
 		}
 	}
@@ -68,19 +68,19 @@ namespace DorteRa.Core
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        /// <param name="mess">メッセージ</param>
-        public SettingSerializerException(string mess)
-			: base(mess)
+        /// <param name="message">メッセージ</param>
+        public SettingSerializerException(string message)
+			: base(message)
 		{
 		}
 
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        /// <param name="mess">メッセージ</param>
+        /// <param name="message">メッセージ</param>
         /// <param name="err">内部エラー</param>
-		public SettingSerializerException(string mess, Exception err)
-			: base(mess, err)
+		public SettingSerializerException(string message, Exception err)
+			: base(message, err)
 		{
 		}
 	}
