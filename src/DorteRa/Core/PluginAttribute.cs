@@ -67,13 +67,12 @@ namespace DorteRa.Core
 			{
 				// With inherit false, an attribute on a base class is not found for a derived
 				// plug-in type.
-				object[] attribute = type.GetCustomAttributes(typeof(PluginAttribute), false);
-				for (int i = 0; i < attribute.Length; i++)
+				object[] attributes = type.GetCustomAttributes(typeof(PluginAttribute), false);
+				for (int i = 0; i < attributes.Length; i++)
 				{
 					// Only the first attribute is returned; the usage allows one per class, so
 					// there is at most one.
-					PluginAttribute pluginAttribute = (PluginAttribute)attribute[i];
-					return pluginAttribute;
+					return (PluginAttribute)attributes[i];
 				}
 			}
 
@@ -92,7 +91,7 @@ namespace DorteRa.Core
 
             // Types without the attribute fall back to their type name, so a title is always
             // produced.
-            return (att != null) ? att.Title : string.Format("{0}", type.Name);
+            return (att != null) ? att.Title : type.Name;
 		}
 
 		/// <summary>
