@@ -620,9 +620,7 @@ namespace DorteRa.Controls
 
             // TTM_TRACKPOSITION takes screen x and y packed into one lParam, so coordinates must
             // fit in 16 bits each.
-            int loc = MAKELONG(location.X, location.Y);
-            IntPtr ptrLoc = new IntPtr(loc);
-            SendMessage(_balloonWindow.Handle, TTM_TRACKPOSITION, 0, ptrLoc);
+            SendMessage(_balloonWindow.Handle, TTM_TRACKPOSITION, 0, new IntPtr(MAKELONG(location.X, location.Y)));
         }
 
         private void SetTitleAndIcon()
