@@ -164,102 +164,102 @@ namespace HondanaSan
         /// Every event below adds and removes handlers under lock (this), the same lock that guards
         /// the queue; raising them clones the delegate under that lock.
         /// </summary>
-        private RequestHandler AddRequestDelicate;
+        private RequestHandler AddRequestDelegate;
         public event RequestHandler AddRequest
         {
             add
             {
                 lock (this)
                 {
-                    AddRequestDelicate += value;
+                    AddRequestDelegate += value;
                 }
             }
             remove
             {
                 lock (this)
                 {
-                    AddRequestDelicate -= value;
+                    AddRequestDelegate -= value;
                 }
             }
         }
 
-        private RequestHandler RemoveRequestDelicate;
+        private RequestHandler RemoveRequestDelegate;
         public event RequestHandler RemoveRequest
         {
             add
             {
                 lock (this)
                 {
-                    RemoveRequestDelicate += value;
+                    RemoveRequestDelegate += value;
                 }
             }
             remove
             {
                 lock (this)
                 {
-                    RemoveRequestDelicate -= value;
+                    RemoveRequestDelegate -= value;
                 }
             }
         }
 
-        private RequestHandler BeginRequestDelicate;
+        private RequestHandler BeginRequestDelegate;
         public event RequestHandler BeginRequest
         {
             add
             {
                 lock (this)
                 {
-                    BeginRequestDelicate += value;
+                    BeginRequestDelegate += value;
                 }
             }
             remove
             {
                 lock (this)
                 {
-                    BeginRequestDelicate -= value;
+                    BeginRequestDelegate -= value;
                 }
             }
         }
 
-        private EndRequestHandler EndRequestDelicate;
+        private EndRequestHandler EndRequestDelegate;
         public event EndRequestHandler EndRequest
         {
             add
             {
                 lock (this)
                 {
-                    EndRequestDelicate += value;
+                    EndRequestDelegate += value;
                 }
             }
             remove
             {
                 lock (this)
                 {
-                    EndRequestDelicate -= value;
+                    EndRequestDelegate -= value;
                 }
             }
         }
 
-        private AllEndRequestHandler AllEndRequestDelicate;
+        private AllEndRequestHandler AllEndRequestDelegate;
         public event AllEndRequestHandler AllEndRequest
         {
             add
             {
                 lock (this)
                 {
-                    AllEndRequestDelicate += value;
+                    AllEndRequestDelegate += value;
                 }
             }
             remove
             {
                 lock (this)
                 {
-                    AllEndRequestDelicate -= value;
+                    AllEndRequestDelegate -= value;
                 }
             }
         }
 
-        private RequestExceptionHandler RequestExceptionDelicate;
+        private RequestExceptionHandler RequestExceptionDelegate;
         /// <summary>
         /// RequestExceptionイベント 
         /// </summary>
@@ -269,14 +269,14 @@ namespace HondanaSan
             {
                 lock (this)
                 {
-                    RequestExceptionDelicate += value;
+                    RequestExceptionDelegate += value;
                 }
             }
             remove
             {
                 lock (this)
                 {
-                    RequestExceptionDelicate -= value;
+                    RequestExceptionDelegate -= value;
                 }
             }
         }
@@ -317,7 +317,7 @@ namespace HondanaSan
         /// InvalidOperationException from Send is dropped, so handlers just do not run while the
         /// target is being torn down.
         /// </summary>
-        protected void InvokeDelicate(Delegate callBack, object[] args, bool isClone)
+        protected void InvokeDelegate(Delegate callBack, object[] args, bool isClone)
         {
             if (callBack == null)
             {
@@ -435,11 +435,11 @@ namespace HondanaSan
 
             // Handlers run outside the lock, once per removed key, after the list has already
             // changed.
-            if (RemoveRequestDelicate != null)
+            if (RemoveRequestDelegate != null)
             {
                 foreach (object loopkey in keyList)
                 {
-                    InvokeDelicate(RemoveRequestDelicate,
+                    InvokeDelegate(RemoveRequestDelegate,
                         new object[]
                         {
                         this, new RequestQueueEventArgs(loopkey)},
@@ -491,16 +491,16 @@ namespace HondanaSan
             }
         }
 
-        public bool EnqueueRequest(System.Delegate threadDelicate, object[] args, object key, bool canCancel, int priority)
+        public bool EnqueueRequest(System.Delegate threadDelegate, object[] args, object key, bool canCancel, int priority)
         {
-            return EnqueueRequest(threadDelicate, args, key, null, canCancel, priority);
+            return EnqueueRequest(threadDelegate, args, key, null, canCancel, priority);
         }
 
         /// <summary>
         /// Returns false without queuing when a waiting entry already has the same key. The running
         /// entry is not checked, so a key can be queued again while it runs.
         /// </summary>
-        public bool EnqueueRequest(System.Delegate threadDelicate, object[] args, object key, object data, bool canCancel, int priority)
+        public bool EnqueueRequest(System.Delegate threadDelegate, object[] args, object key, object data, bool canCancel, int priority)
         {
             // This wrapper runs on the worker thread. It raises BeginRequest, runs the work, then
             // always raises EndRequest, even after an exception. Then it starts the next entry and
@@ -512,12 +512,12 @@ namespace HondanaSan
 
                 try
                 {
-                    InvokeDelicate(BeginRequestDelicate, new object[]
+                    InvokeDelegate(BeginRequestDelegate, new object[]
                         {
                         this,
                         new RequestQueueEventArgs(key)}, true);
 
-                    endMessage = threadDelicate.DynamicInvoke(args);
+                    endMessage = threadDelegate.DynamicInvoke(args);
                 }
                 catch (Exception exce)
                 {
@@ -526,7 +526,7 @@ namespace HondanaSan
                     {
                         exce = exce.InnerException;
                     }
-                    InvokeDelicate(RequestExceptionDelicate, new object[]
+                    InvokeDelegate(RequestExceptionDelegate, new object[]
                         {
                         this,
                         new RequestQueueExceptionEventArgs(exce, key)},
@@ -535,7 +535,7 @@ namespace HondanaSan
 
                 try
                 {
-                    InvokeDelicate(EndRequestDelicate, new object[]
+                    InvokeDelegate(EndRequestDelegate, new object[]
                         {
                         this,
                         new RequestQueueEndEventArgs(endMessage, key)}, true);
@@ -543,7 +543,7 @@ namespace HondanaSan
                 catch (Exception exce)
                 {
                     // A failing EndRequest handler is reported, and the next entry still starts.
-                    InvokeDelicate(RequestExceptionDelicate, new object[]
+                    InvokeDelegate(RequestExceptionDelegate, new object[]
                         {
                         this,
                         new RequestQueueExceptionEventArgs(exce, key)},
@@ -565,16 +565,16 @@ namespace HondanaSan
                     }
                 }
 
-                if (RemoveRequestDelicate != null)
+                if (RemoveRequestDelegate != null)
                 {
-                    InvokeDelicate(RemoveRequestDelicate, new object[]
+                    InvokeDelegate(RemoveRequestDelegate, new object[]
                         {
                         this, new RequestQueueEventArgs(key)}, true);
                 }
 
                 if (nextRequest == null)
                 {
-                    InvokeDelicate(AllEndRequestDelicate, new object[]
+                    InvokeDelegate(AllEndRequestDelegate, new object[]
                         {
                         this}, true);
                 }
@@ -620,9 +620,9 @@ namespace HondanaSan
                 }
             }
 
-            if (AddRequestDelicate != null)
+            if (AddRequestDelegate != null)
             {
-                InvokeDelicate(AddRequestDelicate, new object[]
+                InvokeDelegate(AddRequestDelegate, new object[]
                     {
                     this,
                     new RequestQueueEventArgs(key)}, true);

@@ -100,7 +100,7 @@ namespace HondanaSan
 		}
 
 		/// <summary>
-		/// RequestDelicateに渡すための構造体
+		/// RequestDelegateに渡すための構造体
 		/// </summary>
 		private class RequestMethodArgs : EventArgs
 		{
@@ -180,7 +180,7 @@ namespace HondanaSan
             requestArgs.Key = key;
 
             return EnqueueRequest(
-                new RequestMethod(RequestDelicate),
+                new RequestMethod(RequestDelegate),
                 new object[] { requestArgs },
                 key, canCancel, priority);
         }
@@ -190,7 +190,7 @@ namespace HondanaSan
         /// </summary>
         /// <param name="e">要求の内容</param>
         /// <returns>終了メッセージ</returns>
-        private object RequestDelicate(RequestMethodArgs e)
+        private object RequestDelegate(RequestMethodArgs e)
         {
             object endMessage = null;
 
@@ -212,7 +212,7 @@ namespace HondanaSan
 
                 // Runs on the synchronization context. isClone is false because this is a fresh
                 // delegate that no other thread can change.
-                InvokeDelicate(new MethodInvoker(delegate()
+                InvokeDelegate(new MethodInvoker(delegate()
                 {
                     // Read before the callback runs, so requests the callback queues under the
                     // same key do not count.
