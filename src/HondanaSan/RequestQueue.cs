@@ -342,13 +342,12 @@ namespace HondanaSan
                 {
                     _synchronizationContext.Send(delegate(object o)
                     {
-                        System.Delegate loopcb = callBack;
-                        loopcb.DynamicInvoke(args);
+                        callBack.DynamicInvoke(args);
                     }, null);
                 }
                 catch (InvalidOperationException)
                 {
-                    // Disponse中
+                    // Dispose中
                 }
             }
         }
@@ -505,7 +504,7 @@ namespace HondanaSan
             // This wrapper runs on the worker thread. It raises BeginRequest, runs the work, then
             // always raises EndRequest, even after an exception. Then it starts the next entry and
             // raises RemoveRequest, and raises AllEndRequest only when the queue is empty.
-            ThreadStart threadStatr = delegate()
+            ThreadStart threadStart = delegate()
             {
                 Thread.CurrentThread.IsBackground = true;
                 object endMessage = null;
@@ -592,7 +591,7 @@ namespace HondanaSan
 
                 int index = 0;
 
-                RequestThread req = new RequestThread(threadStatr, key, data, canCancel, priority);
+                RequestThread req = new RequestThread(threadStart, key, data, canCancel, priority);
                 // Priority 0 is inserted at index 0 without searching. That is the lowest
                 // position, so such entries run after everything else.
                 if (priority != 0)
