@@ -276,12 +276,12 @@ namespace HondanaSan
             param.AssociateTag = AssociateTag;
 
             // Changes the caller's own request object, because the array holds that instance.
-            foreach (Amazon.ItemSearchRequest loopVal in param.Request)
+            foreach (Amazon.ItemSearchRequest request in param.Request)
             {
                 // novelチェックでおかしくなるKindleの回避
-                if (loopVal.BrowseNode == "465392")
+                if (request.BrowseNode == "465392")
                 {
-                    loopVal.BrowseNode = string.Empty;
+                    request.BrowseNode = string.Empty;
                 }
             }
 
@@ -317,7 +317,7 @@ namespace HondanaSan
         /// <returns>成功すれば真</returns>
         public bool BrowseNodeLookupRequest(
             string browseNodeId,
-            string[] ResponseGroup,
+            string[] responseGroup,
             BrowseNodeLookupCompleteHandler handler,
             object args,
             object key)
@@ -327,7 +327,7 @@ namespace HondanaSan
             // ブラウズノードID指定
             param.Request[0].BrowseNodeId = new string[] { browseNodeId };
             // アイテムレスポンスグループ指定
-            param.Request[0].ResponseGroup = ResponseGroup;
+            param.Request[0].ResponseGroup = responseGroup;
 
             param.SubscriptionId = SubscriptionId; 
             param.AWSAccessKeyId = SubscriptionId; 
