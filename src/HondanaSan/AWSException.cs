@@ -10,10 +10,10 @@ namespace HondanaSan
 		/// Only the first error is kept; an empty array throws IndexOutOfRangeException and a null
 		/// array throws NullReferenceException before the base constructor runs.
 		/// </summary>
-		public AWSException(HondanaSan.Amazon.ErrorsError[] error)
-			: base(String.Format("{0} : {1}", error[0].Message, error[0].Code))
+		public AWSException(HondanaSan.Amazon.ErrorsError[] errors)
+			: base(String.Format("{0} : {1}", errors[0].Message, errors[0].Code))
 		{
-			Error = error[0];
+			Error = errors[0];
 		}
 		public AWSException(HondanaSan.Amazon.ErrorsError error)
 			: base(String.Format("{0} : {1}", error.Message, error.Code))
