@@ -457,11 +457,11 @@ namespace HondanaSan
 				// Only TextBox properties qualify, so price and sort values never become the name.
 				if (attr != null && attr.ControlType == SearchIndexControlType.TextBox)
 				{
-					string RequestName = (prop.GetValue(this, null) as string);
+					string requestName = (prop.GetValue(this, null) as string);
 					// The first non-empty text value wins; with Keywords "foo" and Title "bar"
 					// set, the name would be whichever property reflection lists first.
-					if (!string.IsNullOrEmpty(RequestName))
-						return RequestName;
+					if (!string.IsNullOrEmpty(requestName))
+						return requestName;
 				}
 			}
 			// Returned when every text field is null or empty.
