@@ -20,7 +20,7 @@ namespace HondanaSan
         /// <summary>
         /// 多重起動を防ぐためのMutex名です｡
         /// </summary>
-        public static readonly string Mutex = ApplicationTitle + "Mutex";
+        public static readonly string MutexName = ApplicationTitle + "Mutex";
         /// <summary>
         /// 設定ファイルを保存するフォルダの位置です｡
         /// </summary>
@@ -946,7 +946,7 @@ namespace HondanaSan
         {
             get
             {
-                // Read from the assembly attributes on every call. Mutex depends on this value, so
+                // Read from the assembly attributes on every call. MutexName depends on this value, so
                 // changing the AssemblyTitle changes the mutex name.
                 return ((AssemblyTitleAttribute)Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(), typeof(AssemblyTitleAttribute))).Title;
             }
