@@ -1037,8 +1037,7 @@ namespace HondanaSan
         {
             get
             {
-                DbConnection cnn = WriteConnection;
-                using (DbCommand cmd = cnn.CreateCommand())
+                using (DbCommand cmd = WriteConnection.CreateCommand())
                 {
                     cmd.CommandText = "SELECT @@IDENTITY";
                     return (int)cmd.ExecuteScalar();
