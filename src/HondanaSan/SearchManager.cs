@@ -100,7 +100,7 @@ namespace HondanaSan
 		}
 
 		/// <summary>
-		/// RequestDelicateに渡すための構造体
+		/// RequestDelegateに渡すための構造体
 		/// </summary>
 		private class RequestMethodArgs : EventArgs
 		{
@@ -180,7 +180,7 @@ namespace HondanaSan
             requestArgs.Key = key;
 
             return EnqueueRequest(
-                new RequestMethod(RequestDelicate),
+                new RequestMethod(RequestDelegate),
                 new object[] { requestArgs },
                 key, canCancel, priority);
         }
@@ -190,7 +190,7 @@ namespace HondanaSan
         /// </summary>
         /// <param name="e">要求の内容</param>
         /// <returns>終了メッセージ</returns>
-        private object RequestDelicate(RequestMethodArgs e)
+        private object RequestDelegate(RequestMethodArgs e)
         {
             object endMessage = null;
 
@@ -212,7 +212,7 @@ namespace HondanaSan
 
                 // Runs on the synchronization context. isClone is false because this is a fresh
                 // delegate that no other thread can change.
-                InvokeDelicate(new MethodInvoker(delegate()
+                InvokeDelegate(new MethodInvoker(delegate()
                 {
                     // Read before the callback runs, so requests the callback queues under the
                     // same key do not count.
@@ -276,12 +276,12 @@ namespace HondanaSan
             param.AssociateTag = AssociateTag;
 
             // Changes the caller's own request object, because the array holds that instance.
-            foreach (Amazon.ItemSearchRequest loopVal in param.Request)
+            foreach (Amazon.ItemSearchRequest request in param.Request)
             {
                 // novelチェックでおかしくなるKindleの回避
-                if (loopVal.BrowseNode == "465392")
+                if (request.BrowseNode == "465392")
                 {
-                    loopVal.BrowseNode = string.Empty;
+                    request.BrowseNode = string.Empty;
                 }
             }
 
@@ -317,7 +317,7 @@ namespace HondanaSan
         /// <returns>成功すれば真</returns>
         public bool BrowseNodeLookupRequest(
             string browseNodeId,
-            string[] ResponseGroup,
+            string[] responseGroup,
             BrowseNodeLookupCompleteHandler handler,
             object args,
             object key)
@@ -327,7 +327,7 @@ namespace HondanaSan
             // ブラウズノードID指定
             param.Request[0].BrowseNodeId = new string[] { browseNodeId };
             // アイテムレスポンスグループ指定
-            param.Request[0].ResponseGroup = ResponseGroup;
+            param.Request[0].ResponseGroup = responseGroup;
 
             param.SubscriptionId = SubscriptionId; 
             param.AWSAccessKeyId = SubscriptionId; 
