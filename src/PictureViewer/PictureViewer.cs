@@ -42,7 +42,7 @@ namespace PictureViewer
         /// </summary>
         SynchronizationContext _synchronizationContext = null;
 
-        Image _loadingLmage = null;
+        Image _loadingImage = null;
         Image _errorImage = null;
         
         bool _smoothing = false;
@@ -193,20 +193,20 @@ namespace PictureViewer
         [Browsable(true)]
         public Image LoadingImage
         {
-            get { return _loadingLmage; }
+            get { return _loadingImage; }
             set
             {
-                if (_loadingLmage != value)
+                if (_loadingImage != value)
                 {
                     // Same order as ErrorImage: stop the animation, dispose only when owned, then
                     // animate the new image.
-                    SetAnimate(_loadingLmage, LoadingImage_FrameChanged, false);
-                    if (_loadingLmage != null && _needDisposeLoadingImage) 
+                    SetAnimate(_loadingImage, LoadingImage_FrameChanged, false);
+                    if (_loadingImage != null && _needDisposeLoadingImage) 
                     {
-                        _loadingLmage.Dispose();
+                        _loadingImage.Dispose();
                     }
-                    _loadingLmage = value;
-                    SetAnimate(_loadingLmage, LoadingImage_FrameChanged, true);
+                    _loadingImage = value;
+                    SetAnimate(_loadingImage, LoadingImage_FrameChanged, true);
                     if (_state == ImageViewItemState.Loading)
                     {
                         Invalidate();
