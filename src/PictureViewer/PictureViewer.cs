@@ -990,11 +990,11 @@ namespace PictureViewer
         {
             if (Image != null)
             {
-                Point data = new Point();
+                Point position = new Point();
                 // Integer division: the centre is rounded to whole pixels.
-                data.X = Width / 2 - Image.Width / 2;
-                data.Y = Height / 2 - Image.Height / 2;
-                ImagePosition = data;
+                position.X = Width / 2 - Image.Width / 2;
+                position.Y = Height / 2 - Image.Height / 2;
+                ImagePosition = position;
             }
         }
 
