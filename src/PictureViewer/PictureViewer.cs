@@ -35,7 +35,7 @@ namespace PictureViewer
         /// True between BeginInit and EndInit; Draw paints nothing while it is set, so several
         /// property changes show up as one repaint.
         /// </summary>
-        bool init;
+        bool _initializing;
         /// <summary>
         /// Captured in the constructor so the animation frame callbacks can post their work back to
         /// the thread that created the control.
@@ -122,12 +122,12 @@ namespace PictureViewer
 
         void ISupportInitialize.BeginInit()
         {
-            init = true;
+            _initializing = true;
         }
 
         void ISupportInitialize.EndInit()
         {
-            init = false;
+            _initializing = false;
             Invalidate();
         }
 
@@ -513,7 +513,7 @@ namespace PictureViewer
         /// </summary>
         void pictureBox1_Resize(object sender, EventArgs e)
         {
-            if (_locationMode == EnumLocationMode.ScaleFit && !init)
+            if (_locationMode == EnumLocationMode.ScaleFit && !_initializing)
             {
                 var pre_size = _preSize;
                 _preSize = Size;
@@ -865,8 +865,8 @@ namespace PictureViewer
         /// <param name="rect"></param>
         private void Draw(Graphics g, Rectangle rect)
         {
-            // Skipped while init is set; EndInit calls Invalidate to paint once.
-            if (init) return;
+            // Skipped while _initializing is set; EndInit calls Invalidate to paint once.
+            if (_initializing) return;
             switch (_state)
             {
                 case ImageViewItemState.Error:
