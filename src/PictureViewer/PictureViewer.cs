@@ -907,7 +907,7 @@ namespace PictureViewer
                         _imageScale = (wscale < hscale) ? wscale : hscale;
                         _imageAngle = 0;
                     }
-                    matrix.Translate((float)ImagePosition.X, (float)ImagePosition.Y);
+                    matrix.Translate(ImagePosition.X, ImagePosition.Y);
                     matrix.Rotate((float)(ImageAngle / Math.PI * 180));
                     matrix.Scale((float)ImageScale, (float)ImageScale);
                     // Undoes the first translate after rotation and scale, so the picture
