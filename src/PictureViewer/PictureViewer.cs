@@ -1014,14 +1014,14 @@ namespace PictureViewer
             i.EndInit();
         }
 
-        public void Load(string u)
+        public void Load(string url)
         {
-            Url = u;
+            Url = url;
         }
 
-        public void LoadAsync(string u)
+        public void LoadAsync(string url)
         {
-            _imageViewItem.Path = u;
+            _imageViewItem.Path = url;
             // Always passes false as the wait flag, whatever WaitOnLoad is set to.
             _imageViewItem.CreateImage(false);
         }
