@@ -1035,10 +1035,10 @@ namespace PictureViewer
         /// <summary>
         /// 画像へのURLはリストに追加する
         /// </summary>
-        /// <param name="s"></param>
-        public void AddUrlList(string s)
+        /// <param name="url"></param>
+        public void AddUrlList(string url)
         {
-            InsertUrlList(_urlList.Count, s);
+            InsertUrlList(_urlList.Count, url);
         }
 
         public void AddRangeUrlList(IEnumerable<string> collection)
@@ -1053,15 +1053,15 @@ namespace PictureViewer
         /// <summary>
         /// 画像へのURLはリストに挿入する
         /// </summary>
-        /// <param name="i"></param>
-        /// <param name="s"></param>
-        public void InsertUrlList(int i, string s)
+        /// <param name="index"></param>
+        /// <param name="url"></param>
+        public void InsertUrlList(int index, string url)
         {
-            _urlList.Insert(i, s);
+            _urlList.Insert(index, url);
             // The first entry ever inserted is shown at once.
             if (LoadIndex < 0)
                 LoadIndex = 0;
-            else if (LoadIndex >= i)
+            else if (LoadIndex >= index)
                 LoadIndex ++;
             if (UrlListChangedEvent != null) UrlListChangedEvent(this, new EventArgs());
         }
