@@ -1129,14 +1129,14 @@ namespace PictureViewer
         /// <summary>
         /// 同期コンテキストに処理をポストする。
         /// </summary>
-        /// <param name="c"></param>
-        void BeginInvokeCall(MethodInvoker c)
+        /// <param name="callback"></param>
+        void BeginInvokeCall(MethodInvoker callback)
         {
             try
             {
                 _synchronizationContext.Post(o =>
                 {
-                    c.Invoke();
+                    callback.Invoke();
                 }, null);
             }
             catch
