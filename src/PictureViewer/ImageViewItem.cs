@@ -544,11 +544,11 @@ namespace PictureViewer
             public MemoryStream memoryStream = new MemoryStream();
             public long length = -1;
 
-            public CallBackState(string p, Stream s, long l, Size size)
+            public CallBackState(string path, Stream stream, long length, Size size)
             {
-                path = p;
-                stream = s;
-                length = l;
+                this.path = path;
+                this.stream = stream;
+                this.length = length;
                 Size = size;
             }
 
