@@ -497,7 +497,7 @@ namespace PictureViewer
                 return image;
         }
 
-        /// <summary>PropetyChangedイベントを呼び出す</summary>
+        /// <summary>PropertyChangedイベントを呼び出す</summary>
         /// <param name="name">変更されたプロパティの名前</param>
         protected void CallPropertyChangedEvent(string name)
         {
