@@ -35,14 +35,14 @@ namespace PictureViewer
         /// True between BeginInit and EndInit; Draw paints nothing while it is set, so several
         /// property changes show up as one repaint.
         /// </summary>
-        bool init;
+        bool _initializing;
         /// <summary>
         /// Captured in the constructor so the animation frame callbacks can post their work back to
         /// the thread that created the control.
         /// </summary>
         SynchronizationContext _synchronizationContext = null;
 
-        Image _loadingLmage = null;
+        Image _loadingImage = null;
         Image _errorImage = null;
         
         bool _smoothing = false;
@@ -122,12 +122,12 @@ namespace PictureViewer
 
         void ISupportInitialize.BeginInit()
         {
-            init = true;
+            _initializing = true;
         }
 
         void ISupportInitialize.EndInit()
         {
-            init = false;
+            _initializing = false;
             Invalidate();
         }
 
@@ -193,20 +193,20 @@ namespace PictureViewer
         [Browsable(true)]
         public Image LoadingImage
         {
-            get { return _loadingLmage; }
+            get { return _loadingImage; }
             set
             {
-                if (_loadingLmage != value)
+                if (_loadingImage != value)
                 {
                     // Same order as ErrorImage: stop the animation, dispose only when owned, then
                     // animate the new image.
-                    SetAnimate(_loadingLmage, LoadingImage_FrameChanged, false);
-                    if (_loadingLmage != null && _needDisposeLoadingImage) 
+                    SetAnimate(_loadingImage, LoadingImage_FrameChanged, false);
+                    if (_loadingImage != null && _needDisposeLoadingImage) 
                     {
-                        _loadingLmage.Dispose();
+                        _loadingImage.Dispose();
                     }
-                    _loadingLmage = value;
-                    SetAnimate(_loadingLmage, LoadingImage_FrameChanged, true);
+                    _loadingImage = value;
+                    SetAnimate(_loadingImage, LoadingImage_FrameChanged, true);
                     if (_state == ImageViewItemState.Loading)
                     {
                         Invalidate();
@@ -513,7 +513,7 @@ namespace PictureViewer
         /// </summary>
         void pictureBox1_Resize(object sender, EventArgs e)
         {
-            if (_locationMode == EnumLocationMode.ScaleFit && !init)
+            if (_locationMode == EnumLocationMode.ScaleFit && !_initializing)
             {
                 var pre_size = _preSize;
                 _preSize = Size;
@@ -865,8 +865,8 @@ namespace PictureViewer
         /// <param name="rect"></param>
         private void Draw(Graphics g, Rectangle rect)
         {
-            // Skipped while init is set; EndInit calls Invalidate to paint once.
-            if (init) return;
+            // Skipped while _initializing is set; EndInit calls Invalidate to paint once.
+            if (_initializing) return;
             switch (_state)
             {
                 case ImageViewItemState.Error:
@@ -907,7 +907,7 @@ namespace PictureViewer
                         _imageScale = (wscale < hscale) ? wscale : hscale;
                         _imageAngle = 0;
                     }
-                    matrix.Translate((float)ImagePosition.X, (float)ImagePosition.Y);
+                    matrix.Translate(ImagePosition.X, ImagePosition.Y);
                     matrix.Rotate((float)(ImageAngle / Math.PI * 180));
                     matrix.Scale((float)ImageScale, (float)ImageScale);
                     // Undoes the first translate after rotation and scale, so the picture
@@ -990,11 +990,11 @@ namespace PictureViewer
         {
             if (Image != null)
             {
-                Point data = new Point();
+                Point position = new Point();
                 // Integer division: the centre is rounded to whole pixels.
-                data.X = Width / 2 - Image.Width / 2;
-                data.Y = Height / 2 - Image.Height / 2;
-                ImagePosition = data;
+                position.X = Width / 2 - Image.Width / 2;
+                position.Y = Height / 2 - Image.Height / 2;
+                ImagePosition = position;
             }
         }
 
@@ -1014,14 +1014,14 @@ namespace PictureViewer
             i.EndInit();
         }
 
-        public void Load(string u)
+        public void Load(string url)
         {
-            Url = u;
+            Url = url;
         }
 
-        public void LoadAsync(string u)
+        public void LoadAsync(string url)
         {
-            _imageViewItem.Path = u;
+            _imageViewItem.Path = url;
             // Always passes false as the wait flag, whatever WaitOnLoad is set to.
             _imageViewItem.CreateImage(false);
         }
@@ -1035,10 +1035,10 @@ namespace PictureViewer
         /// <summary>
         /// 画像へのURLはリストに追加する
         /// </summary>
-        /// <param name="s"></param>
-        public void AddUrlList(string s)
+        /// <param name="url"></param>
+        public void AddUrlList(string url)
         {
-            InsertUrlList(_urlList.Count, s);
+            InsertUrlList(_urlList.Count, url);
         }
 
         public void AddRangeUrlList(IEnumerable<string> collection)
@@ -1053,15 +1053,15 @@ namespace PictureViewer
         /// <summary>
         /// 画像へのURLはリストに挿入する
         /// </summary>
-        /// <param name="i"></param>
-        /// <param name="s"></param>
-        public void InsertUrlList(int i, string s)
+        /// <param name="index"></param>
+        /// <param name="url"></param>
+        public void InsertUrlList(int index, string url)
         {
-            _urlList.Insert(i, s);
+            _urlList.Insert(index, url);
             // The first entry ever inserted is shown at once.
             if (LoadIndex < 0)
                 LoadIndex = 0;
-            else if (LoadIndex >= i)
+            else if (LoadIndex >= index)
                 LoadIndex ++;
             if (UrlListChangedEvent != null) UrlListChangedEvent(this, new EventArgs());
         }
@@ -1129,14 +1129,14 @@ namespace PictureViewer
         /// <summary>
         /// 同期コンテキストに処理をポストする。
         /// </summary>
-        /// <param name="c"></param>
-        void BeginInvokeCall(MethodInvoker c)
+        /// <param name="callback"></param>
+        void BeginInvokeCall(MethodInvoker callback)
         {
             try
             {
                 _synchronizationContext.Post(o =>
                 {
-                    c.Invoke();
+                    callback.Invoke();
                 }, null);
             }
             catch
