@@ -33,7 +33,6 @@ namespace HondanaSan
 		
 		private void _currentDataTable_ColumnChanging_Asin(object sender, DataColumnChangeEventArgs e)
 		{
-			DataTable dataTable = (DataTable)sender;
 			// The Asin-keyed table reacts to a new EAN, and the EAN-keyed table to a new Asin. The
 			// second identifier is what lets an existing stored record be found for a row that has
 			// no RecordID yet.
@@ -335,8 +334,6 @@ namespace HondanaSan
 				{
 					try
 					{
-						DataTable dataTable = (DataTable)sender;
-										
 						if (e.Column.ColumnName == "Tag")
 						{
 							// MonoのDataGridViewはCellParsingを起こさないので、入力されたタグはここで整える
@@ -490,8 +487,6 @@ namespace HondanaSan
 			{
 				if (e.Action == DataRowAction.Add)
 				{
-					DataTable dataTable = (DataTable)sender;
-					
 					int? recordID = null;
 					string tag = GetRow2Tag(e.Row, out recordID);
 						
@@ -523,8 +518,6 @@ namespace HondanaSan
 			{
 				if (e.Action == DataRowAction.Add)
 				{
-					DataTable dataTable = (DataTable)sender;
-					
 					bool isDataBase;
 					// A row whose RecordID is not an int throws on this cast. The catch below
 					// ignores it and the row stays unmarked.
