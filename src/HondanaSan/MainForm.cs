@@ -681,7 +681,7 @@ namespace HondanaSan
 						DataTable dataTable = _currentListBookItems.GetViewTable();
 						CurrentDataTable = dataTable;
 						
-						BookItemElementName potisions = _currentListBookItems.StorageElementType;
+						BookItemElementName storedElements = _currentListBookItems.StorageElementType;
 						int index;
 						foreach (DataGridViewColumn column in dataGridView1.Columns)
 						{
@@ -691,13 +691,13 @@ namespace HondanaSan
 							column.Visible = index >= 0;
 						}
 						
-						toolStripButton_OpenPage.Enabled = (potisions & BookItemElementName.DetailPageURL) != 0;
-						toolStripButton_ItemCheck.Enabled = (potisions & BookItemElementName.Asin) != 0;
+						toolStripButton_OpenPage.Enabled = (storedElements & BookItemElementName.DetailPageURL) != 0;
+						toolStripButton_ItemCheck.Enabled = (storedElements & BookItemElementName.Asin) != 0;
 						// Cart actions need either an offer listing or a cart item in the stored
 						// elements.
-						toolStripButton_Cart.Enabled = (potisions & BookItemElementName.OfferListingId) != 0 || (potisions & BookItemElementName.CartItemId) != 0;
-						toolStripButton_Ignore.Enabled = (potisions & BookItemElementName.Ignore) != 0;
-						toolStripButton_Delete.Enabled = (potisions & BookItemElementName.Delete) != 0;
+						toolStripButton_Cart.Enabled = (storedElements & BookItemElementName.OfferListingId) != 0 || (storedElements & BookItemElementName.CartItemId) != 0;
+						toolStripButton_Ignore.Enabled = (storedElements & BookItemElementName.Ignore) != 0;
+						toolStripButton_Delete.Enabled = (storedElements & BookItemElementName.Delete) != 0;
 						toolStripMenuItem_EditTag.Enabled = dataTable.Columns.Contains("Tag");
 						toolStripMenuItem_ClearTag.Enabled = dataTable.Columns.Contains("Tag");
 						toolStripMenuItem_EditTag.Enabled = dataTable.Columns.Contains("Tag");
@@ -713,11 +713,11 @@ namespace HondanaSan
 						// Creating a new database entry is offered only while the root database
 						// list is shown.
 						toolStripMenuItem_DataBaseNew.Enabled = value == _rootBookFolder.DataBaseItems;
-						toolStripMenuItem_Delete.Enabled = (potisions & BookItemElementName.Delete) != 0;
-						toolStripMenuItem_Ignore.Enabled = (potisions & BookItemElementName.Ignore) != 0;
-						toolStripMenuItem_OpenPage.Enabled = (potisions & BookItemElementName.DetailPageURL) != 0;
-						toolStripMenuItem_SendCart.Enabled = (potisions & BookItemElementName.OfferListingId) != 0 || (potisions & BookItemElementName.CartItemId) != 0;
-						toolStripMenuItem_SendItemCheck.Enabled = (potisions & BookItemElementName.Asin) != 0;
+						toolStripMenuItem_Delete.Enabled = (storedElements & BookItemElementName.Delete) != 0;
+						toolStripMenuItem_Ignore.Enabled = (storedElements & BookItemElementName.Ignore) != 0;
+						toolStripMenuItem_OpenPage.Enabled = (storedElements & BookItemElementName.DetailPageURL) != 0;
+						toolStripMenuItem_SendCart.Enabled = (storedElements & BookItemElementName.OfferListingId) != 0 || (storedElements & BookItemElementName.CartItemId) != 0;
+						toolStripMenuItem_SendItemCheck.Enabled = (storedElements & BookItemElementName.Asin) != 0;
 					}
 					else
 					{
