@@ -160,9 +160,9 @@ namespace HondanaSan
         {
           if (toolStripSetting.Position == BoundsPosition.Non)
             continue;
-          var ctr = ControlTool.FindControl(toolStripContainer1, toolStripSetting.Name) as ToolStrip;
+          var toolStrip = ControlTool.FindControl(toolStripContainer1, toolStripSetting.Name) as ToolStrip;
 
-          if (ctr == null)
+          if (toolStrip == null)
             continue;
           ToolStripPanel panel = null;
           switch (toolStripSetting.Position)
@@ -185,16 +185,16 @@ namespace HondanaSan
           // An empty Bounds lets the panel choose the placement. Otherwise the saved location and
           // size are reapplied.
           if (toolStripSetting.Bounds == Rectangle.Empty)
-            panel.Join(ctr);
+            panel.Join(toolStrip);
           else
           {
-            panel.Join(ctr, toolStripSetting.Bounds.Location);
-            if (ctr is PanelToolStrip)
-              ((PanelToolStrip)ctr).Size = toolStripSetting.Bounds.Size;
+            panel.Join(toolStrip, toolStripSetting.Bounds.Location);
+            if (toolStrip is PanelToolStrip)
+              ((PanelToolStrip)toolStrip).Size = toolStripSetting.Bounds.Size;
             else
-              ctr.Size = toolStripSetting.Bounds.Size;
+              toolStrip.Size = toolStripSetting.Bounds.Size;
           }
-          ctr.Visible = toolStripSetting.Visible;
+          toolStrip.Visible = toolStripSetting.Visible;
         }
       }
       catch (Exception exception)
@@ -300,14 +300,14 @@ namespace HondanaSan
       {
         // Sorting by DisplayIndex stores columns in visual order. Load then turns list position
         // back into DisplayIndex, e.g. saved order A, C, B gives indices 0, 1, 2.
-        var list = new SortedDictionary<int, ColumnSetting>();
+        var columnsByDisplayIndex = new SortedDictionary<int, ColumnSetting>();
         foreach (DataGridViewColumn col in dataGridView1.Columns)
         {
-          list.Add(col.DisplayIndex, new ColumnSetting(col.DataPropertyName, col.Width));
+          columnsByDisplayIndex.Add(col.DisplayIndex, new ColumnSetting(col.DataPropertyName, col.Width));
         }
-        foreach (ColumnSetting col in list.Values)
+        foreach (ColumnSetting setting in columnsByDisplayIndex.Values)
         {
-          MySettings.Instance.ColumnSettings.Add(col);
+          MySettings.Instance.ColumnSettings.Add(setting);
         }
       }
 
@@ -315,14 +315,14 @@ namespace HondanaSan
 
       // Only ToolStripPanel children are scanned. A panel whose Dock is none of the four sides
       // leaves the position as Non, and load skips such entries.
-      foreach (Control ctr in toolStripContainer1.Controls)
+      foreach (Control control in toolStripContainer1.Controls)
       {
-        ToolStripPanel panel = ctr as ToolStripPanel;
+        ToolStripPanel panel = control as ToolStripPanel;
         if (panel == null)
           continue;
-        foreach (Control ctr2 in ctr.Controls)
+        foreach (Control child in control.Controls)
         {
-          ToolStrip strip = ctr2 as ToolStrip;
+          ToolStrip strip = child as ToolStrip;
           if (strip == null)
             continue;
           var position = BoundsPosition.Non;
@@ -448,7 +448,6 @@ namespace HondanaSan
 
     protected override void WndProc(ref Message m)
     {
-      int msg = m.Msg;
       base.WndProc(ref m);
     }
 
