@@ -486,12 +486,12 @@ namespace HondanaSan
             // Backslash separates levels, and empty segments are dropped. Example: "A\\B\\Missing"
             // with near returns node B.
             if (!string.IsNullOrEmpty(path))
-                return GetPathNode(path.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries), 0, treeView.Nodes, near ? (TreeNode)(BaseBookItems)_rootBookFolder : null);
+                return GetPathNode(path.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries), 0, treeView.Nodes, near ? _rootBookFolder : null);
 
             if (!near)
                 return null;
 
-            return (TreeNode)(BaseBookItems)_rootBookFolder;
+            return _rootBookFolder;
         }
         private void treeView1_DrawNode(object sender, DrawTreeNodeEventArgs e)
         {
@@ -545,14 +545,13 @@ namespace HondanaSan
             if (!string.IsNullOrEmpty(text))
             {
                 text = string.Format("({0})", text);
-                Color subText_ForeColor = nodeSubTextForeColor;
                 Size text_Size = TextRenderer.MeasureText(text, font);
 
                 font = n.TreeView.Font;
                 // The sub-text is drawn in parentheses just right of the label bounds, with the
                 // tree's normal font.
                 bounds = new Rectangle(bounds.X + bounds.Width, bounds.Y, text_Size.Width, bounds.Height);
-                TextRenderer.DrawText(g, text, font, bounds, subText_ForeColor, SystemColors.Window, TextFormatFlags.VerticalCenter);
+                TextRenderer.DrawText(g, text, font, bounds, nodeSubTextForeColor, SystemColors.Window, TextFormatFlags.VerticalCenter);
             }
         }
 
@@ -621,9 +620,7 @@ namespace HondanaSan
             {
                 Point mPoint = treeView.PointToClient(Cursor.Position);
 
-                TreeNode tObj = treeView.GetNodeAt(mPoint);
-
-                BaseBookItems target = (BaseBookItems)tObj;
+                BaseBookItems target = (BaseBookItems)treeView.GetNodeAt(mPoint);
 
                 if (target != null)
                 {
@@ -635,9 +632,9 @@ namespace HondanaSan
                         // Dropping a node onto itself does nothing.
                         if (!object.ReferenceEquals(source, target))
                         {
-                            source.MoveTo((BaseBookItems)tObj);
+                            source.MoveTo(target);
 
-                            treeView.SelectedNode = (TreeNode)source;
+                            treeView.SelectedNode = source;
                         }
                     }
                     else if (e.Data.GetDataPresent(typeof(DataRow[])))
