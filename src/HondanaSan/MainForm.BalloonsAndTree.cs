@@ -668,9 +668,9 @@ namespace HondanaSan
         {
             try
             {
-                BaseBookItems nObj = (BaseBookItems)e.Node;
+                BaseBookItems items = (BaseBookItems)e.Node;
 
-                nObj.Title = e.Label;
+                items.Title = e.Label;
             }
             catch (ArgumentNullException)
             {
@@ -697,8 +697,8 @@ namespace HondanaSan
                         treeView.SelectedNode = e.Node;
                         if ((e.Button & MouseButtons.Left) == MouseButtons.Left)
                         {
-                            BaseBookItems nObj = (BaseBookItems)e.Node;
-                            TabLoadItems(nObj, MySettings.Instance.CreateTab_Tree);
+                            BaseBookItems items = (BaseBookItems)e.Node;
+                            TabLoadItems(items, MySettings.Instance.CreateTab_Tree);
                         }
                     }
             }
@@ -713,9 +713,8 @@ namespace HondanaSan
             {
                 if (e.KeyCode == Keys.Return)
                 {
-                    TreeNode n = treeView.SelectedNode;
-                    BaseBookItems nObj = (BaseBookItems)n;
-                    TabLoadItems(nObj, MySettings.Instance.CreateTab_Tree);
+                    BaseBookItems items = (BaseBookItems)treeView.SelectedNode;
+                    TabLoadItems(items, MySettings.Instance.CreateTab_Tree);
                 }
             }
             catch (Exception ex)
@@ -727,12 +726,12 @@ namespace HondanaSan
         {
             try
             {
-                BaseBookItems nObj = (BaseBookItems)e.Node;
+                BaseBookItems items = (BaseBookItems)e.Node;
 
                 // A double-click fetches only for a node with no items yet. It does not refresh a
                 // node that already has items.
-                if (nObj.Items.Count == 0)
-                    nObj.Update();
+                if (items.Items.Count == 0)
+                    items.Update();
             }
             catch (Exception ex)
             {
@@ -754,25 +753,25 @@ namespace HondanaSan
             e.Cancel = n == null;
             if (!e.Cancel)
             {
-                BaseBookItems nObj = (BaseBookItems)n;
+                BaseBookItems items = (BaseBookItems)n;
 
                 // A menu entry is shown only when the node type's method carries
                 // BookItemsMethodInfoAttribute. Its Info supplies the label, and "(&U)" adds the
                 // access key.
-                System.Reflection.MethodInfo mi = nObj.GetType().GetMethod("Update");
+                System.Reflection.MethodInfo mi = items.GetType().GetMethod("Update");
                 BookItemsMethodInfoAttribute info = System.Attribute.GetCustomAttribute(mi, typeof(BookItemsMethodInfoAttribute)) as BookItemsMethodInfoAttribute;
                 toolStripMenuItem_Update.Text = (info != null ? info.Info : "") + "(&U)";
                 toolStripMenuItem_Update.Visible = !(info == null);
 
-                mi = nObj.GetType().GetMethod("ScheduleUpdate");
+                mi = items.GetType().GetMethod("ScheduleUpdate");
                 info = System.Attribute.GetCustomAttribute(mi, typeof(BookItemsMethodInfoAttribute)) as BookItemsMethodInfoAttribute;
                 toolStripMenuItem_Schedule.Text = (info != null ? info.Info : "") + "(&S)";
                 toolStripMenuItem_Schedule.Visible = !(info == null);
 
 
-                toolStripMenuItem_TreeSave.Checked = !nObj.IsTemporaryItem;
+                toolStripMenuItem_TreeSave.Checked = !items.IsTemporaryItem;
 
-                BookMenuExtension.Attach(nObj, contextMenuStrip_TreeView);
+                BookMenuExtension.Attach(items, contextMenuStrip_TreeView);
             }
         }
 
@@ -780,9 +779,8 @@ namespace HondanaSan
         {
             try
             {
-                TreeNode n = treeView.SelectedNode;
-                BaseBookItems nObj = (BaseBookItems)n;
-                TabLoadItems(nObj, false);
+                BaseBookItems items = (BaseBookItems)treeView.SelectedNode;
+                TabLoadItems(items, false);
             }
             catch (Exception ex)
             {
@@ -795,9 +793,8 @@ namespace HondanaSan
         {
             try
             {
-                TreeNode n = treeView.SelectedNode;
-                BaseBookItems nObj = (BaseBookItems)n;
-                TabLoadItems(nObj, true);
+                BaseBookItems items = (BaseBookItems)treeView.SelectedNode;
+                TabLoadItems(items, true);
             }
             catch (Exception ex)
             {
@@ -809,10 +806,9 @@ namespace HondanaSan
         {
             try
             {
-                TreeNode n = treeView.SelectedNode;
-                BaseBookItems nObj = (BaseBookItems)n;
+                BaseBookItems items = (BaseBookItems)treeView.SelectedNode;
 
-                nObj.Update();
+                items.Update();
             }
             catch (Exception ex)
             {
