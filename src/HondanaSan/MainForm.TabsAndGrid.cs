@@ -1020,14 +1020,14 @@ namespace HondanaSan
                 // 12 hours. A missing or DBNull date also counts as stale. For example, a row
                 // updated 13 hours ago is struck out, and one updated 11 hours ago uses the
                 // default font.
-                bool isNew = true;
+                bool isStale = true;
                 {
                     try
                     {
                         System.DateTime updateDate = (System.DateTime)row["UpdateDate"];
                         if (updateDate > System.DateTime.Now.AddHours(-12))
                         {
-                            isNew = false;
+                            isStale = false;
                         }
                     }
                     catch
@@ -1048,10 +1048,10 @@ namespace HondanaSan
                     {
                         // The current strikeout state is read back from the cell. The font is
                         // replaced only when that state must flip.
-                        bool isNewFont = (viewCell.Style.Font != (null) && viewCell.Style.Font.Strikeout);
-                        if (isNew != isNewFont)
+                        bool isStruckOut = (viewCell.Style.Font != (null) && viewCell.Style.Font.Strikeout);
+                        if (isStale != isStruckOut)
                         {
-                            if (isNew)
+                            if (isStale)
                             {
                                 viewCell.Style.Font = this.DataGridViewStrikeoutFont;
                             }
