@@ -786,10 +786,10 @@ namespace HondanaSan
                         // Each non-empty line of Creater becomes its own tag. For example,
                         // "A\r\nB" adds tags for A and B. Rows with an empty Creater are left
                         // untouched.
-                        string[] creater = ((string)dataRow["Creater"]).Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
-                        foreach (string cre in creater)
+                        string[] creaters = ((string)dataRow["Creater"]).Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
+                        foreach (string creater in creaters)
                         {
-                            tagText = TagTextBuilder.TagTextAdd(tagText, TagTextBuilder.CreateTagWord(cre));
+                            tagText = TagTextBuilder.TagTextAdd(tagText, TagTextBuilder.CreateTagWord(creater));
                         }
                         dataRow["Tag"] = tagText;
                     }
@@ -1124,7 +1124,7 @@ namespace HondanaSan
         /// </summary>
         private void NewItem(BaseBookItems items, bool rename, bool load, bool newTab, bool select)
         {
-            System.Windows.Forms.TreeNode targetTreeNode = (System.Windows.Forms.TreeNode)items;
+            System.Windows.Forms.TreeNode targetTreeNode = items;
             {
                 System.Windows.Forms.TreeNode node = targetTreeNode;
                 while (node.Parent != (null))
