@@ -22,8 +22,7 @@ namespace HondanaSan
         {
             try
             {
-                System.Windows.Forms.TreeNode treeNode = this.treeView.SelectedNode;
-                BaseBookItems baseBookItems = (BaseBookItems)treeNode;
+                BaseBookItems baseBookItems = (BaseBookItems)this.treeView.SelectedNode;
                 baseBookItems.ScheduleUpdate(System.TimeSpan.Zero);
             }
             catch (System.Exception ex)
@@ -35,8 +34,7 @@ namespace HondanaSan
         {
             try
             {
-                System.Windows.Forms.TreeNode treeNode = this.treeView.SelectedNode;
-                BaseBookItems baseBookItems = (BaseBookItems)treeNode;
+                BaseBookItems baseBookItems = (BaseBookItems)this.treeView.SelectedNode;
                 // The new folder is created under the selected node, opened for renaming and
                 // selected, but not loaded into a tab.
                 BaseBookItems bookItems = BaseBookItems.CreateObject(typeof(BookFolder), baseBookItems, "新しいフォルダ", false);
@@ -51,8 +49,7 @@ namespace HondanaSan
         {
             try
             {
-                System.Windows.Forms.TreeNode treeNode = this.treeView.SelectedNode;
-                BaseBookItems baseBookItems = (BaseBookItems)treeNode;
+                BaseBookItems baseBookItems = (BaseBookItems)this.treeView.SelectedNode;
                 BaseBookItems bookItems = BaseBookItems.CreateObject(typeof(FavoriteBookItems), baseBookItems, "新しいお気に入り", false);
                 this.NewItem(bookItems, true, false, false, true);
             }
@@ -65,8 +62,7 @@ namespace HondanaSan
         {
             try
             {
-                System.Windows.Forms.TreeNode treeNode = this.treeView.SelectedNode;
-                BaseBookItems baseBookItems = (BaseBookItems)treeNode;
+                BaseBookItems baseBookItems = (BaseBookItems)this.treeView.SelectedNode;
                 baseBookItems.Dispose();
             }
             catch (System.Exception ex)
@@ -78,8 +74,7 @@ namespace HondanaSan
         {
             try
             {
-                System.Windows.Forms.TreeNode treeNode = this.treeView.SelectedNode;
-                BaseBookItems baseBookItems = (BaseBookItems)treeNode;
+                BaseBookItems baseBookItems = (BaseBookItems)this.treeView.SelectedNode;
                 baseBookItems.Compaction();
             }
             catch (System.Exception ex)
@@ -91,8 +86,7 @@ namespace HondanaSan
         {
             try
             {
-                System.Windows.Forms.TreeNode treeNode = this.treeView.SelectedNode;
-                BaseBookItems baseBookItems = (BaseBookItems)treeNode;
+                BaseBookItems baseBookItems = (BaseBookItems)this.treeView.SelectedNode;
                 // Errors when cancelling are ignored without a dialog.
                 baseBookItems.CancelUpdate();
             }
@@ -104,8 +98,7 @@ namespace HondanaSan
         {
             try
             {
-                System.Windows.Forms.TreeNode treeNode = this.treeView.SelectedNode;
-                BaseBookItems baseBookItems = (BaseBookItems)treeNode;
+                BaseBookItems baseBookItems = (BaseBookItems)this.treeView.SelectedNode;
                 // This saves the selected node's items if they are temporary, so they stay in the
                 // tree after their tab closes.
                 this.SaveTemporaryItem(baseBookItems);
