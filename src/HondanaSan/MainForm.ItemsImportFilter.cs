@@ -87,9 +87,9 @@ namespace HondanaSan
         {
             // Going through null makes the value change twice, so a setter that skips equal values
             // still reloads the list.
-            var temp = CurrentListBookItems;
+            var current = CurrentListBookItems;
             CurrentListBookItems = null;
-            CurrentListBookItems = temp;
+            CurrentListBookItems = current;
         }
 
         #endregion
@@ -209,7 +209,7 @@ namespace HondanaSan
                 if (!(bool)row["IsDataBase"])
                     throw new ArgumentException("row");
 
-                var record_id = (int)row["RecordID"];
+                var recordID = (int)row["RecordID"];
 
                 var dlg = new ItemEditDialog();
                 dlg.IsCreateItem = false;
@@ -233,7 +233,7 @@ namespace HondanaSan
                 dlg.ItemTag = row["Tag"] as string;
                 // The original memo is kept so the database is written only when the text actually
                 // changed.
-                var temp_memo = dlg.ItemMemoText = ReadMemoText(record_id);
+                var oldMemoText = dlg.ItemMemoText = ReadMemoText(recordID);
                 if (dlg.ShowDialog(this) == DialogResult.OK)
                 {
                     // DataTableに反映
@@ -254,14 +254,14 @@ namespace HondanaSan
                     row["Tag"] = dlg.ItemTag;
 
                     // 変更されていなければ処理しない
-                    if (temp_memo != dlg.ItemMemoText)
+                    if (oldMemoText != dlg.ItemMemoText)
                     {
                         while (true)
                         {
                             try
                             {
                                 // メモを保存
-                                WriteMemoText(record_id, dlg.ItemMemoText);
+                                WriteMemoText(recordID, dlg.ItemMemoText);
                                 break;
                             }
                             catch (Exception e)
