@@ -380,8 +380,8 @@ namespace HondanaSan
                 });
 
                     // 読み込み
-                using (var XmlStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
-                using (XmlTextReader reader = new XmlTextReader(XmlStream) { XmlResolver = null })
+                using (var stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+                using (XmlTextReader reader = new XmlTextReader(stream) { XmlResolver = null })
                 {
                     ReportProgressHandler report = null;
                     // ファイルから要素を読み込み
@@ -396,7 +396,7 @@ namespace HondanaSan
                                 // reused for every later one.
                                 if (report == null)
                                     report = new ReportProgressHandler(
-                                        state => worker.ReportProgress((int)((double)XmlStream.Position / XmlStream.Length * 100), state));
+                                        state => worker.ReportProgress((int)((double)stream.Position / stream.Length * 100), state));
                                 ReadXML(child, importFolder, report);
                                 break;
                         }
@@ -430,7 +430,7 @@ namespace HondanaSan
                     case "ItemGroup": // フォルダ
                         MethodInvoker createFolder = null;
                         MethodInvoker setItemToFolder = null;
-                        var newFolder = (BookFolder)null;
+                        BookFolder newFolder = null;
                         title = "名前未取得フォルダ";
                         foreach (XmlReader _child in ForeachChildElement(child))
                         {
@@ -495,7 +495,7 @@ namespace HondanaSan
                     // グッズフォルダ
                     case "GoodsFolder":
                         MethodInvoker createGoods = null;
-                        var newGoods = null as FavoriteBookItems;
+                        FavoriteBookItems newGoods = null;
                         title = "名前未取得のお気に入り";
                         {
                             var asinList = new Dictionary<string, bool>();
@@ -564,9 +564,9 @@ namespace HondanaSan
                                 if (!string.IsNullOrEmpty(_searchIndex) && Enum.IsDefined(typeof(SearchIndexType), _searchIndex))
                                 {
                                     var searchIndex = (SearchIndexType)Enum.Parse(typeof(SearchIndexType), _searchIndex);
-                                    var reqest = new ItemSearchRequest();
-                                    reqest.SearchIndex = _searchIndex;
-                                    reqest.BrowseNode = _browseNode;
+                                    var request = new ItemSearchRequest();
+                                    request.SearchIndex = _searchIndex;
+                                    request.BrowseNode = _browseNode;
                                     // 属性に応じたプロパティを設定
                                     foreach (var attr in attributes)
                                     {
@@ -590,12 +590,12 @@ namespace HondanaSan
                                                     // unchanged.
                                                     if (prop.PropertyType.IsEnum)
                                                     {
-                                                        var enmType = prop.PropertyType;
-                                                        if (Enum.IsDefined(enmType, strValue))
-                                                            prop.SetValue(reqest, Enum.Parse(enmType, strValue), null);
+                                                        var enumType = prop.PropertyType;
+                                                        if (Enum.IsDefined(enumType, strValue))
+                                                            prop.SetValue(request, Enum.Parse(enumType, strValue), null);
                                                     }
                                                     else
-                                                        prop.SetValue(reqest, strValue, null);
+                                                        prop.SetValue(request, strValue, null);
                                                 }
                                             }
                                         }
@@ -604,7 +604,7 @@ namespace HondanaSan
                                     Invoke(createRequest = () =>
                                     {
                                         var item = (SearchBookItems)BaseBookItems.CreateObject(typeof(SearchBookItems), folder, title, false);
-                                        item.SetItemSearchRequest(reqest);
+                                        item.SetItemSearchRequest(request);
                                         item.State = SearchBookItems.SearchState.Complete;
                                         item.LastUpdate = lastDate;
                                         foreach (var asin in asinList)
