@@ -33,7 +33,6 @@ namespace HondanaSan
 		
 		private void _currentDataTable_ColumnChanging_Asin(object sender, DataColumnChangeEventArgs e)
 		{
-			DataTable dataTable = (DataTable)sender;
 			// The Asin-keyed table reacts to a new EAN, and the EAN-keyed table to a new Asin. The
 			// second identifier is what lets an existing stored record be found for a row that has
 			// no RecordID yet.
@@ -335,8 +334,6 @@ namespace HondanaSan
 				{
 					try
 					{
-						DataTable dataTable = (DataTable)sender;
-										
 						if (e.Column.ColumnName == "Tag")
 						{
 							// MonoのDataGridViewはCellParsingを起こさないので、入力されたタグはここで整える
@@ -490,8 +487,6 @@ namespace HondanaSan
 			{
 				if (e.Action == DataRowAction.Add)
 				{
-					DataTable dataTable = (DataTable)sender;
-					
 					int? recordID = null;
 					string tag = GetRow2Tag(e.Row, out recordID);
 						
@@ -523,8 +518,6 @@ namespace HondanaSan
 			{
 				if (e.Action == DataRowAction.Add)
 				{
-					DataTable dataTable = (DataTable)sender;
-					
 					bool isDataBase;
 					// A row whose RecordID is not an int throws on this cast. The catch below
 					// ignores it and the row stays unmarked.
@@ -688,7 +681,7 @@ namespace HondanaSan
 						DataTable dataTable = _currentListBookItems.GetViewTable();
 						CurrentDataTable = dataTable;
 						
-						BookItemElementName potisions = _currentListBookItems.StorageElementType;
+						BookItemElementName storedElements = _currentListBookItems.StorageElementType;
 						int index;
 						foreach (DataGridViewColumn column in dataGridView1.Columns)
 						{
@@ -698,13 +691,13 @@ namespace HondanaSan
 							column.Visible = index >= 0;
 						}
 						
-						toolStripButton_OpenPage.Enabled = (potisions & BookItemElementName.DetailPageURL) != 0;
-						toolStripButton_ItemCheck.Enabled = (potisions & BookItemElementName.Asin) != 0;
+						toolStripButton_OpenPage.Enabled = (storedElements & BookItemElementName.DetailPageURL) != 0;
+						toolStripButton_ItemCheck.Enabled = (storedElements & BookItemElementName.Asin) != 0;
 						// Cart actions need either an offer listing or a cart item in the stored
 						// elements.
-						toolStripButton_Cart.Enabled = (potisions & BookItemElementName.OfferListingId) != 0 || (potisions & BookItemElementName.CartItemId) != 0;
-						toolStripButton_Ignore.Enabled = (potisions & BookItemElementName.Ignore) != 0;
-						toolStripButton_Delete.Enabled = (potisions & BookItemElementName.Delete) != 0;
+						toolStripButton_Cart.Enabled = (storedElements & BookItemElementName.OfferListingId) != 0 || (storedElements & BookItemElementName.CartItemId) != 0;
+						toolStripButton_Ignore.Enabled = (storedElements & BookItemElementName.Ignore) != 0;
+						toolStripButton_Delete.Enabled = (storedElements & BookItemElementName.Delete) != 0;
 						toolStripMenuItem_EditTag.Enabled = dataTable.Columns.Contains("Tag");
 						toolStripMenuItem_ClearTag.Enabled = dataTable.Columns.Contains("Tag");
 						toolStripMenuItem_EditTag.Enabled = dataTable.Columns.Contains("Tag");
@@ -720,11 +713,11 @@ namespace HondanaSan
 						// Creating a new database entry is offered only while the root database
 						// list is shown.
 						toolStripMenuItem_DataBaseNew.Enabled = value == _rootBookFolder.DataBaseItems;
-						toolStripMenuItem_Delete.Enabled = (potisions & BookItemElementName.Delete) != 0;
-						toolStripMenuItem_Ignore.Enabled = (potisions & BookItemElementName.Ignore) != 0;
-						toolStripMenuItem_OpenPage.Enabled = (potisions & BookItemElementName.DetailPageURL) != 0;
-						toolStripMenuItem_SendCart.Enabled = (potisions & BookItemElementName.OfferListingId) != 0 || (potisions & BookItemElementName.CartItemId) != 0;
-						toolStripMenuItem_SendItemCheck.Enabled = (potisions & BookItemElementName.Asin) != 0;
+						toolStripMenuItem_Delete.Enabled = (storedElements & BookItemElementName.Delete) != 0;
+						toolStripMenuItem_Ignore.Enabled = (storedElements & BookItemElementName.Ignore) != 0;
+						toolStripMenuItem_OpenPage.Enabled = (storedElements & BookItemElementName.DetailPageURL) != 0;
+						toolStripMenuItem_SendCart.Enabled = (storedElements & BookItemElementName.OfferListingId) != 0 || (storedElements & BookItemElementName.CartItemId) != 0;
+						toolStripMenuItem_SendItemCheck.Enabled = (storedElements & BookItemElementName.Asin) != 0;
 					}
 					else
 					{

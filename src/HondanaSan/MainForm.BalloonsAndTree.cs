@@ -486,12 +486,12 @@ namespace HondanaSan
             // Backslash separates levels, and empty segments are dropped. Example: "A\\B\\Missing"
             // with near returns node B.
             if (!string.IsNullOrEmpty(path))
-                return GetPathNode(path.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries), 0, treeView.Nodes, near ? (TreeNode)(BaseBookItems)_rootBookFolder : null);
+                return GetPathNode(path.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries), 0, treeView.Nodes, near ? _rootBookFolder : null);
 
             if (!near)
                 return null;
 
-            return (TreeNode)(BaseBookItems)_rootBookFolder;
+            return _rootBookFolder;
         }
         private void treeView1_DrawNode(object sender, DrawTreeNodeEventArgs e)
         {
@@ -545,14 +545,13 @@ namespace HondanaSan
             if (!string.IsNullOrEmpty(text))
             {
                 text = string.Format("({0})", text);
-                Color subText_ForeColor = nodeSubTextForeColor;
                 Size text_Size = TextRenderer.MeasureText(text, font);
 
                 font = n.TreeView.Font;
                 // The sub-text is drawn in parentheses just right of the label bounds, with the
                 // tree's normal font.
                 bounds = new Rectangle(bounds.X + bounds.Width, bounds.Y, text_Size.Width, bounds.Height);
-                TextRenderer.DrawText(g, text, font, bounds, subText_ForeColor, SystemColors.Window, TextFormatFlags.VerticalCenter);
+                TextRenderer.DrawText(g, text, font, bounds, nodeSubTextForeColor, SystemColors.Window, TextFormatFlags.VerticalCenter);
             }
         }
 
@@ -621,9 +620,7 @@ namespace HondanaSan
             {
                 Point mPoint = treeView.PointToClient(Cursor.Position);
 
-                TreeNode tObj = treeView.GetNodeAt(mPoint);
-
-                BaseBookItems target = (BaseBookItems)tObj;
+                BaseBookItems target = (BaseBookItems)treeView.GetNodeAt(mPoint);
 
                 if (target != null)
                 {
@@ -635,9 +632,9 @@ namespace HondanaSan
                         // Dropping a node onto itself does nothing.
                         if (!object.ReferenceEquals(source, target))
                         {
-                            source.MoveTo((BaseBookItems)tObj);
+                            source.MoveTo(target);
 
-                            treeView.SelectedNode = (TreeNode)source;
+                            treeView.SelectedNode = source;
                         }
                     }
                     else if (e.Data.GetDataPresent(typeof(DataRow[])))
@@ -671,9 +668,9 @@ namespace HondanaSan
         {
             try
             {
-                BaseBookItems nObj = (BaseBookItems)e.Node;
+                BaseBookItems items = (BaseBookItems)e.Node;
 
-                nObj.Title = e.Label;
+                items.Title = e.Label;
             }
             catch (ArgumentNullException)
             {
@@ -700,8 +697,8 @@ namespace HondanaSan
                         treeView.SelectedNode = e.Node;
                         if ((e.Button & MouseButtons.Left) == MouseButtons.Left)
                         {
-                            BaseBookItems nObj = (BaseBookItems)e.Node;
-                            TabLoadItems(nObj, MySettings.Instance.CreateTab_Tree);
+                            BaseBookItems items = (BaseBookItems)e.Node;
+                            TabLoadItems(items, MySettings.Instance.CreateTab_Tree);
                         }
                     }
             }
@@ -716,9 +713,8 @@ namespace HondanaSan
             {
                 if (e.KeyCode == Keys.Return)
                 {
-                    TreeNode n = treeView.SelectedNode;
-                    BaseBookItems nObj = (BaseBookItems)n;
-                    TabLoadItems(nObj, MySettings.Instance.CreateTab_Tree);
+                    BaseBookItems items = (BaseBookItems)treeView.SelectedNode;
+                    TabLoadItems(items, MySettings.Instance.CreateTab_Tree);
                 }
             }
             catch (Exception ex)
@@ -730,12 +726,12 @@ namespace HondanaSan
         {
             try
             {
-                BaseBookItems nObj = (BaseBookItems)e.Node;
+                BaseBookItems items = (BaseBookItems)e.Node;
 
                 // A double-click fetches only for a node with no items yet. It does not refresh a
                 // node that already has items.
-                if (nObj.Items.Count == 0)
-                    nObj.Update();
+                if (items.Items.Count == 0)
+                    items.Update();
             }
             catch (Exception ex)
             {
@@ -757,25 +753,25 @@ namespace HondanaSan
             e.Cancel = n == null;
             if (!e.Cancel)
             {
-                BaseBookItems nObj = (BaseBookItems)n;
+                BaseBookItems items = (BaseBookItems)n;
 
                 // A menu entry is shown only when the node type's method carries
                 // BookItemsMethodInfoAttribute. Its Info supplies the label, and "(&U)" adds the
                 // access key.
-                System.Reflection.MethodInfo mi = nObj.GetType().GetMethod("Update");
+                System.Reflection.MethodInfo mi = items.GetType().GetMethod("Update");
                 BookItemsMethodInfoAttribute info = System.Attribute.GetCustomAttribute(mi, typeof(BookItemsMethodInfoAttribute)) as BookItemsMethodInfoAttribute;
                 toolStripMenuItem_Update.Text = (info != null ? info.Info : "") + "(&U)";
                 toolStripMenuItem_Update.Visible = !(info == null);
 
-                mi = nObj.GetType().GetMethod("ScheduleUpdate");
+                mi = items.GetType().GetMethod("ScheduleUpdate");
                 info = System.Attribute.GetCustomAttribute(mi, typeof(BookItemsMethodInfoAttribute)) as BookItemsMethodInfoAttribute;
                 toolStripMenuItem_Schedule.Text = (info != null ? info.Info : "") + "(&S)";
                 toolStripMenuItem_Schedule.Visible = !(info == null);
 
 
-                toolStripMenuItem_TreeSave.Checked = !nObj.IsTemporaryItem;
+                toolStripMenuItem_TreeSave.Checked = !items.IsTemporaryItem;
 
-                BookMenuExtension.Attach(nObj, contextMenuStrip_TreeView);
+                BookMenuExtension.Attach(items, contextMenuStrip_TreeView);
             }
         }
 
@@ -783,9 +779,8 @@ namespace HondanaSan
         {
             try
             {
-                TreeNode n = treeView.SelectedNode;
-                BaseBookItems nObj = (BaseBookItems)n;
-                TabLoadItems(nObj, false);
+                BaseBookItems items = (BaseBookItems)treeView.SelectedNode;
+                TabLoadItems(items, false);
             }
             catch (Exception ex)
             {
@@ -798,9 +793,8 @@ namespace HondanaSan
         {
             try
             {
-                TreeNode n = treeView.SelectedNode;
-                BaseBookItems nObj = (BaseBookItems)n;
-                TabLoadItems(nObj, true);
+                BaseBookItems items = (BaseBookItems)treeView.SelectedNode;
+                TabLoadItems(items, true);
             }
             catch (Exception ex)
             {
@@ -812,10 +806,9 @@ namespace HondanaSan
         {
             try
             {
-                TreeNode n = treeView.SelectedNode;
-                BaseBookItems nObj = (BaseBookItems)n;
+                BaseBookItems items = (BaseBookItems)treeView.SelectedNode;
 
-                nObj.Update();
+                items.Update();
             }
             catch (Exception ex)
             {

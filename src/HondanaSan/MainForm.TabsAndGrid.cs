@@ -22,8 +22,7 @@ namespace HondanaSan
         {
             try
             {
-                System.Windows.Forms.TreeNode treeNode = this.treeView.SelectedNode;
-                BaseBookItems baseBookItems = (BaseBookItems)treeNode;
+                BaseBookItems baseBookItems = (BaseBookItems)this.treeView.SelectedNode;
                 baseBookItems.ScheduleUpdate(System.TimeSpan.Zero);
             }
             catch (System.Exception ex)
@@ -35,8 +34,7 @@ namespace HondanaSan
         {
             try
             {
-                System.Windows.Forms.TreeNode treeNode = this.treeView.SelectedNode;
-                BaseBookItems baseBookItems = (BaseBookItems)treeNode;
+                BaseBookItems baseBookItems = (BaseBookItems)this.treeView.SelectedNode;
                 // The new folder is created under the selected node, opened for renaming and
                 // selected, but not loaded into a tab.
                 BaseBookItems bookItems = BaseBookItems.CreateObject(typeof(BookFolder), baseBookItems, "新しいフォルダ", false);
@@ -51,8 +49,7 @@ namespace HondanaSan
         {
             try
             {
-                System.Windows.Forms.TreeNode treeNode = this.treeView.SelectedNode;
-                BaseBookItems baseBookItems = (BaseBookItems)treeNode;
+                BaseBookItems baseBookItems = (BaseBookItems)this.treeView.SelectedNode;
                 BaseBookItems bookItems = BaseBookItems.CreateObject(typeof(FavoriteBookItems), baseBookItems, "新しいお気に入り", false);
                 this.NewItem(bookItems, true, false, false, true);
             }
@@ -65,8 +62,7 @@ namespace HondanaSan
         {
             try
             {
-                System.Windows.Forms.TreeNode treeNode = this.treeView.SelectedNode;
-                BaseBookItems baseBookItems = (BaseBookItems)treeNode;
+                BaseBookItems baseBookItems = (BaseBookItems)this.treeView.SelectedNode;
                 baseBookItems.Dispose();
             }
             catch (System.Exception ex)
@@ -78,8 +74,7 @@ namespace HondanaSan
         {
             try
             {
-                System.Windows.Forms.TreeNode treeNode = this.treeView.SelectedNode;
-                BaseBookItems baseBookItems = (BaseBookItems)treeNode;
+                BaseBookItems baseBookItems = (BaseBookItems)this.treeView.SelectedNode;
                 baseBookItems.Compaction();
             }
             catch (System.Exception ex)
@@ -91,8 +86,7 @@ namespace HondanaSan
         {
             try
             {
-                System.Windows.Forms.TreeNode treeNode = this.treeView.SelectedNode;
-                BaseBookItems baseBookItems = (BaseBookItems)treeNode;
+                BaseBookItems baseBookItems = (BaseBookItems)this.treeView.SelectedNode;
                 // Errors when cancelling are ignored without a dialog.
                 baseBookItems.CancelUpdate();
             }
@@ -104,8 +98,7 @@ namespace HondanaSan
         {
             try
             {
-                System.Windows.Forms.TreeNode treeNode = this.treeView.SelectedNode;
-                BaseBookItems baseBookItems = (BaseBookItems)treeNode;
+                BaseBookItems baseBookItems = (BaseBookItems)this.treeView.SelectedNode;
                 // This saves the selected node's items if they are temporary, so they stay in the
                 // tree after their tab closes.
                 this.SaveTemporaryItem(baseBookItems);
@@ -786,10 +779,10 @@ namespace HondanaSan
                         // Each non-empty line of Creater becomes its own tag. For example,
                         // "A\r\nB" adds tags for A and B. Rows with an empty Creater are left
                         // untouched.
-                        string[] creater = ((string)dataRow["Creater"]).Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
-                        foreach (string cre in creater)
+                        string[] creaters = ((string)dataRow["Creater"]).Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
+                        foreach (string creater in creaters)
                         {
-                            tagText = TagTextBuilder.TagTextAdd(tagText, TagTextBuilder.CreateTagWord(cre));
+                            tagText = TagTextBuilder.TagTextAdd(tagText, TagTextBuilder.CreateTagWord(creater));
                         }
                         dataRow["Tag"] = tagText;
                     }
@@ -1020,14 +1013,14 @@ namespace HondanaSan
                 // 12 hours. A missing or DBNull date also counts as stale. For example, a row
                 // updated 13 hours ago is struck out, and one updated 11 hours ago uses the
                 // default font.
-                bool isNew = true;
+                bool isStale = true;
                 {
                     try
                     {
                         System.DateTime updateDate = (System.DateTime)row["UpdateDate"];
                         if (updateDate > System.DateTime.Now.AddHours(-12))
                         {
-                            isNew = false;
+                            isStale = false;
                         }
                     }
                     catch
@@ -1048,10 +1041,10 @@ namespace HondanaSan
                     {
                         // The current strikeout state is read back from the cell. The font is
                         // replaced only when that state must flip.
-                        bool isNewFont = (viewCell.Style.Font != (null) && viewCell.Style.Font.Strikeout);
-                        if (isNew != isNewFont)
+                        bool isStruckOut = (viewCell.Style.Font != (null) && viewCell.Style.Font.Strikeout);
+                        if (isStale != isStruckOut)
                         {
-                            if (isNew)
+                            if (isStale)
                             {
                                 viewCell.Style.Font = this.DataGridViewStrikeoutFont;
                             }
@@ -1124,7 +1117,7 @@ namespace HondanaSan
         /// </summary>
         private void NewItem(BaseBookItems items, bool rename, bool load, bool newTab, bool select)
         {
-            System.Windows.Forms.TreeNode targetTreeNode = (System.Windows.Forms.TreeNode)items;
+            System.Windows.Forms.TreeNode targetTreeNode = items;
             {
                 System.Windows.Forms.TreeNode node = targetTreeNode;
                 while (node.Parent != (null))
