@@ -144,24 +144,24 @@ public class PanelToolStrip : ToolStrip
             Rectangle rectangle = base.DisplayRectangle;
             if (Orientation != ParentOrientation)
             {
-                int num = (ToolStripManager.VisualStylesEnabled ? 5 : 3);
-                int num2 = num + GripMargin.Horizontal;
-                int num3 = num + GripMargin.Vertical;
+                int gripThickness = (ToolStripManager.VisualStylesEnabled ? 5 : 3);
+                int horizontalShift = gripThickness + GripMargin.Horizontal;
+                int verticalShift = gripThickness + GripMargin.Vertical;
                 if (ParentOrientation == Orientation.Horizontal)
                 {
-                    rectangle.Y -= num3;
-                    rectangle.Height += num3;
-                    rectangle.Width -= num2;
+                    rectangle.Y -= verticalShift;
+                    rectangle.Height += verticalShift;
+                    rectangle.Width -= horizontalShift;
                     // In right-to-left layout the grip sits on the other side, so X stays
                     // unchanged.
-                    rectangle.X += ((RightToLeft == RightToLeft.No) ? num2 : 0);
+                    rectangle.X += ((RightToLeft == RightToLeft.No) ? horizontalShift : 0);
                 }
                 else
                 {
-                    rectangle.Width += num2;
-                    rectangle.X -= ((RightToLeft == RightToLeft.No) ? num2 : 0);
-                    rectangle.Y += num3;
-                    rectangle.Height -= num3;
+                    rectangle.Width += horizontalShift;
+                    rectangle.X -= ((RightToLeft == RightToLeft.No) ? horizontalShift : 0);
+                    rectangle.Y += verticalShift;
+                    rectangle.Height -= verticalShift;
                 }
             }
 
