@@ -378,7 +378,7 @@ public class PanelToolStrip : ToolStrip
         }
 
         base.OnParentChanged(e);
-        if ((object)_parent != Parent)
+        if (_parent != Parent)
         {
             if (_parent != null)
             {
@@ -413,8 +413,7 @@ public class PanelToolStrip : ToolStrip
             // so that the strip keeps its thickness.
             if (ParentOrientation != _orientation)
             {
-                Orientation parentOrientation = ParentOrientation;
-                switch (parentOrientation)
+                switch (ParentOrientation)
                 {
                     case Orientation.Horizontal:
                         SetSize(new Size(Parent.ClientSize.Width, Width));
@@ -502,8 +501,7 @@ public class PanelToolStrip : ToolStrip
                     break;
                 default:
                     {
-                        Rectangle closeBoxBounds = CloseBoxBounds;
-                        if (closeBoxBounds.Contains(mea.Location))
+                        if (CloseBoxBounds.Contains(mea.Location))
                         {
                             Cursor.Current = Cursors.Default;
                         }
