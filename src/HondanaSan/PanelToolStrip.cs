@@ -592,15 +592,15 @@ public class PanelToolStrip : ToolStrip
         {
             if (CloseBoxBounds.Contains(e.Location))
             {
-                bool flag = false;
+                bool cancel = false;
                 if (this.CloseBoxClick != null)
                 {
                     CancelEventArgs cancelEventArgs = new CancelEventArgs(cancel: false);
                     this.CloseBoxClick(this, cancelEventArgs);
-                    flag = cancelEventArgs.Cancel;
+                    cancel = cancelEventArgs.Cancel;
                 }
 
-                if (!flag)
+                if (!cancel)
                 {
                     Visible = false;
                 }
