@@ -12,7 +12,7 @@ public class PanelToolStrip : ToolStrip
 
     private Control _parent;
 
-    private BoundsPosition _isDrag;
+    private BoundsPosition _sizingEdge;
 
     private bool _isToolStripMoving;
 
@@ -514,10 +514,10 @@ public class PanelToolStrip : ToolStrip
         // Resizes from the mouse position, which is relative to the strip, so the strip's own
         // position in its panel takes no part. The Left and Right cases are mirrored to match how
         // BoundCollision labels those edges.
-        if (_isDrag != BoundsPosition.Non)
+        if (_sizingEdge != BoundsPosition.Non)
         {
             Size size = Size;
-            switch (_isDrag)
+            switch (_sizingEdge)
             {
                 case BoundsPosition.Top:
                     size = new Size(Bounds.Width, Bounds.Height - mea.Y);
@@ -547,7 +547,7 @@ public class PanelToolStrip : ToolStrip
         BoundsPosition boundsPosition = SizingBoundsCollision(mea.Location);
         if (boundsPosition != BoundsPosition.Non)
         {
-            _isDrag = boundsPosition;
+            _sizingEdge = boundsPosition;
             // Mouse capture keeps the resize going even when the pointer leaves the strip.
             base.Capture = true;
         }
@@ -559,10 +559,10 @@ public class PanelToolStrip : ToolStrip
 
     protected override void OnMouseUp(MouseEventArgs mea)
     {
-        if (_isDrag != BoundsPosition.Non)
+        if (_sizingEdge != BoundsPosition.Non)
         {
             base.Capture = false;
-            _isDrag = BoundsPosition.Non;
+            _sizingEdge = BoundsPosition.Non;
         }
         else
         {
@@ -588,7 +588,7 @@ public class PanelToolStrip : ToolStrip
     protected override void OnMouseClick(MouseEventArgs e)
     {
         // A click that ends a resize or a move never triggers the close box.
-        if (_isDrag == BoundsPosition.Non && !_isToolStripMoving)
+        if (_sizingEdge == BoundsPosition.Non && !_isToolStripMoving)
         {
             if (CloseBoxBounds.Contains(e.Location))
             {
