@@ -12,10 +12,10 @@ public class ControlTool
         {
             if (control.HasChildren)
             {
-                Control control2 = FindControl(control, name);
-                if (control2 != null)
+                Control found = FindControl(control, name);
+                if (found != null)
                 {
-                    return control2;
+                    return found;
                 }
             }
 
