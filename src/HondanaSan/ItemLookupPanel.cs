@@ -536,12 +536,12 @@ namespace HondanaSan {
 					case "months":
 						// Month values are shown in months below 12 and in years from 12 on, e.g.
 						// 18 months shows 1.5歳以下.
-						float num=float.Parse(item.ItemAttributes.ManufacturerMaximumAge.Value.ToString());
-						if(num<12) {
-							max=string.Format("{0}ヶ月以下",num.ToString());
+						float months=float.Parse(item.ItemAttributes.ManufacturerMaximumAge.Value.ToString());
+						if(months<12) {
+							max=string.Format("{0}ヶ月以下",months.ToString());
 						}
 						else {
-							max=string.Format("{0}歳以下",(num/12.0).ToString());
+							max=string.Format("{0}歳以下",(months/12.0).ToString());
 						}
 						break;
 					default:
@@ -556,12 +556,12 @@ namespace HondanaSan {
 					case "months":
 						// Same rule for the minimum age, e.g. 6 months shows 6ヶ月以上 and 36 months
 						// shows 3歳以上.
-						float num=float.Parse(item.ItemAttributes.ManufacturerMinimumAge.Value.ToString());
-						if(num<12) {
-							min=string.Format("{0}ヶ月以上",num.ToString());
+						float months=float.Parse(item.ItemAttributes.ManufacturerMinimumAge.Value.ToString());
+						if(months<12) {
+							min=string.Format("{0}ヶ月以上",months.ToString());
 						}
 						else {
-							min=string.Format("{0}歳以上",(num/12.0).ToString());
+							min=string.Format("{0}歳以上",(months/12.0).ToString());
 						}
 						break;
 					default:
