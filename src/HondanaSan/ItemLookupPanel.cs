@@ -1153,7 +1153,7 @@ namespace HondanaSan {
 			return ItemLookupMarketComplete(item,itemLookup,name,(int)((object[])args)[1]);
 		}
 
-		private string ItemLookupMarketComplete(Item item,ItemLookup itemLookupｌ,string name,int page) {
+		private string ItemLookupMarketComplete(Item item,ItemLookup itemLookup,string name,int page) {
 			if(item==null) {
 				return null;
 			}
