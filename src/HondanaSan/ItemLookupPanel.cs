@@ -1028,9 +1028,9 @@ namespace HondanaSan {
 			// Pages are counted from 0 here, so with TotalReviewPages of 3 pages 1 and 2 are
 			// requested in turn, each completion chaining the next.
 			if(item.CustomerReviews.TotalReviewPages!=null) {
-				int count=int.Parse(item.CustomerReviews.TotalReviewPages);
+				int pageCount=int.Parse(item.CustomerReviews.TotalReviewPages);
 				page++;
-				if(count>page) {
+				if(pageCount>page) {
 					// The name and next page number travel in args as object[]{name,page}, which
 					// the response overload unpacks by position.
 					SearchManager.Instance.ItemLookupReviewRequest(_reviewAsin,page,ItemLookupReviewComplete,new object[] { name,page },this.dataGridView_Review);
@@ -1166,9 +1166,9 @@ namespace HondanaSan {
 			if(item.Offers.TotalOfferPages!=null) {
 				// With TotalOfferPages of 3, pages 1 and 2 follow the first one, each completion
 				// starting the next request owned by dataGridView_Market.
-				int count=int.Parse(item.Offers.TotalOfferPages);
+				int pageCount=int.Parse(item.Offers.TotalOfferPages);
 				page++;
-				if(count>page) {
+				if(pageCount>page) {
 					SearchManager.Instance.ItemLookupMarketRequest(_marketAsin,page,ItemLookupMarketComplete,new object[] { name,page },this.dataGridView_Market);
 					return string.Format("｢{0}｣についてのマーケットプレイス情報を{1}件中{2}件目まで取得しました。",name,item.Offers.TotalOffers,dataTable_Market.Rows.Count);
 				}
