@@ -302,7 +302,7 @@ namespace HondanaSan
 			try
 			{
 				CreateParams cp=new CreateParams();
-				cp.ClassName="tooltips_class32";
+				cp.ClassName=NativeMethods.TOOLTIPS_CLASS;
 				// The tip is created as a topmost popup balloon with a close button. TTS_NOPREFIX
 				// keeps '&' literal.
 				cp.Style=unchecked((int)(NativeMethods.WS_POPUP|TTS_ALWAYSTIP|TTS_NOPREFIX|TTS_BALLOON|TTS_CLOSE));
