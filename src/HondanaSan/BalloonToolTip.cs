@@ -305,7 +305,7 @@ namespace HondanaSan
 				cp.ClassName=NativeMethods.TOOLTIPS_CLASS;
 				// The tip is created as a topmost popup balloon with a close button. TTS_NOPREFIX
 				// keeps '&' literal.
-				cp.Style=unchecked((int)(NativeMethods.WS_POPUP|TTS_ALWAYSTIP|TTS_NOPREFIX|TTS_BALLOON|TTS_CLOSE));
+				cp.Style=NativeMethods.WS_POPUP|TTS_ALWAYSTIP|TTS_NOPREFIX|TTS_BALLOON|TTS_CLOSE;
 				this._balloonWindow .CreateHandle(cp);
 
 				NativeMethods.SetWindowPos(this._balloonWindow .Handle,NativeMethods.HWND_TOPMOST,0,0,0,0,
