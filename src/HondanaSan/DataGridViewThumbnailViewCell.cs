@@ -250,7 +250,7 @@ namespace HondanaSan
                 // Row height likewise only grows here, never below its current height.
                 row.Height = h;
 
-                CenterDrowImage(graphics, image, rect);
+                CenterDrawImage(graphics, image, rect);
             }
             catch { }
         }
@@ -322,7 +322,7 @@ namespace HondanaSan
             }
         }
 
-        private void CenterDrowImage(Graphics g, Image image, Rectangle rect)
+        private void CenterDrawImage(Graphics g, Image image, Rectangle rect)
         {
             float scale;
             // The smaller ratio is used so the whole image fits. A zero ratio (zero-size area)
