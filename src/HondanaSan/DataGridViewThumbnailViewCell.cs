@@ -22,7 +22,7 @@ namespace HondanaSan
         private static readonly Image _defaultErrorImage = SystemIcons.Error.ToBitmap();
         private bool _enableThumbnail = true;
         private Image _enableImage;
-        private Image _disbleImage;
+        private Image _disableImage;
         private Image _errorImage;
         private ThumbnailImageViewItem _thumbnailImageViewItem;
 
@@ -63,14 +63,14 @@ namespace HondanaSan
         }
 
         /// <summary>項目が無効なとき、または、Pathが項目にないときに表示する画像。</summary>
-        public Image DisbleImage
+        public Image DisableImage
         {
-            get { return _disbleImage; }
+            get { return _disableImage; }
             set
             {
-                if (_disbleImage != value)
+                if (_disableImage != value)
                 {
-                    _disbleImage = value;
+                    _disableImage = value;
                 }
             }
         }
@@ -113,7 +113,7 @@ namespace HondanaSan
         {
             DataGridViewThumbnailViewCell cell = base.Clone() as DataGridViewThumbnailViewCell;
             cell.EnableThumbnail = EnableThumbnail;
-            cell.DisbleImage = DisbleImage;
+            cell.DisableImage = DisableImage;
             cell.EnableImage = EnableImage;
             cell.ErrorImage = ErrorImage;
             return cell;
@@ -141,7 +141,7 @@ namespace HondanaSan
                 DataGridViewRow row = OwningRow;
 
                 // 描画する画像
-                Image image = !string.IsNullOrEmpty(path) ? column.EnableImage : column.DisbleImage;
+                Image image = !string.IsNullOrEmpty(path) ? column.EnableImage : column.DisableImage;
 
                 if (column.EnableThumbnail)
                 {

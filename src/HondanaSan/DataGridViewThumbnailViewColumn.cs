@@ -69,10 +69,10 @@ namespace HondanaSan
 
         /// <summary>項目が無効なとき、または、Pathが項目にないときに表示する画像。</summary>
         [DefaultValue(null), Browsable(true)]
-        public Image DisbleImage
+        public Image DisableImage
         {
-            get { return DataGridViewThumbnailViewCell.DisbleImage; }
-            set { DataGridViewThumbnailViewCell.DisbleImage = value; }
+            get { return DataGridViewThumbnailViewCell.DisableImage; }
+            set { DataGridViewThumbnailViewCell.DisableImage = value; }
         }
 
         /// <summary>読込みに失敗したときに表示するエラー画像。</summary>
@@ -146,9 +146,9 @@ namespace HondanaSan
         /// <summary>列の幅を画像に合わせる。</summary>
         public void ResetColumnRect()
         {
-            // EnableImage is tried first, then DisbleImage, then DefaultErrorImage, which is never
+            // EnableImage is tried first, then DisableImage, then DefaultErrorImage, which is never
             // null, so image always has a size.
-            Image image = EnableImage != null ? EnableImage : DisbleImage != null ? DisbleImage : DefaultErrorImage;
+            Image image = EnableImage != null ? EnableImage : DisableImage != null ? DisableImage : DefaultErrorImage;
             Width = image.Width + ImageOffset;
             if (_dataGridView != null)
             {

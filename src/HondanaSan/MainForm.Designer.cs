@@ -489,7 +489,7 @@ namespace HondanaSan
 			this.Column1.ReadOnly = true;
 			this.Column1.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Programmatic;
 			this.Column1.EnableImage = global::HondanaSan.Properties.Resources.ImageEnable;
-			this.Column1.DisbleImage = global::HondanaSan.Properties.Resources.ImageDisble;
+			this.Column1.DisableImage = global::HondanaSan.Properties.Resources.ImageDisble;
 			this.Column1.ErrorImage = global::HondanaSan.Properties.Resources.ImageError;
 			// 
 			// Column_Title
