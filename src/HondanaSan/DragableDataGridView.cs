@@ -60,14 +60,13 @@ namespace HondanaSan
 			{
 				if(this.ItemDrag != null)
 				{
-					DataGridViewSelectedCellCollection c = this.SelectedCells;
-					DataGridViewCell[] ca = new DataGridViewCell[this.SelectedCells.Count];
+					DataGridViewCell[] cells = new DataGridViewCell[this.SelectedCells.Count];
 					int i = 0;
-					foreach(DataGridViewCell cell in c)
+					foreach(DataGridViewCell cell in this.SelectedCells)
 					{
-						ca[i++] = cell;
+						cells[i++] = cell;
 					}
-					this.ItemDrag(this, new ItemDragEventArgs(e.Button, ca));
+					this.ItemDrag(this, new ItemDragEventArgs(e.Button, cells));
 				}
 				// Cleared so one press raises ItemDrag only once.
 				this._dragPoint = Point.Empty;
