@@ -31,8 +31,7 @@ namespace HondanaSan
 		/// </summary>
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
-			Keys d = e.KeyData;
-			if (d == Keys.Return)
+			if (e.KeyData == Keys.Return)
 			{
 				if (this.CurrentItemChanged != null)
 				{
