@@ -37,12 +37,12 @@ namespace HondanaSan
 		public FormCheckBox()
 		{
 			// Enter raises FormEnter from KeyDown without being consumed.
-			KeyDown+=new KeyEventHandler(FormComboBox_KeyDown);
+			KeyDown+=new KeyEventHandler(FormCheckBox_KeyDown);
 			// Toggling, whether by the user or by code, raises FormValueChanged.
 			CheckedChanged +=new EventHandler((e,a)=>{if(_formValueChanged!=null) _formValueChanged(this,new EventArgs());});
 		}
 
-		void FormComboBox_KeyDown(object sender, KeyEventArgs e)
+		void FormCheckBox_KeyDown(object sender, KeyEventArgs e)
 		{
 			if(e.KeyData==Keys.Enter)
 			{
