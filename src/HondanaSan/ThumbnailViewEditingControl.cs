@@ -19,7 +19,6 @@ namespace HondanaSan
         protected override void OnValidating(CancelEventArgs e)
         {
             // Unused; validation is always accepted because the column cannot be edited.
-            DataGridViewCell cell = EditingControlDataGridView.CurrentCell;
             e.Cancel = false;
             base.OnValidating(e);
         }
