@@ -10,7 +10,7 @@ namespace HondanaSan
 		public BookTagingDataGridView()
 		{
 			this.InitializeComponent();
-			this.VerticalScrollBar.MouseCaptureChanged += new EventHandler(this.vScrollBar1_MouseCaptureChanged);
+			this.VerticalScrollBar.MouseCaptureChanged += new EventHandler(this.VerticalScrollBar_MouseCaptureChanged);
 
 		}
 
@@ -19,8 +19,8 @@ namespace HondanaSan
 			((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
 			this.SuspendLayout();
 			this.RowTemplate.Height = 21;
-			this.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.AmazonItemListView_CellClick);
-			this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.AmazonItemListView_KeyUp);
+			this.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.BookTagingDataGridView_CellClick);
+			this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.BookTagingDataGridView_KeyUp);
 			((System.ComponentModel.ISupportInitialize)(this)).EndInit();
 			this.ResumeLayout(false);
 
@@ -44,7 +44,7 @@ namespace HondanaSan
 			}
 		}
 
-		private void AmazonItemListView_CellClick(object sender, DataGridViewCellEventArgs e)
+		private void BookTagingDataGridView_CellClick(object sender, DataGridViewCellEventArgs e)
 		{
 			// Header cells have a negative index and do not change the current item.
 			if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
@@ -68,7 +68,7 @@ namespace HondanaSan
 			if (Type.GetType("Mono.Runtime") != null && !e.Cancel && row != null) row.BeginEdit();
 		}
 
-		private void AmazonItemListView_KeyUp(object sender, KeyEventArgs e)
+		private void BookTagingDataGridView_KeyUp(object sender, KeyEventArgs e)
 		{
 			switch (e.KeyCode)
 			{
@@ -84,7 +84,7 @@ namespace HondanaSan
 		/// <summary>
 		/// Repaints once the scroll-bar thumb is let go, after a drag on it.
 		/// </summary>
-		private void vScrollBar1_MouseCaptureChanged(object sender, EventArgs e)
+		private void VerticalScrollBar_MouseCaptureChanged(object sender, EventArgs e)
 		{
 			if (!this.VerticalScrollBar.Capture)
 			{
