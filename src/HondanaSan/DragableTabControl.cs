@@ -149,26 +149,26 @@ namespace HondanaSan
 					{
 						//ロジックは同じ
 						drgevent.Effect = DragDropEffects.Move;
-						TabPage de = drgevent.Data.GetData(typeof(TabPage)) as TabPage;
-						if(de != null)
+						TabPage draggedPage = drgevent.Data.GetData(typeof(TabPage)) as TabPage;
+						if(draggedPage != null)
 						{
 							//ポイントを算定
 							Point pt = this.PointToClient(Cursor.Position);
 							//ポイントからタブページに変換
-							TabPage ptTp = PointToTabPage(pt);
-							if(ptTp != null)
+							TabPage targetPage = PointToTabPage(pt);
+							if(targetPage != null)
 							{
 								// Selection is remembered before removal, because removing the
 								// selected page changes SelectedTab.
-								bool isSelect = (SelectedTab == de);
+								bool isSelect = (SelectedTab == draggedPage);
 								// The target index is taken before Remove. Dropping onto a later
 								// tab therefore puts the dragged tab after it, and dropping onto
 								// an earlier tab puts it before it.
-								int index = TabPages.IndexOf(ptTp);
-								TabPages.Remove(de);
-								TabPages.Insert(index,de);
+								int index = TabPages.IndexOf(targetPage);
+								TabPages.Remove(draggedPage);
+								TabPages.Insert(index,draggedPage);
 								if(isSelect)
-									SelectedTab = de;
+									SelectedTab = draggedPage;
 								//ドラッグのエフェクトをまっねする
 								drgevent.Effect = DragDropEffects.Move;
 							}
