@@ -88,13 +88,13 @@ namespace HondanaSan
 				if (Environment.TickCount - this._keepTime > 500 && this.FirstDisplayedScrollingRowIndex >= 0)
 				{
 					this._keepTime = Environment.TickCount;
-					int i = this.FirstDisplayedScrollingRowIndex;
-					Rectangle rect = this.GetRowDisplayRectangle(i, false);
+					int firstRow = this.FirstDisplayedScrollingRowIndex;
+					Rectangle rect = this.GetRowDisplayRectangle(firstRow, false);
 					// The bottom 30 pixels of the control count as the scroll-down zone.
 					Rectangle footer = new Rectangle(0, this.Height - 30, this.Width, 30);
 					// Holding over the first visible row scrolls up one row, unless row 0 is
 					// already at the top.
-					if(rect.Contains(this._previewPoint) && i != 0)
+					if(rect.Contains(this._previewPoint) && firstRow != 0)
 					{
 						this.FirstDisplayedScrollingRowIndex--;
 					}
