@@ -60,14 +60,13 @@ namespace HondanaSan
 			{
 				if(this.ItemDrag != null)
 				{
-					DataGridViewSelectedCellCollection c = this.SelectedCells;
-					DataGridViewCell[] ca = new DataGridViewCell[this.SelectedCells.Count];
+					DataGridViewCell[] cells = new DataGridViewCell[this.SelectedCells.Count];
 					int i = 0;
-					foreach(DataGridViewCell cell in c)
+					foreach(DataGridViewCell cell in this.SelectedCells)
 					{
-						ca[i++] = cell;
+						cells[i++] = cell;
 					}
-					this.ItemDrag(this, new ItemDragEventArgs(e.Button, ca));
+					this.ItemDrag(this, new ItemDragEventArgs(e.Button, cells));
 				}
 				// Cleared so one press raises ItemDrag only once.
 				this._dragPoint = Point.Empty;
@@ -89,13 +88,13 @@ namespace HondanaSan
 				if (Environment.TickCount - this._keepTime > 500 && this.FirstDisplayedScrollingRowIndex >= 0)
 				{
 					this._keepTime = Environment.TickCount;
-					int i = this.FirstDisplayedScrollingRowIndex;
-					Rectangle rect = this.GetRowDisplayRectangle(i, false);
+					int firstRow = this.FirstDisplayedScrollingRowIndex;
+					Rectangle rect = this.GetRowDisplayRectangle(firstRow, false);
 					// The bottom 30 pixels of the control count as the scroll-down zone.
 					Rectangle footer = new Rectangle(0, this.Height - 30, this.Width, 30);
 					// Holding over the first visible row scrolls up one row, unless row 0 is
 					// already at the top.
-					if(rect.Contains(this._previewPoint) && i != 0)
+					if(rect.Contains(this._previewPoint) && firstRow != 0)
 					{
 						this.FirstDisplayedScrollingRowIndex--;
 					}

@@ -536,12 +536,12 @@ namespace HondanaSan {
 					case "months":
 						// Month values are shown in months below 12 and in years from 12 on, e.g.
 						// 18 months shows 1.5歳以下.
-						float num=float.Parse(item.ItemAttributes.ManufacturerMaximumAge.Value.ToString());
-						if(num<12) {
-							max=string.Format("{0}ヶ月以下",num.ToString());
+						float months=float.Parse(item.ItemAttributes.ManufacturerMaximumAge.Value.ToString());
+						if(months<12) {
+							max=string.Format("{0}ヶ月以下",months.ToString());
 						}
 						else {
-							max=string.Format("{0}歳以下",(num/12.0).ToString());
+							max=string.Format("{0}歳以下",(months/12.0).ToString());
 						}
 						break;
 					default:
@@ -556,12 +556,12 @@ namespace HondanaSan {
 					case "months":
 						// Same rule for the minimum age, e.g. 6 months shows 6ヶ月以上 and 36 months
 						// shows 3歳以上.
-						float num=float.Parse(item.ItemAttributes.ManufacturerMinimumAge.Value.ToString());
-						if(num<12) {
-							min=string.Format("{0}ヶ月以上",num.ToString());
+						float months=float.Parse(item.ItemAttributes.ManufacturerMinimumAge.Value.ToString());
+						if(months<12) {
+							min=string.Format("{0}ヶ月以上",months.ToString());
 						}
 						else {
-							min=string.Format("{0}歳以上",(num/12.0).ToString());
+							min=string.Format("{0}歳以上",(months/12.0).ToString());
 						}
 						break;
 					default:
@@ -1028,9 +1028,9 @@ namespace HondanaSan {
 			// Pages are counted from 0 here, so with TotalReviewPages of 3 pages 1 and 2 are
 			// requested in turn, each completion chaining the next.
 			if(item.CustomerReviews.TotalReviewPages!=null) {
-				int count=int.Parse(item.CustomerReviews.TotalReviewPages);
+				int pageCount=int.Parse(item.CustomerReviews.TotalReviewPages);
 				page++;
-				if(count>page) {
+				if(pageCount>page) {
 					// The name and next page number travel in args as object[]{name,page}, which
 					// the response overload unpacks by position.
 					SearchManager.Instance.ItemLookupReviewRequest(_reviewAsin,page,ItemLookupReviewComplete,new object[] { name,page },this.dataGridView_Review);
@@ -1153,7 +1153,7 @@ namespace HondanaSan {
 			return ItemLookupMarketComplete(item,itemLookup,name,(int)((object[])args)[1]);
 		}
 
-		private string ItemLookupMarketComplete(Item item,ItemLookup itemLookupｌ,string name,int page) {
+		private string ItemLookupMarketComplete(Item item,ItemLookup itemLookup,string name,int page) {
 			if(item==null) {
 				return null;
 			}
@@ -1166,9 +1166,9 @@ namespace HondanaSan {
 			if(item.Offers.TotalOfferPages!=null) {
 				// With TotalOfferPages of 3, pages 1 and 2 follow the first one, each completion
 				// starting the next request owned by dataGridView_Market.
-				int count=int.Parse(item.Offers.TotalOfferPages);
+				int pageCount=int.Parse(item.Offers.TotalOfferPages);
 				page++;
-				if(count>page) {
+				if(pageCount>page) {
 					SearchManager.Instance.ItemLookupMarketRequest(_marketAsin,page,ItemLookupMarketComplete,new object[] { name,page },this.dataGridView_Market);
 					return string.Format("｢{0}｣についてのマーケットプレイス情報を{1}件中{2}件目まで取得しました。",name,item.Offers.TotalOffers,dataTable_Market.Rows.Count);
 				}

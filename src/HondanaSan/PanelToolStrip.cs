@@ -12,7 +12,7 @@ public class PanelToolStrip : ToolStrip
 
     private Control _parent;
 
-    private BoundsPosition _isDrag;
+    private BoundsPosition _sizingEdge;
 
     private bool _isToolStripMoving;
 
@@ -144,24 +144,24 @@ public class PanelToolStrip : ToolStrip
             Rectangle rectangle = base.DisplayRectangle;
             if (Orientation != ParentOrientation)
             {
-                int num = (ToolStripManager.VisualStylesEnabled ? 5 : 3);
-                int num2 = num + GripMargin.Horizontal;
-                int num3 = num + GripMargin.Vertical;
+                int gripThickness = (ToolStripManager.VisualStylesEnabled ? 5 : 3);
+                int horizontalShift = gripThickness + GripMargin.Horizontal;
+                int verticalShift = gripThickness + GripMargin.Vertical;
                 if (ParentOrientation == Orientation.Horizontal)
                 {
-                    rectangle.Y -= num3;
-                    rectangle.Height += num3;
-                    rectangle.Width -= num2;
+                    rectangle.Y -= verticalShift;
+                    rectangle.Height += verticalShift;
+                    rectangle.Width -= horizontalShift;
                     // In right-to-left layout the grip sits on the other side, so X stays
                     // unchanged.
-                    rectangle.X += ((RightToLeft == RightToLeft.No) ? num2 : 0);
+                    rectangle.X += ((RightToLeft == RightToLeft.No) ? horizontalShift : 0);
                 }
                 else
                 {
-                    rectangle.Width += num2;
-                    rectangle.X -= ((RightToLeft == RightToLeft.No) ? num2 : 0);
-                    rectangle.Y += num3;
-                    rectangle.Height -= num3;
+                    rectangle.Width += horizontalShift;
+                    rectangle.X -= ((RightToLeft == RightToLeft.No) ? horizontalShift : 0);
+                    rectangle.Y += verticalShift;
+                    rectangle.Height -= verticalShift;
                 }
             }
 
@@ -378,7 +378,7 @@ public class PanelToolStrip : ToolStrip
         }
 
         base.OnParentChanged(e);
-        if ((object)_parent != Parent)
+        if (_parent != Parent)
         {
             if (_parent != null)
             {
@@ -413,8 +413,7 @@ public class PanelToolStrip : ToolStrip
             // so that the strip keeps its thickness.
             if (ParentOrientation != _orientation)
             {
-                Orientation parentOrientation = ParentOrientation;
-                switch (parentOrientation)
+                switch (ParentOrientation)
                 {
                     case Orientation.Horizontal:
                         SetSize(new Size(Parent.ClientSize.Width, Width));
@@ -502,8 +501,7 @@ public class PanelToolStrip : ToolStrip
                     break;
                 default:
                     {
-                        Rectangle closeBoxBounds = CloseBoxBounds;
-                        if (closeBoxBounds.Contains(mea.Location))
+                        if (CloseBoxBounds.Contains(mea.Location))
                         {
                             Cursor.Current = Cursors.Default;
                         }
@@ -516,10 +514,10 @@ public class PanelToolStrip : ToolStrip
         // Resizes from the mouse position, which is relative to the strip, so the strip's own
         // position in its panel takes no part. The Left and Right cases are mirrored to match how
         // BoundCollision labels those edges.
-        if (_isDrag != BoundsPosition.Non)
+        if (_sizingEdge != BoundsPosition.Non)
         {
             Size size = Size;
-            switch (_isDrag)
+            switch (_sizingEdge)
             {
                 case BoundsPosition.Top:
                     size = new Size(Bounds.Width, Bounds.Height - mea.Y);
@@ -549,7 +547,7 @@ public class PanelToolStrip : ToolStrip
         BoundsPosition boundsPosition = SizingBoundsCollision(mea.Location);
         if (boundsPosition != BoundsPosition.Non)
         {
-            _isDrag = boundsPosition;
+            _sizingEdge = boundsPosition;
             // Mouse capture keeps the resize going even when the pointer leaves the strip.
             base.Capture = true;
         }
@@ -561,10 +559,10 @@ public class PanelToolStrip : ToolStrip
 
     protected override void OnMouseUp(MouseEventArgs mea)
     {
-        if (_isDrag != BoundsPosition.Non)
+        if (_sizingEdge != BoundsPosition.Non)
         {
             base.Capture = false;
-            _isDrag = BoundsPosition.Non;
+            _sizingEdge = BoundsPosition.Non;
         }
         else
         {
@@ -590,19 +588,19 @@ public class PanelToolStrip : ToolStrip
     protected override void OnMouseClick(MouseEventArgs e)
     {
         // A click that ends a resize or a move never triggers the close box.
-        if (_isDrag == BoundsPosition.Non && !_isToolStripMoving)
+        if (_sizingEdge == BoundsPosition.Non && !_isToolStripMoving)
         {
             if (CloseBoxBounds.Contains(e.Location))
             {
-                bool flag = false;
+                bool cancel = false;
                 if (this.CloseBoxClick != null)
                 {
                     CancelEventArgs cancelEventArgs = new CancelEventArgs(cancel: false);
                     this.CloseBoxClick(this, cancelEventArgs);
-                    flag = cancelEventArgs.Cancel;
+                    cancel = cancelEventArgs.Cancel;
                 }
 
-                if (!flag)
+                if (!cancel)
                 {
                     Visible = false;
                 }
