@@ -8,31 +8,29 @@ public class TagTextBuilder
 {
     public static string CreateTagText(string text)
     {
-        string text2 = text;
         // Splits on ASCII space, ideographic space, tab and line breaks, and keeps the first
         // spelling of each tag after normalization. If there are no tags, the result is null
         // rather than an empty string.
-        string[] array = text2.Split(new char[5] { ' ', '　', '\t', '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
-        text2 = null;
-        bool flag = false;
-        Dictionary<string, object> dictionary = new Dictionary<string, object>();
-        string[] array2 = array;
-        foreach (string text3 in array2)
+        string[] tags = text.Split(new char[] { ' ', '　', '\t', '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
+        text = null;
+        bool appended = false;
+        Dictionary<string, object> seenTags = new Dictionary<string, object>();
+        foreach (string tag in tags)
         {
-            if (!dictionary.ContainsKey(TagTextRegular(text3)))
+            if (!seenTags.ContainsKey(TagTextRegular(tag)))
             {
-                if (flag)
+                if (appended)
                 {
-                    text2 += " ";
+                    text += " ";
                 }
 
-                flag = true;
-                text2 += text3;
-                dictionary.Add(TagTextRegular(text3), null);
+                appended = true;
+                text += tag;
+                seenTags.Add(TagTextRegular(tag), null);
             }
         }
 
-        return text2;
+        return text;
     }
 
     /// <summary>
@@ -43,10 +41,9 @@ public class TagTextBuilder
     {
         if (!string.IsNullOrEmpty(text))
         {
-            string[] array = text.Split(new char[5] { ' ', '　', '\t', '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] words = text.Split(new char[] { ' ', '　', '\t', '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
             StringBuilder stringBuilder = new StringBuilder();
-            string[] array2 = array;
-            foreach (string value in array2)
+            foreach (string value in words)
             {
                 stringBuilder.Append(value);
             }
@@ -102,19 +99,18 @@ public class TagTextBuilder
         tag = TagTextRegular(tag);
         string[] tags = GetTags(text);
         text = null;
-        bool flag = false;
-        string[] array = tags;
-        foreach (string text2 in array)
+        bool appended = false;
+        foreach (string current in tags)
         {
-            if (!(TagTextRegular(text2) == tag))
+            if (!(TagTextRegular(current) == tag))
             {
-                if (flag)
+                if (appended)
                 {
                     text += " ";
                 }
 
-                flag = true;
-                text += text2;
+                appended = true;
+                text += current;
             }
         }
 
@@ -152,8 +148,7 @@ public class TagTextBuilder
             return new string[0];
         }
 
-        string[] array = text.Split(new char[5] { ' ', '　', '\t', '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
-        return array;
+        return text.Split(new char[] { ' ', '　', '\t', '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
     }
 
     /// <summary>
