@@ -12,18 +12,17 @@ public class BookFolderReadTypeAttribute : Attribute
     /// Keeps only the types that derive from BaseBookItems and silently drops the others. A null
     /// array throws.
     /// </summary>
-    public BookFolderReadTypeAttribute(params Type[] t)
+    public BookFolderReadTypeAttribute(params Type[] candidates)
     {
-        List<Type> list = new List<Type>();
-        Type[] array = t;
-        foreach (Type type in array)
+        List<Type> accepted = new List<Type>();
+        foreach (Type type in candidates)
         {
             if (type.IsSubclassOf(typeof(BaseBookItems)))
             {
-                list.Add(type);
+                accepted.Add(type);
             }
         }
 
-        types = list.ToArray();
+        types = accepted.ToArray();
     }
 }
