@@ -14,15 +14,15 @@ namespace HondanaSan
         /// Listed characters are bracketed so LIKE matches them literally. A duplicate character
         /// makes Add throw.
         /// </summary>
-        public WhereStringBuilder(params char[] array)
+        public WhereStringBuilder(params char[] literalChars)
         {
-            for (int c=0;c!=array.Length;c++)
+            for (int i=0;i!=literalChars.Length;i++)
             {
-                _dic.Add(array[c],null);
+                _literalChars.Add(literalChars[i],null);
             }
         }
 
-        Dictionary<char, object> _dic = new Dictionary<char, object>();
+        Dictionary<char, object> _literalChars = new Dictionary<char, object>();
 
         public string FormatRegular(string text)
         {
@@ -40,7 +40,7 @@ namespace HondanaSan
                     case '\'':
                         sb.Append("''"); break;
                     default:
-                        if (_dic.ContainsKey(c))
+                        if (_literalChars.ContainsKey(c))
                         {
                             sb.Append("["+c+"]");
                         }
@@ -60,44 +60,44 @@ namespace HondanaSan
 
         public string Build(string text, string paramName, bool word)
         {
-            char[] s = {' ', '　', '\t', '\r', '\n'};
+            char[] separators = {' ', '　', '\t', '\r', '\n'};
             // Every word must match (AND) in at least one column (OR). Text with no words gives an
             // empty filter.
-            string[] wordList = text.Split(s, StringSplitOptions.RemoveEmptyEntries);
-            string[] paramNameArray = paramName.Split(s, StringSplitOptions.RemoveEmptyEntries);
+            string[] wordList = text.Split(separators, StringSplitOptions.RemoveEmptyEntries);
+            string[] paramNameArray = paramName.Split(separators, StringSplitOptions.RemoveEmptyEntries);
             // A column list of only whitespace counts as missing.
             if (paramNameArray.Length == 0)
                 throw new ArgumentNullException("paramName");
 
-            StringBuilder whereBilder = new StringBuilder();
+            StringBuilder whereBuilder = new StringBuilder();
 
-            foreach (string word1 in wordList)
+            foreach (string term in wordList)
             {
-                if (whereBilder.Length > 0)
-                    whereBilder.Append(" AND ");
-                whereBilder.Append("(");
+                if (whereBuilder.Length > 0)
+                    whereBuilder.Append(" AND ");
+                whereBuilder.Append("(");
 
-                string word2 = FormatRegular(word1);
-                StringBuilder w = new StringBuilder();
-                foreach (string paramName1 in paramNameArray)
+                string pattern = FormatRegular(term);
+                StringBuilder columnsFilter = new StringBuilder();
+                foreach (string column in paramNameArray)
                 {
-                    if (w.Length > 0)
-                        w.Append(" OR ");
+                    if (columnsFilter.Length > 0)
+                        columnsFilter.Append(" OR ");
                     if (word == false)
                     {
-                        w.Append(string.Format("{0} LIKE '%{1}%'", paramName1, word2));
+                        columnsFilter.Append(string.Format("{0} LIKE '%{1}%'", column, pattern));
                     }
                     else
                     {
                         // Word mode pads the value with spaces, so "red fox" becomes " red fox |",
                         // which matches '% fox %' but not '% fo %'.
-                        w.Append(string.Format("(' '+{0}+' |' LIKE '% {1} %')", paramName1, word2));
+                        columnsFilter.Append(string.Format("(' '+{0}+' |' LIKE '% {1} %')", column, pattern));
                     }
                 }
-                whereBilder.Append(w);
-                whereBilder.Append(")");
+                whereBuilder.Append(columnsFilter);
+                whereBuilder.Append(")");
             }
-            return whereBilder.ToString();
+            return whereBuilder.ToString();
         }
     }
 }
