@@ -14,7 +14,7 @@ namespace HondanaSan
     /// A folder whose children are created from the subdirectories and files under its path, and
     /// kept sorted in the tree view.
     /// </summary>
-    public class BaseBookFolder : HederBookItems
+    public class BaseBookFolder : HeaderBookItems
     {
         private bool _readChilding;
 

@@ -36,7 +36,7 @@ namespace HondanaSan
 		}
 	}
 	[BookItemsIcon(imageKey="DataBase")]
-	public class DataBaseBookItems : HederBookItems
+	public class DataBaseBookItems : HeaderBookItems
 	{
 		public class DataBaseWriteRequest : BaseBookItems.IFileWriteRequest
 		{

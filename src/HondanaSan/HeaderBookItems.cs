@@ -10,9 +10,9 @@ namespace HondanaSan
     /// This adds a small key,value text file of list settings. Subclasses choose the file and
     /// translate its entries.
     /// </summary>
-    public abstract class HederBookItems : ListBookItems
+    public abstract class HeaderBookItems : ListBookItems
     {
-        public HederBookItems(string name, BaseBookFolder parent)
+        public HeaderBookItems(string name, BaseBookFolder parent)
             : base(name, parent)
         {
             // The header is read during construction. The virtual HeaderFile and OnReadHeader are
@@ -21,7 +21,7 @@ namespace HondanaSan
             this.ReadHeader();
         }
 
-        public HederBookItems(string name, BaseBookFolder parent, bool readHeader)
+        public HeaderBookItems(string name, BaseBookFolder parent, bool readHeader)
             : base(name, parent)
         {
             if (readHeader)
@@ -110,9 +110,9 @@ namespace HondanaSan
 
         public class HeaderFileWriteRequest : IFileWriteRequest
         {
-            private HederBookItems _bookItems;
+            private HeaderBookItems _bookItems;
 
-            public HeaderFileWriteRequest(HederBookItems bookItems)
+            public HeaderFileWriteRequest(HeaderBookItems bookItems)
             {
                 _bookItems = bookItems;
             }

@@ -8,7 +8,7 @@ namespace HondanaSan
     using System.Reflection;
 
     [BookItemsSubFile("log")]
-    public abstract class LogBookItems : HederBookItems
+    public abstract class LogBookItems : HeaderBookItems
     {
         private uint _count;
         private bool _logReadFailed;
