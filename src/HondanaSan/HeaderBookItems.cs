@@ -76,14 +76,14 @@ namespace HondanaSan
                         {
                             for (; ; )
                             {
-                                string bookKeyLine = sr.ReadLine();
-                                if (bookKeyLine == null)
+                                string line = sr.ReadLine();
+                                if (line == null)
                                 {
                                     break;
                                 }
                                 // The line is split at the first comma only, so a value may itself
                                 // contain commas. Lines without a comma are ignored.
-                                string[] keyValuePair = bookKeyLine.Split(new char[] { ',' }, 2);
+                                string[] keyValuePair = line.Split(new char[] { ',' }, 2);
                                 if (keyValuePair.Length == 2)
                                 {
                                     this.OnReadHeader(keyValuePair[0], keyValuePair[1]);
@@ -120,8 +120,8 @@ namespace HondanaSan
             {
                 using (Stream stream = OpenFile(_bookItems.HeaderFile, FileMode.Create, FileAccess.Write, FileShare.None))
                 {
-                    Dictionary<string, string> dic = _bookItems.OnWriteHeader();
-                    foreach (KeyValuePair<string, string> pair in dic)
+                    Dictionary<string, string> headers = _bookItems.OnWriteHeader();
+                    foreach (KeyValuePair<string, string> pair in headers)
                     {
                         // Entries with an empty value are left out, so on the next read they keep
                         // their defaults.
