@@ -242,7 +242,7 @@ namespace HondanaSan
             {
                 if (!item.IsSystem)
                 {
-                    TreeNodeCollection col = this.TreeNode.Nodes;
+                    TreeNodeCollection col = Nodes;
 
                     // The array is sized one short of the node count because the item being sorted
                     // is already in the collection and is skipped below. If the item is not among
@@ -288,7 +288,7 @@ namespace HondanaSan
 
             public int Compare(object x, object y)
             {
-                BaseBookItems[] items = new BaseBookItems[2] { (BaseBookItems)(TreeNode)x, (BaseBookItems)(TreeNode)y };
+                BaseBookItems[] items = new BaseBookItems[] { (BaseBookItems)x, (BaseBookItems)y };
 
                 // A system item compares equal to everything, so the search treats system entries
                 // as matches rather than ordering around them.

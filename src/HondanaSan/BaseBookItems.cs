@@ -294,11 +294,6 @@ namespace HondanaSan
             get { return _items; }
         }
 
-        protected TreeNode TreeNode
-        {
-            get { return this; }
-        }
-
         /// <summary>
         /// ルートが作成した固定のアイテムであればtrue｡名前の変更･移動･削除はできません｡
         /// </summary>
