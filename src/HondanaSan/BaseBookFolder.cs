@@ -124,28 +124,28 @@ namespace HondanaSan
 
                     // Directory-backed children are created in a first pass and file-backed
                     // children in a second, so within each type group folders appear before files.
-                    foreach (Type i in types)
+                    foreach (Type type in types)
                     {
-                        if (i.IsSubclassOf(typeof(BaseBookItems)))
+                        if (type.IsSubclassOf(typeof(BaseBookItems)))
                         {
-                            BookItemsCreateAttribute a = (BookItemsCreateAttribute)Attribute.GetCustomAttribute(i, typeof(BookItemsCreateAttribute), false);
-                            if (a != null && a.directory)
+                            BookItemsCreateAttribute childAttr = (BookItemsCreateAttribute)Attribute.GetCustomAttribute(type, typeof(BookItemsCreateAttribute), false);
+                            if (childAttr != null && childAttr.directory)
                             {
-                                ConstructorInfo con = i.GetConstructor(new Type[] { typeof(string), typeof(BaseBookFolder) });
+                                ConstructorInfo con = type.GetConstructor(new Type[] { typeof(string), typeof(BaseBookFolder) });
                                 if (con != null)
                                 {
-                                    SortedList<string, object> l = new SortedList<string, object>();
+                                    SortedList<string, object> names = new SortedList<string, object>();
 
-                                    foreach (DirectoryInfo j in dirInfo.GetDirectories(string.Format("*.{0}", a.extension)))
+                                    foreach (DirectoryInfo entry in dirInfo.GetDirectories(string.Format("*.{0}", childAttr.extension)))
                                     {
                                         // Names go through a SortedList so children are created in
                                         // ordinal name order; a duplicate name makes Add throw and
                                         // is dropped.
-                                        try { l.Add(j.Name, null); }
+                                        try { names.Add(entry.Name, null); }
                                         catch { }
                                     }
 
-                                    foreach (KeyValuePair<string, object> j in l)
+                                    foreach (KeyValuePair<string, object> name in names)
                                     {
                                         try
                                         {
@@ -154,7 +154,7 @@ namespace HondanaSan
                                             // is expected to attach the child to this folder. A
                                             // child that fails to construct is skipped so the rest
                                             // still load.
-                                            con.Invoke(new object[] { Path.GetFileNameWithoutExtension(j.Key), this });
+                                            con.Invoke(new object[] { Path.GetFileNameWithoutExtension(name.Key), this });
                                         }
                                         catch { }
                                     }
@@ -163,29 +163,29 @@ namespace HondanaSan
                         }
                     }
 
-                    foreach (Type i in types)
+                    foreach (Type type in types)
                     {
-                        if (i.IsSubclassOf(typeof(BaseBookItems)))
+                        if (type.IsSubclassOf(typeof(BaseBookItems)))
                         {
-                            BookItemsCreateAttribute a = (BookItemsCreateAttribute)Attribute.GetCustomAttribute(i, typeof(BookItemsCreateAttribute), false);
-                            if (a != null && !a.directory)
+                            BookItemsCreateAttribute childAttr = (BookItemsCreateAttribute)Attribute.GetCustomAttribute(type, typeof(BookItemsCreateAttribute), false);
+                            if (childAttr != null && !childAttr.directory)
                             {
-                                ConstructorInfo con = i.GetConstructor(new Type[] { typeof(string), typeof(BaseBookFolder) });
+                                ConstructorInfo con = type.GetConstructor(new Type[] { typeof(string), typeof(BaseBookFolder) });
                                 if (con != null)
                                 {
-                                    SortedList<string, object> l = new SortedList<string, object>();
+                                    SortedList<string, object> names = new SortedList<string, object>();
 
-                                    foreach (FileInfo j in dirInfo.GetFiles(string.Format("*.{0}", a.extension)))
+                                    foreach (FileInfo entry in dirInfo.GetFiles(string.Format("*.{0}", childAttr.extension)))
                                     {
-                                        try { l.Add(j.Name, null); }
+                                        try { names.Add(entry.Name, null); }
                                         catch { }
                                     }
 
-                                    foreach (KeyValuePair<string, object> j in l)
+                                    foreach (KeyValuePair<string, object> name in names)
                                     {
                                         try
                                         {
-                                            con.Invoke(new object[] { Path.GetFileNameWithoutExtension(j.Key), this });
+                                            con.Invoke(new object[] { Path.GetFileNameWithoutExtension(name.Key), this });
                                         }
                                         catch { }
                                     }
@@ -256,16 +256,16 @@ namespace HondanaSan
                             nodes[j++] = i;
                     }
 
-                    int b = Array.BinarySearch(nodes, item, new BookItemsItemComparer(Types));
+                    int index = Array.BinarySearch(nodes, item, new BookItemsItemComparer(Types));
                     // BinarySearch returns the bitwise complement of the insertion point when no
-                    // equal element is found, so for a negative result ~b is that insertion point:
-                    // -3 gives 2. A non-negative result (an equal element found) is used as it is,
-                    // so the item lands just before the match.
-                    b = b < 0 ? ~b : b;
-                    if (b != item.Index)
+                    // equal element is found, so for a negative result ~index is that insertion
+                    // point: -3 gives 2. A non-negative result (an equal element found) is used as
+                    // it is, so the item lands just before the match.
+                    index = index < 0 ? ~index : index;
+                    if (index != item.Index)
                     {
                         col.Remove(item);
-                        col.Insert(b, item);
+                        col.Insert(index, item);
                     }
                 }
             }
@@ -278,12 +278,12 @@ namespace HondanaSan
         /// </summary>
         public class BookItemsItemComparer : IComparer
         {
-            private List<Type> _dic = new List<Type>();
+            private List<Type> _types = new List<Type>();
 
             public BookItemsItemComparer(Type[] types)
             {
                 foreach (Type i in types)
-                    _dic.Add(i);
+                    _types.Add(i);
             }
 
             public int Compare(object x, object y)
@@ -300,8 +300,8 @@ namespace HondanaSan
                 // absent from the list gets index -1 and sorts before all listed types.
                 if (items[0].GetType() != items[1].GetType())
                 {
-                    int x_index = _dic.IndexOf(items[0].GetType());
-                    int y_index = _dic.IndexOf(items[1].GetType());
+                    int x_index = _types.IndexOf(items[0].GetType());
+                    int y_index = _types.IndexOf(items[1].GetType());
                     return x_index.CompareTo(y_index);
                 }
                 // Items of the same type are ordered by their tree node text, using
@@ -527,21 +527,21 @@ namespace HondanaSan
         private void Tag_TitleChanged(object sender, EventArgs e)
         {
             SyncTagBookItems item = (SyncTagBookItems)sender;
-            string str = null;
+            string oldKey = null;
             // The old key is found by searching on the item itself, because the title has already
             // changed and the old normalised text can no longer be computed from it.
             foreach (KeyValuePair<string, SyncTagBookItems> i in _tagDictionary)
             {
                 if (item == i.Value)
-                    str = i.Key;
+                    oldKey = i.Key;
             }
 
-            if (!string.IsNullOrEmpty(str))
-                _tagDictionary.Remove(str);
+            if (!string.IsNullOrEmpty(oldKey))
+                _tagDictionary.Remove(oldKey);
             _tagDictionary.Add(TagTextBuilder.TagTextRegular(item.Title), item);
 
             if (TagItemTitleChanged != null)
-                TagItemTitleChanged(this, new TagTextChangedEventArgs(item, str));
+                TagItemTitleChanged(this, new TagTextChangedEventArgs(item, oldKey));
         }
 
         private void Tag_RemovingItems(object sender, System.ComponentModel.CancelEventArgs e)
