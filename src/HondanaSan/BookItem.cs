@@ -37,7 +37,7 @@ namespace HondanaSan
     public class BookItem : IEnumerable<KeyValuePair<BookItemElementName, object>>
     {
         #region ID定義
-        Dictionary<BookItemElementName, object> _IdList = new Dictionary<BookItemElementName, object>();
+        Dictionary<BookItemElementName, object> _values = new Dictionary<BookItemElementName, object>();
 
         /// <summary>
         /// Missing elements read as null. DBNull is never stored, so setting DBNull leaves any
@@ -47,8 +47,8 @@ namespace HondanaSan
         {
             get
             {
-                if (_IdList.ContainsKey(type)) {
-                    return _IdList[type];
+                if (_values.ContainsKey(type)) {
+                    return _values[type];
                 } else {
                     return null;
                 }
@@ -57,10 +57,10 @@ namespace HondanaSan
             {
                 try {
                     if ( value != DBNull.Value ) {
-                        _IdList[type] = value;
+                        _values[type] = value;
                     }
                 } catch {
-                    _IdList.Add(type, value);
+                    _values.Add(type, value);
                 }
             }
         }
@@ -122,7 +122,7 @@ namespace HondanaSan
         /// <returns>指定した種類の要素が格納されていればtrue</returns>
         public bool Contains( BookItemElementName type )
         {
-            return _IdList.ContainsKey(type);
+            return _values.ContainsKey(type);
         }
         #endregion // Contains 関数
 
@@ -160,12 +160,12 @@ namespace HondanaSan
         #region GetEnumerator メソッド
         public IEnumerator<KeyValuePair<BookItemElementName, object>> GetEnumerator()
         {
-            return _IdList.GetEnumerator();
+            return _values.GetEnumerator();
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return _IdList.GetEnumerator();
+            return _values.GetEnumerator();
         }
         #endregion // GetEnumerator メソッド
 
