@@ -11,7 +11,7 @@ namespace HondanaSan
 		private SearchIndexType _searchIndex;
 		private string _browseNode;
 		private bool _isConcrete;
-		private bool _isMovavle = true;
+		private bool _isMovable = true;
 		private TreeNode _treeNode = new TreeNode();
 
 		public SearchIndexType SearchIndexType
@@ -56,15 +56,15 @@ namespace HondanaSan
 			}
 		}
 
-		public bool IsMovavle
+		public bool IsMovable
 		{
 			get
 			{
-				return _isMovavle;
+				return _isMovable;
 			}
 			protected set
 			{
-				_isMovavle = value;
+				_isMovable = value;
 			}
 		}
 
@@ -110,7 +110,7 @@ namespace HondanaSan
 			}
 		}
 
-		public BrowseTreeNode(string text, string browseNodeID, SearchIndexType searchIndex, bool concrete, bool movavle)
+		public BrowseTreeNode(string text, string browseNodeID, SearchIndexType searchIndex, bool concrete, bool movable)
 		{
 			_treeNode.Tag = this;
 
@@ -118,7 +118,7 @@ namespace HondanaSan
 			BrowseNode = browseNodeID;
 			this.SearchIndexType = searchIndex;
 			IsConcrete = concrete;
-			IsMovavle = movavle;
+			IsMovable = movable;
 		}
 
 		/// <summary>
@@ -214,10 +214,10 @@ namespace HondanaSan
 							// A node found elsewhere in the tree is moved under this genre only
 							// while it is still movable. It is then pinned, so a later lookup
 							// cannot take it away again.
-							if (temp.IsMovavle)
+							if (temp.IsMovable)
 							{
 								temp.Title = c.Name;
-								temp.IsMovavle = false;
+								temp.IsMovable = false;
 								((TreeNode)temp).Remove();
 								Nodes.Add(temp);
 							}
