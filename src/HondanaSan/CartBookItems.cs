@@ -136,7 +136,7 @@ namespace HondanaSan
                 if (this.RequestType != cartRequest.RequestType) return false;
                 // The same BookItem instance needs no field check. This also covers Clear
                 // requests, whose Item is null on both sides.
-                if ((object)this.Item != (object)cartRequest.Item)
+                if (this.Item != cartRequest.Item)
                 {
                     if (Item[BookItemElementName.Asin] != cartRequest.Item[BookItemElementName.Asin]) return false;
                     if (Item[BookItemElementName.SellerId] != cartRequest.Item[BookItemElementName.SellerId]) return false;
@@ -575,8 +575,7 @@ namespace HondanaSan
                 // consumes the first Add here.
                 if (_requestQueue.Count > 0) _requestQueue.RemoveAt(0);
                 Sync(true);
-                string complete = "カートを作成しました｡";
-                return complete;
+                return "カートを作成しました｡";
             }
             catch (CartRequestException cre)
             {
@@ -613,8 +612,7 @@ namespace HondanaSan
                 _syncState = SyncState.Service;
 
                 Sync(true);
-                string complete = "カートをAmazonに同期しました｡";
-                return complete;
+                return "カートをAmazonに同期しました｡";
             }
             catch (Exception ex)
             {
@@ -645,8 +643,7 @@ namespace HondanaSan
 
                 if (_requestQueue.Count > 0) _requestQueue.RemoveAt(0);
                 Sync(true);
-                string complete = "カート処理をしました｡";
-                return complete;
+                return "カート処理をしました｡";
             }
             catch (CartRequestException cre)
             {
@@ -683,8 +680,7 @@ namespace HondanaSan
 
                 if (_requestQueue.Count > 0) _requestQueue.RemoveAt(0);
                 Sync(true);
-                string complete = "カート処理をしました｡";
-                return complete;
+                return "カート処理をしました｡";
             }
             catch (CartRequestException cre)
             {
@@ -719,8 +715,7 @@ namespace HondanaSan
 
                 if (_requestQueue.Count > 0) _requestQueue.RemoveAt(0);
                 Sync(true);
-                string complete = "カートの中身を削除しました｡";
-                return complete;
+                return "カートの中身を削除しました｡";
             }
             catch (Exception ex)
             {
@@ -782,10 +777,10 @@ namespace HondanaSan
                 {
                     SetDataRowValue(row, BookItemElementName.SellerId, item.SellerId);
                 }
-                DateTime tempDateTime = DateTime.Now;
+                DateTime now = DateTime.Now;
                 // Milliseconds are dropped from the update time.
-                tempDateTime = tempDateTime.AddMilliseconds(-tempDateTime.Millisecond);
-                SetDataRowValue(row, BookItemElementName.UpdateDate, tempDateTime);
+                now = now.AddMilliseconds(-now.Millisecond);
+                SetDataRowValue(row, BookItemElementName.UpdateDate, now);
             }
             finally
             {
