@@ -79,13 +79,13 @@ namespace HondanaSan
                 {
                     try
                     {
-                        string propertryName = pair.Key;
+                        string propertyName = pair.Key;
                         // Only "Request_" keys map to properties; other header entries are
                         // skipped.
-                        if (!propertryName.StartsWith("Request_"))
+                        if (!propertyName.StartsWith("Request_"))
                             continue;
-                        propertryName = propertryName.Substring("Request_".Length);
-                        PropertyInfo info = typeof(ItemSearchRequest).GetProperty(propertryName);
+                        propertyName = propertyName.Substring("Request_".Length);
+                        PropertyInfo info = typeof(ItemSearchRequest).GetProperty(propertyName);
                         // Only string and enum properties are restored; values of any other type
                         // are dropped.
                         if (info != null && info.PropertyType == typeof(string))
@@ -94,10 +94,9 @@ namespace HondanaSan
                         }
                         else if (info != null && info.PropertyType.IsEnum)
                         {
-                            Type t = info.PropertyType;
                             // A stored enum name that no longer parses throws, and the catch below
                             // drops just that one field.
-                            info.SetValue(request, Enum.Parse(t, pair.Value), null);
+                            info.SetValue(request, Enum.Parse(info.PropertyType, pair.Value), null);
                         }
                     } catch { }
                 }
@@ -454,7 +453,7 @@ namespace HondanaSan
             int itemPage = int.Parse(itemSearch.Request[0].ItemPage);
             DataTable table = ((object[])args)[0] as DataTable;
             int newItemCount = (int)((object[])args)[1];
-            int i = (int)((object[])args)[2];
+            int seenItemCount = (int)((object[])args)[2];
 
             try
             {
@@ -472,7 +471,7 @@ namespace HondanaSan
                         foreach (Item item in items.Item)
                         {
                             // Counts every item seen, old or new, for the progress text.
-                            i++;
+                            seenItemCount++;
                             DataRow r = table.Rows.Find(item.ASIN);
                             if (r == null)
                             {
@@ -500,13 +499,13 @@ namespace HondanaSan
                         itemSearch.Request[0].ItemPage = string.Format("{0}", itemPage + 1);
                         // The counts are passed on with each page because the callback keeps no
                         // state between calls.
-                        SearchManager.Instance.ItemSearchRequest(itemSearch.Request[0], ItemSearchComplete_NewReleaseCheck, new object[] { table, newItemCount, i },
+                        SearchManager.Instance.ItemSearchRequest(itemSearch.Request[0], ItemSearchComplete_NewReleaseCheck, new object[] { table, newItemCount, seenItemCount },
                                                              this, SearchManager.RequestPriority.BackGroundSearch);
                         message =
                             string.Format("｢{0}｣についての新作チェックをしています｡{1}件中{2}件目まで取得しました。({3}/{4}Page)",
                                           message,
                                           items.TotalResults,
-                                          i,
+                                          seenItemCount,
                                           itemPage, items.TotalPages);
                         if (totalPage > 400)
                             message += "ページ数が400を越えています｡項目を全て取得できない可能性があります｡";
