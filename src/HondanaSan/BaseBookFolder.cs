@@ -443,13 +443,13 @@ namespace HondanaSan
 
         protected override Dictionary<string, string> OnWriteHeader()
         {
-            Dictionary<string, string> dic = base.OnWriteHeader();
+            Dictionary<string, string> headers = base.OnWriteHeader();
             foreach (SyncTagBookItems i in Tags)
             {
                 if (i.Color != Color.Empty)
-                    dic.Add("TagColor_" + i.Title, ColorTranslator.ToHtml(i.Color));
+                    headers.Add("TagColor_" + i.Title, ColorTranslator.ToHtml(i.Color));
             }
-            return dic;
+            return headers;
         }
 
         protected override void OnReadHeader(string key, string value)

@@ -116,9 +116,9 @@ namespace HondanaSan
 
         protected override Dictionary<string, string> OnWriteHeader()
         {
-            Dictionary<string, string> dic = base.OnWriteHeader();
-            dic.Add("LastUpdate", LastUpdate.ToString());
-            return dic;
+            Dictionary<string, string> headers = base.OnWriteHeader();
+            headers.Add("LastUpdate", LastUpdate.ToString());
+            return headers;
         }
 
         protected override void OnReadHeader(string key, string value)

@@ -92,10 +92,10 @@ namespace HondanaSan
 		protected override System.Collections.Generic.Dictionary<string, string> OnWriteHeader()
 		{
 			// The keys written here must match the cases in OnReadHeader.
-			Dictionary<string,string> dic = base.OnWriteHeader ();
-			dic.Add("SearchText",SearchText);
-			dic.Add("SearchType",SearchType.ToString());
-			return dic;
+			Dictionary<string,string> headers = base.OnWriteHeader ();
+			headers.Add("SearchText",SearchText);
+			headers.Add("SearchType",SearchType.ToString());
+			return headers;
 		}
 		#endregion
 		#region [OnReadHeader] ヘッダの読み込み

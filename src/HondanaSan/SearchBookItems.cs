@@ -207,17 +207,17 @@ namespace HondanaSan
 
         protected override Dictionary<string, string> OnWriteHeader()
         {
-            Dictionary<string, string> dic = base.OnWriteHeader();
+            Dictionary<string, string> headers = base.OnWriteHeader();
             // Saved with the current culture's format and read back with DateTime.Parse, so the
             // file expects the same culture on reload.
-            dic.Add("LastUpdate", LastUpdate.ToString());
-            dic.Add("State", State.ToString());
+            headers.Add("LastUpdate", LastUpdate.ToString());
+            headers.Add("State", State.ToString());
             // Dictionary.Add throws if the base header already holds a "Request_" key.
             foreach(KeyValuePair<string, string> pair in _itemSearchRequest)
             {
-                dic.Add(pair.Key, pair.Value);
+                headers.Add(pair.Key, pair.Value);
             }
-            return dic;
+            return headers;
         }
 
         protected override void OnReadHeader(string key, string value)
