@@ -86,9 +86,9 @@ namespace HondanaSan
 
         protected override Dictionary<string, string> OnWriteHeader()
         {
-            Dictionary<string,string> value = base.OnWriteHeader();
-            value.Add( "Count" , Count.ToString() );
-            return value;
+            Dictionary<string,string> headers = base.OnWriteHeader();
+            headers.Add( "Count" , Count.ToString() );
+            return headers;
         }
         #endregion // WriteBookHeader , ReadBookHeader
 
@@ -179,9 +179,8 @@ namespace HondanaSan
             if ( e.Action == DataRowAction.Add ) {
                 int index = e.Row.Table.Rows.IndexOf(e.Row);
                 if (e.Row.Table.Rows.Count-1 != index) {
-                    string str = index.ToString();
                     LogBookItems.LogFileWriteRequest request = LogWriteRequest;
-                    request.Add((string)e.Row[KeyElementType.ToString()], "Index" ,str , e.Row.Table);
+                    request.Add((string)e.Row[KeyElementType.ToString()], "Index" ,index.ToString() , e.Row.Table);
                     DequeueFileWriteQueue();
                 }
 
@@ -460,13 +459,13 @@ namespace HondanaSan
             /// entry stays on one line; replay turns it back into CRLF. A value containing a real
             /// backslash-n cannot be told apart on replay.
             /// </summary>
-            public void Add( string asin , string type , string value , DataTable syncTable )
+            public void Add( string key , string type , string value , DataTable syncTable )
             {
                 if (_syncTable == null)
                     _syncTable = syncTable;
                 if ( value.Contains( "\n" ) )
                     value = value.Replace( "\r\n" , "\n" ).Replace( "\n" , "\\n" );
-                _values.Add( string.Format( "{0},{1},{2}\r\n" , asin , type , value ) );
+                _values.Add( string.Format( "{0},{1},{2}\r\n" , key , type , value ) );
             }
             public void Clear()
             {
