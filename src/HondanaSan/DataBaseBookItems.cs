@@ -19,10 +19,10 @@ namespace HondanaSan
 	public class RequestQueueEndEventArgs : RequestQueueEventArgs
 	{
 		public object Return;
-		public RequestQueueEndEventArgs(object re,object key)
+		public RequestQueueEndEventArgs(object returnValue,object key)
 			:base(key)
 		{
-			this.Return = re;
+			this.Return = returnValue;
 			this.Key = key;
 		}
 	}
@@ -119,14 +119,14 @@ namespace HondanaSan
 			get
 			{
 				// One shared request per queue under the key "mdb", created on first use.
-				IFileWriteRequest re=null;
-				FileWriteQueue.TryGetValue("mdb", out re);
-				if (re == null)
+				IFileWriteRequest request=null;
+				FileWriteQueue.TryGetValue("mdb", out request);
+				if (request == null)
 				{
-					re = new DataBaseWriteRequest();
-					FileWriteQueue.Add("mdb", re);
+					request = new DataBaseWriteRequest();
+					FileWriteQueue.Add("mdb", request);
 				}
-				return (DataBaseWriteRequest)re;
+				return (DataBaseWriteRequest)request;
 			}
 		}
 		private int	_enableDataBaseWrite;
