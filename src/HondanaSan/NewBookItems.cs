@@ -28,8 +28,8 @@ namespace HondanaSan
 		/// </summary>
 		public bool Contains(DataRow row)
 		{
-			int n = row.Table.Columns.IndexOf(KeyElementType.ToString());
-			if (n < 0)
+			int keyIndex = row.Table.Columns.IndexOf(KeyElementType.ToString());
+			if (keyIndex < 0)
 			{
 				return false;
 			}
