@@ -93,8 +93,7 @@ namespace HondanaSan
         }
         public static string ToColorText(System.Drawing.Color color)
         {
-            string ret = string.Empty;
-            ret = color.ToString();
+            string ret = color.ToString();
             try
             {
                 // Color.ToString gives "Color [Name]" for named colors and "Color [A=.., R=..,
