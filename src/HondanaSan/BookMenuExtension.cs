@@ -107,22 +107,22 @@ namespace HondanaSan
                             var ctor = type.GetConstructor(new Type[] { typeof(BaseBookItems) });
                             if (ctor != null)
                             {
-                                BookMenuExtension c = (BookMenuExtension)ctor.Invoke(new object[] { bookItem });
-                                bool first = false;
-                                foreach (var cItem in c.MenuItem)
+                                BookMenuExtension extension = (BookMenuExtension)ctor.Invoke(new object[] { bookItem });
+                                bool separatorAdded = false;
+                                foreach (var extensionItem in extension.MenuItem)
                                 {
                                     // Adds a separator only before an extension's first item, one
                                     // per extension, and none if it yields nothing.
-                                    if (!first)
+                                    if (!separatorAdded)
                                     {
                                         ToolStripSeparator sep = new ToolStripSeparator();
                                         sep.Name = "BookMenuExtension_Separator";
                                         menu.Items.Add(sep);
-                                        first = true;
+                                        separatorAdded = true;
                                     }
-                                    ToolStripMenuItem mi = new ToolStripMenuItem(cItem.ItemTitle);
-                                    mi.Click += cItem.Click;
-                                    mi.Name = "BookMenuExtension_" + cItem.ItemTitle;
+                                    ToolStripMenuItem mi = new ToolStripMenuItem(extensionItem.ItemTitle);
+                                    mi.Click += extensionItem.Click;
+                                    mi.Name = "BookMenuExtension_" + extensionItem.ItemTitle;
                                     menu.Items.Add(mi);
                                 }
                                 // Subscribed once per matching extension. Each closing run removes
@@ -142,16 +142,16 @@ namespace HondanaSan
         /// </summary>
         static void menu_Closing(object sender, ToolStripDropDownClosingEventArgs e)
         {
-            int c = 0;
-            while (((ContextMenuStrip)sender).Items.Count > c)
+            int index = 0;
+            while (((ContextMenuStrip)sender).Items.Count > index)
             {
-                var item = ((ContextMenuStrip)sender).Items[c];
+                var item = ((ContextMenuStrip)sender).Items[index];
                 // The index advances only when nothing is removed, because RemoveAt shifts the
-                // next item into slot c.
+                // next item into the same slot.
                 if (item.Name.StartsWith("BookMenuExtension_"))
-                    ((ContextMenuStrip)sender).Items.RemoveAt(c);
+                    ((ContextMenuStrip)sender).Items.RemoveAt(index);
                 else
-                    c++;
+                    index++;
             }
             ((ContextMenuStrip)sender).Closing -= new ToolStripDropDownClosingEventHandler(menu_Closing);
         }
@@ -187,11 +187,11 @@ namespace HondanaSan
         {
             // Starts from the tag's current colour. The colour is changed only when the user
             // confirms with OK.
-            ColorDialog c = new ColorDialog();
-            c.Color = ((SyncTagBookItems)BookItems).Color;
-            if (c.ShowDialog() == DialogResult.OK)
+            ColorDialog dialog = new ColorDialog();
+            dialog.Color = ((SyncTagBookItems)BookItems).Color;
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                ((SyncTagBookItems)BookItems).Color = c.Color;
+                ((SyncTagBookItems)BookItems).Color = dialog.Color;
             }
         }
 
