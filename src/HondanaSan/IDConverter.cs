@@ -26,12 +26,11 @@ namespace HondanaSan
 					throw new ArgumentException("isbn");
 				}
 			}
-			StringBuilder b=new StringBuilder(isbn9);
 			int sum = 0;
-			for (int i = 0; i != b.Length; i++)
+			for (int i = 0; i != isbn9.Length; i++)
 			{
 				// Weights run 1 to 9 from the left; a non-digit makes int.Parse throw.
-				sum += int.Parse(b[i].ToString())*(i+1);
+				sum += int.Parse(isbn9[i].ToString())*(i+1);
 			}
 			sum=sum%11;
 			// A remainder of 10 is written as 'X'.
@@ -73,20 +72,19 @@ namespace HondanaSan
 					throw new ArgumentException("isbn");
 				}
 			}
-			StringBuilder b = new StringBuilder (isbn12);
 			int sum_odd = 0;
 			int sum_even = 0;
-			for (int i = 0; i != b.Length; i++)
+			for (int i = 0; i != isbn12.Length; i++)
 			{
 				if (i % 2 == 0)
 				{
 					// Even indexes have weight 1, odd indexes weight 3; e.g. for "978030640615"
 					// the weighted sum is 93, giving check digit 7.
-					sum_odd += int.Parse(b[i].ToString());
+					sum_odd += int.Parse(isbn12[i].ToString());
 				}
 				else if (i % 2 != 0)
 				{
-					sum_even += int.Parse(b[i].ToString());
+					sum_even += int.Parse(isbn12[i].ToString());
 				}
 			}
 			int sum=(sum_even*3 + sum_odd) % 10;
