@@ -353,7 +353,7 @@ namespace HondanaSan
                     }
                     else
                     {
-                        result = string.Format("Asin:{0}についての値段情報を更新しました｡", (object)sellerListingLookup.Request[0].Id);
+                        result = string.Format("Asin:{0}についての値段情報を更新しました｡", sellerListingLookup.Request[0].Id);
                     }
                 }
 

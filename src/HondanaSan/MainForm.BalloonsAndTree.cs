@@ -761,12 +761,12 @@ namespace HondanaSan
                 System.Reflection.MethodInfo mi = items.GetType().GetMethod("Update");
                 BookItemsMethodInfoAttribute info = System.Attribute.GetCustomAttribute(mi, typeof(BookItemsMethodInfoAttribute)) as BookItemsMethodInfoAttribute;
                 toolStripMenuItem_Update.Text = (info != null ? info.Info : "") + "(&U)";
-                toolStripMenuItem_Update.Visible = !(info == null);
+                toolStripMenuItem_Update.Visible = info != null;
 
                 mi = items.GetType().GetMethod("ScheduleUpdate");
                 info = System.Attribute.GetCustomAttribute(mi, typeof(BookItemsMethodInfoAttribute)) as BookItemsMethodInfoAttribute;
                 toolStripMenuItem_Schedule.Text = (info != null ? info.Info : "") + "(&S)";
-                toolStripMenuItem_Schedule.Visible = !(info == null);
+                toolStripMenuItem_Schedule.Visible = info != null;
 
 
                 toolStripMenuItem_TreeSave.Checked = !items.IsTemporaryItem;

@@ -141,8 +141,8 @@ namespace HondanaSan
                 }
             }
             this.contextMenuStrip_Tab.Tag = bookItemsPage;
-            e.Cancel = (this.contextMenuStrip_Tab.Tag == (null));
-            if (bookItemsPage != (null))
+            e.Cancel = (this.contextMenuStrip_Tab.Tag == null);
+            if (bookItemsPage != null)
             {
                 this.toolStripMenuItem_Lock.Checked = bookItemsPage.Lock;
                 // A checked Save item means the items are already kept in the tree, not temporary.
@@ -407,7 +407,7 @@ namespace HondanaSan
                         // Empty text is skipped because Clipboard.SetText throws on a null or
                         // empty string. Only the double-clicked cell is copied, whatever else is
                         // selected.
-                        if (e.ColumnIndex >= 0 && e.RowIndex >= 0 && dataGridView[e.ColumnIndex, e.RowIndex].Value != (null))
+                        if (e.ColumnIndex >= 0 && e.RowIndex >= 0 && dataGridView[e.ColumnIndex, e.RowIndex].Value != null)
                         {
                             string str = dataGridView[e.ColumnIndex, e.RowIndex].Value.ToString();
                             if (!string.IsNullOrEmpty(str))
@@ -447,7 +447,7 @@ namespace HondanaSan
             System.Windows.Forms.DataGridViewColumn sortColumn = dataGridView.Columns[e.ColumnIndex];
             if (sortColumn == dataGridView.SortedColumn && dataGridView.SortOrder == System.Windows.Forms.SortOrder.Descending)
             {
-                this.bindingSource1.Sort = (null);
+                this.bindingSource1.Sort = null;
             }
             else if (sortColumn == dataGridView.SortedColumn && dataGridView.SortOrder == System.Windows.Forms.SortOrder.Ascending)
             {
@@ -515,7 +515,7 @@ namespace HondanaSan
             // throws and is caught, leaving Edit disabled.
             foreach (DataGridViewCell viewCell in this.dataGridView1.SelectedCells)
             {
-                if (itemDataRow == (null) || itemDataRow == ((System.Data.DataRowView)viewCell.OwningRow.DataBoundItem).Row)
+                if (itemDataRow == null || itemDataRow == ((System.Data.DataRowView)viewCell.OwningRow.DataBoundItem).Row)
                 {
                     itemDataRow = ((System.Data.DataRowView)viewCell.OwningRow.DataBoundItem).Row;
                 }
@@ -691,11 +691,11 @@ namespace HondanaSan
         /// </summary>
         private void toolStripMenuItem_Copy_Click(object sender, System.EventArgs e)
         {
-            if (this.dataGridView1 != (null))
+            if (this.dataGridView1 != null)
             {
                 foreach (DataGridViewCell viewCell in this.dataGridView1.SelectedCells)
                 {
-                    if (viewCell.Value != (null))
+                    if (viewCell.Value != null)
                     {
                         string str = viewCell.Value.ToString();
                         if (!string.IsNullOrEmpty(str))
@@ -713,7 +713,7 @@ namespace HondanaSan
             {
                 foreach (System.Data.DataRow dataRow in this.SelectDataRows)
                 {
-                    dataRow["Tag"] = (null);
+                    dataRow["Tag"] = null;
                 }
             }
             catch
@@ -827,11 +827,11 @@ namespace HondanaSan
         #region ToolStrip
         private void toolStripButton_Copy_Click(object sender, System.EventArgs e)
         {
-            if (this.dataGridView1 != (null))
+            if (this.dataGridView1 != null)
             {
                 foreach (DataGridViewCell viewCell in this.dataGridView1.SelectedCells)
                 {
-                    if (viewCell.Value != (null))
+                    if (viewCell.Value != null)
                     {
                         string str = viewCell.Value.ToString();
                         if (!string.IsNullOrEmpty(str))
@@ -921,17 +921,17 @@ namespace HondanaSan
                     for (int i = 0; this.dataGridView1.Rows.Count != i; i++)
                     {
                         System.Windows.Forms.DataGridViewRow gridViewRow = this.dataGridView1.Rows[i];
-                        gridViewRow.Tag = (null);
+                        gridViewRow.Tag = null;
                     }
                     break;
                 case System.ComponentModel.ListChangedType.ItemChanged:
                     // A null descriptor means the whole row changed. Ignore, Tag and UpdateDate
                     // are the columns SetRowColor depends on, and changes to other columns keep
                     // the cached colours.
-                    if (e.PropertyDescriptor == (null) || e.PropertyDescriptor.Name == "Ignore" || e.PropertyDescriptor.Name == "Tag" || e.PropertyDescriptor.Name == "UpdateDate")
+                    if (e.PropertyDescriptor == null || e.PropertyDescriptor.Name == "Ignore" || e.PropertyDescriptor.Name == "Tag" || e.PropertyDescriptor.Name == "UpdateDate")
                     {
                         System.Windows.Forms.DataGridViewRow gridViewRow = this.dataGridView1.Rows[e.NewIndex];
-                        gridViewRow.Tag = (null);
+                        gridViewRow.Tag = null;
                     }
                     break;
             }
@@ -1041,7 +1041,7 @@ namespace HondanaSan
                     {
                         // The current strikeout state is read back from the cell. The font is
                         // replaced only when that state must flip.
-                        bool isStruckOut = (viewCell.Style.Font != (null) && viewCell.Style.Font.Strikeout);
+                        bool isStruckOut = (viewCell.Style.Font != null && viewCell.Style.Font.Strikeout);
                         if (isStale != isStruckOut)
                         {
                             if (isStale)
@@ -1078,7 +1078,7 @@ namespace HondanaSan
                     break;
                 }
             }
-            if (page == (null))
+            if (page == null)
             {
                 if (this.tabControl_MainTab.TabPages.Count == 0 || newTab)
                 {
@@ -1120,7 +1120,7 @@ namespace HondanaSan
             System.Windows.Forms.TreeNode targetTreeNode = items;
             {
                 System.Windows.Forms.TreeNode node = targetTreeNode;
-                while (node.Parent != (null))
+                while (node.Parent != null)
                 {
                     node.Parent.Expand();
                     node = node.Parent;
