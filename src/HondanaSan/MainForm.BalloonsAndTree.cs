@@ -91,11 +91,11 @@ namespace HondanaSan
                             // gives (800-1000)*100/1000 = -20.00, shown as "(-20.00%)". A rise has
                             // a positive value, so the "+" is written into the format string.
                             // Equal prices give no message.
-                            if (price_o > price_n && price_o.HasValue & price_n.HasValue)
+                            if (price_o > price_n)
                                 message = string.Format(
         "「{0}」の{1}が下がりました。\n\r{2:C} → {3:C}\n\r({4:F2}%)",
         title, messageHead, price_o, price_n, (price_n.Value - price_o) * 100.0 / (double)price_o);
-                            else if (price_o < price_n && price_o.HasValue & price_n.HasValue)
+                            else if (price_o < price_n)
                                 message = string.Format(
         "「{0}」の{1}が上がりました。\n\r{2:C} → {3:C}\n\r(+{4:F2}%)",
         title, messageHead, price_o, price_n, (price_n.Value - price_o) * 100.0 / (double)price_o);
@@ -119,11 +119,11 @@ namespace HondanaSan
                                 title, amazonPrice_n);
                         else if (amazonPrice_n.HasValue && amazonPrice_o.HasValue)
                         {
-                            if (amazonPrice_o > amazonPrice_n && amazonPrice_o.HasValue & amazonPrice_n.HasValue)
+                            if (amazonPrice_o > amazonPrice_n)
                                 message = string.Format(
         "「{0}」のAmazon.co.jpでの価格が下がりました。\n\r{1:C} → {2:C}\n\r({3:F2}%)",
         title, amazonPrice_o, amazonPrice_n, (amazonPrice_n - amazonPrice_o) * 100.0 / (double)amazonPrice_o);
-                            else if (amazonPrice_o < amazonPrice_n && amazonPrice_o.HasValue & amazonPrice_n.HasValue)
+                            else if (amazonPrice_o < amazonPrice_n)
                                 message = string.Format(
         "「{0}」のAmazon.co.jpでの価格が上がりました。\n\r{1:C} → {2:C}\n\r(+{3:F2}%)",
         title, amazonPrice_o, amazonPrice_n, (amazonPrice_n - amazonPrice_o) * 100.0 / (double)amazonPrice_o);
