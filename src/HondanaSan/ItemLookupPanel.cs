@@ -1007,7 +1007,7 @@ namespace HondanaSan {
 			if(item.ASIN!=LoadedAsin) {
 				return string.Format("｢{0}｣についてのレビュー情報を取得しましたがキャンセルされました｡",name);
 			}
-			return ItemLookupReviewComplete(item,(string)((object[])args)[0],(int)((object[])args)[1]);
+			return ItemLookupReviewComplete(item,name,(int)((object[])args)[1]);
 		}
 
 		private string ItemLookupReviewComplete(Item item,string name,int page) {
