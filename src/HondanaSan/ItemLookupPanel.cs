@@ -1281,12 +1281,11 @@ namespace HondanaSan {
 		/// </summary>
 		private void Market_Cart() {
 			try {
-				CartBookItems cart=null;
 				AddCartEventArgs args=new AddCartEventArgs();
 				// The host supplies the cart through the AddCart event; the selected offer row is
 				// then added to it.
 				AddCart(this,args);
-				cart=args.Cart;
+				CartBookItems cart=args.Cart;
 
 				DataRowView dataRow=bindingSource_Market.Current as DataRowView;
 				cart.AddItem(dataRow.Row);
