@@ -955,9 +955,9 @@ namespace HondanaSan {
 		private void bindingSource_Review_CurrentItemChanged(object sender,EventArgs e) {
 			string text=string.Empty;
 			if(bindingSource_Review.Current!=null) {
-				DataRowView dataRow=(DataRowView)bindingSource_Review.Current;
-				if(!string.IsNullOrEmpty(dataRow["Content"] as string)) {
-					text=(string)dataRow["Content"];
+				DataRowView rowView=(DataRowView)bindingSource_Review.Current;
+				if(!string.IsNullOrEmpty(rowView["Content"] as string)) {
+					text=(string)rowView["Content"];
 					// Newlines are dropped first, so line breaks come only from the tags; a "\r"
 					// before a tag is swallowed by the match.
 					Regex r=new Regex(@"\r?<[a-z\s\/]+>");
@@ -965,13 +965,13 @@ namespace HondanaSan {
 					text=r.Replace(text,MatchEvaluator);
 					StringBuilder sb=new StringBuilder();
 					// A review without a rating has DBNull in Rating and shows no stars.
-					int count=dataRow["Rating"] is int?(int)dataRow["Rating"]:0;
+					int count=rowView["Rating"] is int?(int)rowView["Rating"]:0;
 					for(int i=0;i!=count;i++) {
 						sb.Append("☆");
 					}
 					// Layout is the summary in brackets, a line of stars, a blank line and the
 					// content.
-					text=string.Format("｢{0}｣\r\n{1}\r\n\r\n{2}",dataRow["Summary"] as string,sb,text);
+					text=string.Format("｢{0}｣\r\n{1}\r\n\r\n{2}",rowView["Summary"] as string,sb,text);
 				}
 			}
 			textBox_Review.Text=text;
@@ -1089,9 +1089,9 @@ namespace HondanaSan {
 		private void bindingSource_Market_CurrentChanged(object sender,EventArgs e) {
 			string text=string.Empty;
 			if(bindingSource_Market.Current!=null) {
-				DataRowView dataRow=bindingSource_Market.Current as DataRowView;
-				if(dataRow!=null && dataRow["ConditionNote"] as string!=null) {
-					text=(string)dataRow["ConditionNote"];
+				DataRowView rowView=bindingSource_Market.Current as DataRowView;
+				if(rowView!=null && rowView["ConditionNote"] as string!=null) {
+					text=(string)rowView["ConditionNote"];
 					// Notes use bare "\n", which a multiline TextBox does not break on, so they
 					// are widened to "\r\n".
 					text=text.Replace("\n","\r\n");
@@ -1269,9 +1269,9 @@ namespace HondanaSan {
 		/// </summary>
 		private void Market_OpenItemPage() {
 			try {
-				DataRowView dataRow=bindingSource_Market.Current as DataRowView;
+				DataRowView rowView=bindingSource_Market.Current as DataRowView;
 				// Opens the seller page URL held in the current row with the default handler.
-				System.Diagnostics.Process.Start((string)dataRow["GlancePage"]);
+				System.Diagnostics.Process.Start((string)rowView["GlancePage"]);
 			}
 			catch {
 			}
@@ -1287,8 +1287,8 @@ namespace HondanaSan {
 				AddCart(this,args);
 				CartBookItems cart=args.Cart;
 
-				DataRowView dataRow=bindingSource_Market.Current as DataRowView;
-				cart.AddItem(dataRow.Row);
+				DataRowView rowView=bindingSource_Market.Current as DataRowView;
+				cart.AddItem(rowView.Row);
 
 			}
 			catch {
