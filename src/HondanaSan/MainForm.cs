@@ -682,12 +682,11 @@ namespace HondanaSan
 						CurrentDataTable = dataTable;
 						
 						BookItemElementName storedElements = _currentListBookItems.StorageElementType;
-						int index;
 						foreach (DataGridViewColumn column in dataGridView1.Columns)
 						{
 							// Grid columns stay hidden unless the view table has a column with the
 							// same name.
-							index = dataTable.Columns.IndexOf(column.DataPropertyName);
+							int index = dataTable.Columns.IndexOf(column.DataPropertyName);
 							column.Visible = index >= 0;
 						}
 						
