@@ -470,7 +470,6 @@ namespace HondanaSan
                     // チェックアイテムフォルダ
                     case "CheckItemFolder":
                         {
-                            MethodInvoker setCheckItems = null;
                             var checkItems = new Dictionary<string, bool>();
                             foreach (XmlReader _child in ForeachChildElement(child))
                             {
@@ -484,7 +483,7 @@ namespace HondanaSan
                                 }
                             }
                             // The keys go to the root's watch list, which keeps no ignore flag.
-                            Invoke(setCheckItems = () =>
+                            Invoke((MethodInvoker)delegate
                             {
                                 foreach (var item in checkItems)
                                     _rootBookFolder.CheckItems.AddID(item.Key);
@@ -494,7 +493,6 @@ namespace HondanaSan
 
                     // グッズフォルダ
                     case "GoodsFolder":
-                        MethodInvoker createGoods = null;
                         FavoriteBookItems newGoods = null;
                         title = "名前未取得のお気に入り";
                         {
@@ -511,7 +509,7 @@ namespace HondanaSan
                                         break;
                                 }
                             }
-                            Invoke(createGoods = () =>
+                            Invoke((MethodInvoker)delegate
                             {
                                 newGoods = (FavoriteBookItems)BaseBookItems.CreateObject(typeof(FavoriteBookItems), folder, title, false);
                                 foreach (var item in asinList)
@@ -523,7 +521,6 @@ namespace HondanaSan
                     // 登録済み検索リクエスト
                     case "RequestItem":
                         {
-                            MethodInvoker createRequest = null;
                             var attributes = new Dictionary<string, string>();
                             title = "名前未取得の検索リクエスト";
                             var asinList = new Dictionary<string, bool>();
@@ -601,7 +598,7 @@ namespace HondanaSan
                                         }
                                     }
 
-                                    Invoke(createRequest = () =>
+                                    Invoke((MethodInvoker)delegate
                                     {
                                         var item = (SearchBookItems)BaseBookItems.CreateObject(typeof(SearchBookItems), folder, title, false);
                                         item.SetItemSearchRequest(request);
