@@ -493,7 +493,6 @@ namespace HondanaSan
 
                     // グッズフォルダ
                     case "GoodsFolder":
-                        FavoriteBookItems newGoods = null;
                         title = "名前未取得のお気に入り";
                         {
                             var asinList = new Dictionary<string, bool>();
@@ -511,7 +510,7 @@ namespace HondanaSan
                             }
                             Invoke((MethodInvoker)delegate
                             {
-                                newGoods = (FavoriteBookItems)BaseBookItems.CreateObject(typeof(FavoriteBookItems), folder, title, false);
+                                var newGoods = (FavoriteBookItems)BaseBookItems.CreateObject(typeof(FavoriteBookItems), folder, title, false);
                                 foreach (var item in asinList)
                                     newGoods.AddID(item.Key);
                             });
