@@ -94,7 +94,7 @@ namespace HondanaSan
             return attr.types;
         }
 
-        public bool IsCreatebleType(Type type)
+        public bool IsCreatableType(Type type)
         {
             // A folder without a read-type attribute accepts any child type.
             if (Types == null)

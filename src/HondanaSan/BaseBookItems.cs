@@ -99,7 +99,7 @@ namespace HondanaSan
         public static BaseBookItems CreateObject(Type type, BaseBookItems parent, string name, bool isSystem)
         {
             BaseBookFolder folder = parent as BaseBookFolder;
-            if (folder == null || (!isSystem && !folder.IsCreatebleType(type)))
+            if (folder == null || (!isSystem && !folder.IsCreatableType(type)))
                 throw new Exception("ここには作成できません｡");
             if (!isSystem)
                 name = GetUniqueName(folder, type, name);
@@ -370,7 +370,7 @@ namespace HondanaSan
         public void MoveTo(BaseBookItems target)
         {
             BaseBookFolder folder = target as BaseBookFolder;
-            if (IsSystem || folder == null || !folder.IsCreatebleType(GetType()))
+            if (IsSystem || folder == null || !folder.IsCreatableType(GetType()))
                 throw new Exception("ここには移動できません｡");
             for (TreeNode n = folder; n != null; n = n.Parent)
             {
