@@ -16,7 +16,7 @@ namespace HondanaSan
     /// </summary>
     public class BaseBookFolder : HeaderBookItems
     {
-        private bool _readChilding;
+        private bool _readingChildren;
 
 
         public System.Type[] Types
@@ -109,7 +109,7 @@ namespace HondanaSan
             {
                 // This flag stays set for the whole read and is cleared in finally, so an
                 // exception while reading cannot leave later additions unsorted.
-                _readChilding = true;
+                _readingChildren = true;
                 BookItemsCreateAttribute attr = BaseBookItems.GetCreateAttribute(this.GetType());
                 if (attr != null && attr.directory)
                 {
@@ -197,7 +197,7 @@ namespace HondanaSan
             }
             finally
             {
-                _readChilding = false;
+                _readingChildren = false;
             }
         }
 
@@ -223,7 +223,7 @@ namespace HondanaSan
             // While children are being read from disk each child arrives already in order, because
             // directories and files are walked type by type and name-sorted, so the per-item sort
             // is skipped until reading ends.
-            if (!_readChilding)
+            if (!_readingChildren)
                 Sort(item);
         }
 
