@@ -375,7 +375,7 @@ namespace HondanaSan
         public event TagTextChangingEventHandler TagItemTitleChanging;
         public event TagTextChangedEventHandler TagItemTitleChanged;
 
-        private bool _initializeTag;
+        private bool _tagsInitialized;
 
         /// <summary>
         /// サーバにいるアイテムの全タグを検索し、存在するタグを全て登録する。
@@ -433,7 +433,7 @@ namespace HondanaSan
 
             // Set last so colour assignments made while reading the header do not trigger a header
             // write back to disk.
-            _initializeTag = true;
+            _tagsInitialized = true;
         }
 
         protected override string HeaderFile
@@ -576,7 +576,7 @@ namespace HondanaSan
         private void Tag_ColorChanged(object sender, EventArgs e)
         {
             // Colour changes are saved right away once initialisation is finished.
-            if (_initializeTag)
+            if (_tagsInitialized)
                 WriteHeader();
         }
 
