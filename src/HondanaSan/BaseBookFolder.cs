@@ -396,14 +396,14 @@ namespace HondanaSan
              * 変換前の検索語
              * この２つをソートありの辞書に加える。
              */
-            SortedDictionary<string, string> dic = new SortedDictionary<string, string>();
+            SortedDictionary<string, string> sortedTags = new SortedDictionary<string, string>();
             while (dr.Read())
             {
-                string t = dr[0] as string;
-                if (!string.IsNullOrEmpty(t))
+                string tagText = dr[0] as string;
+                if (!string.IsNullOrEmpty(tagText))
                 {
-                    string[] ts = t.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                    foreach (string j in ts)
+                    string[] tags = tagText.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    foreach (string tag in tags)
                     {
                         try
                         {
@@ -411,7 +411,7 @@ namespace HondanaSan
                             // same key keep only the first spelling seen, and the later Add throws
                             // and is ignored. The SortedDictionary makes tags get created in key
                             // order.
-                            dic.Add(TagTextBuilder.TagTextRegular(j), j);
+                            sortedTags.Add(TagTextBuilder.TagTextRegular(tag), tag);
                         }
                         catch { }
                     }
@@ -420,7 +420,7 @@ namespace HondanaSan
             dr.Close();
             cmd.Dispose();
 
-            foreach (KeyValuePair<string, string> i in dic)
+            foreach (KeyValuePair<string, string> i in sortedTags)
             {
                 // The tag item registers itself with this folder, through OnTagItemAdded, as part
                 // of construction.
