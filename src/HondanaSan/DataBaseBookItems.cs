@@ -129,16 +129,16 @@ namespace HondanaSan
 				return (DataBaseWriteRequest)request;
 			}
 		}
-		private int	_enableDataBaseWrite;
-		protected int	EnableDataBaseWrite
+		private int	_suspendDataBaseWrite;
+		protected int	SuspendDataBaseWrite
 		{
 			get
 			{
-				return this._enableDataBaseWrite;
+				return this._suspendDataBaseWrite;
 			}
 			set
 			{
-				this._enableDataBaseWrite=value;
+				this._suspendDataBaseWrite=value;
 			}
 		}
 		public DataBaseBookItems(string name,BaseBookFolder parent)
@@ -161,7 +161,7 @@ namespace HondanaSan
 				{
 					// Writes are skipped while the counter is above zero, as during Search filling
 					// the table from the database.
-					if (this.EnableDataBaseWrite == 0)
+					if (this.SuspendDataBaseWrite == 0)
 					{
 						object value=e.ProposedValue;
 						// Columns whose names are not BookItemElementName members make Enum.Parse
@@ -238,7 +238,7 @@ namespace HondanaSan
 				apt.Fill(records);
 				// Both counters are raised before rows are copied so adding them does not queue
 				// writes back; finally restores them even on failure.
-				++this.EnableDataBaseWrite;
+				++this.SuspendDataBaseWrite;
 				++this.SuspendFileWrite;
 				try
 				{
@@ -252,7 +252,7 @@ namespace HondanaSan
 				finally
 				{
 					--this.SuspendFileWrite;
-					--this.EnableDataBaseWrite;
+					--this.SuspendDataBaseWrite;
 				}
 			}
 			catch
