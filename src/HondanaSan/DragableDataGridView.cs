@@ -8,7 +8,7 @@ namespace HondanaSan
 	{
 		private int _keepTime;
 		private Point _dragPoint = Point.Empty;
-		private Point _previewPoint = Point.Empty;
+		private Point _previousPoint = Point.Empty;
 
 		public event ItemDragEventHandler ItemDrag;
 
@@ -83,7 +83,7 @@ namespace HondanaSan
 		{
 			// Auto-scroll only when the cursor has stayed still; any movement restarts the 500 ms
 			// timer.
-			if (this._previewPoint == this.PointToClient(Cursor.Position))
+			if (this._previousPoint == this.PointToClient(Cursor.Position))
 			{
 				if (Environment.TickCount - this._keepTime > 500 && this.FirstDisplayedScrollingRowIndex >= 0)
 				{
@@ -94,11 +94,11 @@ namespace HondanaSan
 					Rectangle footer = new Rectangle(0, this.Height - 30, this.Width, 30);
 					// Holding over the first visible row scrolls up one row, unless row 0 is
 					// already at the top.
-					if(rect.Contains(this._previewPoint) && firstRow != 0)
+					if(rect.Contains(this._previousPoint) && firstRow != 0)
 					{
 						this.FirstDisplayedScrollingRowIndex--;
 					}
-					else if(footer.Contains(this._previewPoint) && this.FirstDisplayedScrollingRowIndex + 1 < this.Rows.Count)
+					else if(footer.Contains(this._previousPoint) && this.FirstDisplayedScrollingRowIndex + 1 < this.Rows.Count)
 					{
 						this.FirstDisplayedScrollingRowIndex++;
 					}
@@ -109,7 +109,7 @@ namespace HondanaSan
 				this._keepTime = Environment.TickCount;
 			}
 
-			this._previewPoint = this.PointToClient(Cursor.Position);
+			this._previousPoint = this.PointToClient(Cursor.Position);
 		}
 
 	}
