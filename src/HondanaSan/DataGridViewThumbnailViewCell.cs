@@ -272,15 +272,15 @@ namespace HondanaSan
             }
             else
             {
-                DataGridViewRow lastRow = DataGridView.Rows[rowIndex - 1];
-                if (!lastRow.Displayed)
+                DataGridViewRow previousRow = DataGridView.Rows[rowIndex - 1];
+                if (!previousRow.Displayed)
                 {
                     // 前の行が画面内に表示されていないので描画する
                     return true;
                 }
                 else
                 {
-                    ThumbnailImageViewItem item = ((DataGridViewThumbnailViewCell)lastRow.Cells[OwningColumn.Index])._thumbnailImageViewItem;
+                    ThumbnailImageViewItem item = ((DataGridViewThumbnailViewCell)previousRow.Cells[OwningColumn.Index])._thumbnailImageViewItem;
                     if (item != null)
                     {
                         if (item == ThumbnailImageViewItem.Empty)
