@@ -344,7 +344,7 @@ namespace HondanaSan
                 Y = rect.Height / 2 - image.Size.Height * scale / 2
             };
 
-            var bk = g.Transform;
+            var oldTransform = g.Transform;
 
             System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
             matrix.Translate(rect.X, rect.Y);
@@ -356,9 +356,9 @@ namespace HondanaSan
             g.DrawImage(image, new Rectangle(0, 0, image.Size.Width, image.Size.Height));
 
             // The grid's own transform is restored so other cells paint unaffected.
-            g.Transform = bk;
+            g.Transform = oldTransform;
             matrix.Dispose();
-            bk.Dispose();
+            oldTransform.Dispose();
         }
     }
 }
