@@ -102,25 +102,25 @@ namespace HondanaSan
             using ( FileStream logfs = File.Open(LogFilePath, FileMode.OpenOrCreate, FileAccess.Read, FileShare.Read) ) {
                 using ( StreamReader logReader = new StreamReader(logfs, Encoding.UTF8) ) {
                     BookItemElementName keyType = BookItemElementName.Empty;
-                    string st;
+                    string line;
                     uint count = 0;
-                    while ( ( st = logReader.ReadLine() ) != null ) {
+                    while ( ( line = logReader.ReadLine() ) != null ) {
                         // Limit 3 keeps commas inside the value; a line with fewer than three
                         // fields is echoed to the console and ignored.
-                        string[] line = st.Split(new char[] { ',' },3 );
-                        if (line.Length != 3) {
-                            foreach (string s in line) {
+                        string[] fields = line.Split(new char[] { ',' },3 );
+                        if (fields.Length != 3) {
+                            foreach (string s in fields) {
                                 Console.WriteLine("{0}-",s);
                             }
                             Console.WriteLine("\n\r");
                             continue;
-                        } else if (line[2].Contains("\\n")) {
-                            line[2] = line[2].Replace("\\n", "\r\n");
+                        } else if (fields[2].Contains("\\n")) {
+                            fields[2] = fields[2].Replace("\\n", "\r\n");
                         }
                         if ( keyType == BookItemElementName.Empty ) {
                             try {
                                 BookItemElementName value = (BookItemElementName)Enum.Parse( typeof( BookItemElementName ) ,
-                                    line[0] , false );
+                                    fields[0] , false );
                                 if ( value != KeyElementType )
                                     throw new Exception( "指定されたキーではありません｡" );
                                 keyType = value;
@@ -129,22 +129,22 @@ namespace HondanaSan
                             // A key seen for the first time creates its row, so a log of
                             // "k,Title,A" then "k,Delete,True" yields one row and a count of 1 - 1
                             // = 0.
-                            DataRow row = table.Rows.Find( line[0] );
+                            DataRow row = table.Rows.Find( fields[0] );
                             try {
                                 if ( row == null ) {
                                     row = table.NewRow();
-                                    row[keyType.ToString()] = line[0];
+                                    row[keyType.ToString()] = fields[0];
                                     table.Rows.Add( row );
                                     count++;
                                 }
-                                if ( Enum.IsDefined( typeof( BookItemElementName ) , line[1] ) ) {
-                                    if ( string.IsNullOrEmpty( line[2] ) )
-                                        row[line[1]] = DBNull.Value;
+                                if ( Enum.IsDefined( typeof( BookItemElementName ) , fields[1] ) ) {
+                                    if ( string.IsNullOrEmpty( fields[2] ) )
+                                        row[fields[1]] = DBNull.Value;
                                     else
-                                        row[line[1]] = line[2];
+                                        row[fields[1]] = fields[2];
                                     // Delete lines adjust the running count against the value just
                                     // written, so replaying True then False for one key nets +1.
-                                    if ( line[1] == "Delete" ) {
+                                    if ( fields[1] == "Delete" ) {
                                         if ( (bool)row["Delete"] )
                                             count--;
                                         else
@@ -153,9 +153,9 @@ namespace HondanaSan
                                 } else {
                                     // Index is not an element name; it records a reorder written
                                     // by OnTableRowChanged and is replayed by moving the row.
-                                    switch ( line[1] ) {
+                                    switch ( fields[1] ) {
                                         case "Index":{
-                                                int index = int.Parse(line[2]);
+                                                int index = int.Parse(fields[2]);
                                                 row = MoveDataRow(row, index);
                                             }break;
                                     }
