@@ -102,7 +102,7 @@ public class TagTextBuilder
         bool appended = false;
         foreach (string current in tags)
         {
-            if (!(TagTextRegular(current) == tag))
+            if (TagTextRegular(current) != tag)
             {
                 if (appended)
                 {
