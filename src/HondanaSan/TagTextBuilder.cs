@@ -133,12 +133,7 @@ public class TagTextBuilder
         // relies on text being separated by ASCII spaces.
         text = TagTextRegular(" " + text + " ");
         tag = TagTextRegular(" " + tag + " ");
-        if (text.Contains(tag))
-        {
-            return true;
-        }
-
-        return false;
+        return text.Contains(tag);
     }
 
     public static string[] GetTags(string text)
