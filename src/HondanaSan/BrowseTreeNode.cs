@@ -131,9 +131,9 @@ namespace HondanaSan
 			{
 				return null;
 			}
-			foreach (TreeNode tempn in node.Nodes)
+			foreach (TreeNode child in node.Nodes)
 			{
-				BrowseTreeNode n = (BrowseTreeNode)tempn;
+				BrowseTreeNode n = (BrowseTreeNode)child;
 				if (n != null)
 				{
 					if ((n.SearchIndexType == searchIndex)
@@ -202,30 +202,30 @@ namespace HondanaSan
 						IsConcrete = true;
 						throw new Exception(string.Format("ジャンル｢{0}｣の下に子ジャンルはありません｡", TreeNode.Text));
 					}
-					BrowseTreeNode temp;
+					BrowseTreeNode childNode;
 					// Children are rebuilt from the response each time, so stale sub-genres do not
 					// survive.
 					Nodes.Clear();
 					foreach (Amazon.BrowseNode c in node.Children)
 					{
-						temp = Get(c.BrowseNodeId, this.SearchIndexType);
-						if (temp != null)
+						childNode = Get(c.BrowseNodeId, this.SearchIndexType);
+						if (childNode != null)
 						{
 							// A node found elsewhere in the tree is moved under this genre only
 							// while it is still movable. It is then pinned, so a later lookup
 							// cannot take it away again.
-							if (temp.IsMovable)
+							if (childNode.IsMovable)
 							{
-								temp.Title = c.Name;
-								temp.IsMovable = false;
-								((TreeNode)temp).Remove();
-								Nodes.Add(temp);
+								childNode.Title = c.Name;
+								childNode.IsMovable = false;
+								((TreeNode)childNode).Remove();
+								Nodes.Add(childNode);
 							}
 						}
 						else
 						{
-							temp = new BrowseTreeNode(c.Name, c.BrowseNodeId, this.SearchIndexType, false, false);
-							Nodes.Add(temp);
+							childNode = new BrowseTreeNode(c.Name, c.BrowseNodeId, this.SearchIndexType, false, false);
+							Nodes.Add(childNode);
 						}
 					}
 					TreeNode.Expand();
