@@ -21,15 +21,15 @@ namespace HondanaSan
         {
             get
             {
-                List<string> list = new List<string>();
+                List<string> eans = new List<string>();
                 foreach (string line in textBox_EAN.Lines)
                 {
                     string id = IDConverter.Remove_Hyphen_Space(line);
                     if (id.Length == 0)
                         continue;
-                    list.Add(IDConverter.IsISBN10(id) ? IDConverter.ISBN10toISBN13(id) : id);
+                    eans.Add(IDConverter.IsISBN10(id) ? IDConverter.ISBN10toISBN13(id) : id);
                 }
-                return list.ToArray();
+                return eans.ToArray();
             }
         }
     }
