@@ -272,8 +272,8 @@ namespace HondanaSan
                         string name = "Request_" + info.Name;
                         // A non-string attributed property gives null through "as" and is stored
                         // as null.
-                        string p = info.GetValue(request, null) as string;
-                        _itemSearchRequest.Add(name, p);
+                        string value = info.GetValue(request, null) as string;
+                        _itemSearchRequest.Add(name, value);
                     }
                 }
             }
