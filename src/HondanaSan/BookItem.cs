@@ -96,13 +96,13 @@ namespace HondanaSan
                 throw new ArgumentException( "AsinがNULLです｡" );
             }
         }
-        public BookItem(DataRow row, BookItemElementName name )
+        public BookItem(DataRow row, BookItemElementName filter )
         {
             // Asin is always added to the filter so the required key is read.
-            name |= BookItemElementName.Asin;
+            filter |= BookItemElementName.Asin;
             foreach ( BookItemElementName n in EnumBookItemElementName() ) {
                 try {
-                    if ( ( n & name ) != n ) continue;
+                    if ( ( n & filter ) != n ) continue;
                     object value = row[n.ToString()];
                     if ( value != DBNull.Value ) {
                         this[n] = value;
