@@ -39,7 +39,7 @@ namespace HondanaSan
 			// Enter raises FormEnter from KeyDown without being consumed.
 			KeyDown+=new KeyEventHandler(FormCheckBox_KeyDown);
 			// Toggling, whether by the user or by code, raises FormValueChanged.
-			CheckedChanged +=new EventHandler((e,a)=>{if(_formValueChanged!=null) _formValueChanged(this,new EventArgs());});
+			CheckedChanged +=new EventHandler((sender,e)=>{if(_formValueChanged!=null) _formValueChanged(this,new EventArgs());});
 		}
 
 		void FormCheckBox_KeyDown(object sender, KeyEventArgs e)

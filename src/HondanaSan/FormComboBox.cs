@@ -40,7 +40,7 @@ namespace HondanaSan
 			KeyDown+=new KeyEventHandler(FormComboBox_KeyDown);
 			// Only selection changes count as value changes. Typing free text into the edit part
 			// does not raise FormValueChanged.
-			SelectedIndexChanged +=new EventHandler((e,a)=>{if(_formValueChanged!=null) _formValueChanged(this,new EventArgs());});
+			SelectedIndexChanged +=new EventHandler((sender,e)=>{if(_formValueChanged!=null) _formValueChanged(this,new EventArgs());});
 		}
 
 		void FormComboBox_KeyDown(object sender, KeyEventArgs e)
