@@ -16,7 +16,7 @@ namespace HondanaSan
     /// </summary>
     public class BaseBookFolder : HeaderBookItems
     {
-        private bool _readChilding;
+        private bool _readingChildren;
 
 
         public System.Type[] Types
@@ -94,7 +94,7 @@ namespace HondanaSan
             return attr.types;
         }
 
-        public bool IsCreatebleType(Type type)
+        public bool IsCreatableType(Type type)
         {
             // A folder without a read-type attribute accepts any child type.
             if (Types == null)
@@ -109,7 +109,7 @@ namespace HondanaSan
             {
                 // This flag stays set for the whole read and is cleared in finally, so an
                 // exception while reading cannot leave later additions unsorted.
-                _readChilding = true;
+                _readingChildren = true;
                 BookItemsCreateAttribute attr = BaseBookItems.GetCreateAttribute(this.GetType());
                 if (attr != null && attr.directory)
                 {
@@ -197,7 +197,7 @@ namespace HondanaSan
             }
             finally
             {
-                _readChilding = false;
+                _readingChildren = false;
             }
         }
 
@@ -223,7 +223,7 @@ namespace HondanaSan
             // While children are being read from disk each child arrives already in order, because
             // directories and files are walked type by type and name-sorted, so the per-item sort
             // is skipped until reading ends.
-            if (!_readChilding)
+            if (!_readingChildren)
                 Sort(item);
         }
 
@@ -375,7 +375,7 @@ namespace HondanaSan
         public event TagTextChangingEventHandler TagItemTitleChanging;
         public event TagTextChangedEventHandler TagItemTitleChanged;
 
-        private bool _initializeTag;
+        private bool _tagsInitialized;
 
         /// <summary>
         /// サーバにいるアイテムの全タグを検索し、存在するタグを全て登録する。
@@ -396,14 +396,14 @@ namespace HondanaSan
              * 変換前の検索語
              * この２つをソートありの辞書に加える。
              */
-            SortedDictionary<string, string> dic = new SortedDictionary<string, string>();
+            SortedDictionary<string, string> sortedTags = new SortedDictionary<string, string>();
             while (dr.Read())
             {
-                string t = dr[0] as string;
-                if (!string.IsNullOrEmpty(t))
+                string tagText = dr[0] as string;
+                if (!string.IsNullOrEmpty(tagText))
                 {
-                    string[] ts = t.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                    foreach (string j in ts)
+                    string[] tags = tagText.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    foreach (string tag in tags)
                     {
                         try
                         {
@@ -411,7 +411,7 @@ namespace HondanaSan
                             // same key keep only the first spelling seen, and the later Add throws
                             // and is ignored. The SortedDictionary makes tags get created in key
                             // order.
-                            dic.Add(TagTextBuilder.TagTextRegular(j), j);
+                            sortedTags.Add(TagTextBuilder.TagTextRegular(tag), tag);
                         }
                         catch { }
                     }
@@ -420,7 +420,7 @@ namespace HondanaSan
             dr.Close();
             cmd.Dispose();
 
-            foreach (KeyValuePair<string, string> i in dic)
+            foreach (KeyValuePair<string, string> i in sortedTags)
             {
                 // The tag item registers itself with this folder, through OnTagItemAdded, as part
                 // of construction.
@@ -433,7 +433,7 @@ namespace HondanaSan
 
             // Set last so colour assignments made while reading the header do not trigger a header
             // write back to disk.
-            _initializeTag = true;
+            _tagsInitialized = true;
         }
 
         protected override string HeaderFile
@@ -576,7 +576,7 @@ namespace HondanaSan
         private void Tag_ColorChanged(object sender, EventArgs e)
         {
             // Colour changes are saved right away once initialisation is finished.
-            if (_initializeTag)
+            if (_tagsInitialized)
                 WriteHeader();
         }
 

@@ -272,15 +272,15 @@ namespace HondanaSan
             }
             else
             {
-                DataGridViewRow lastRow = DataGridView.Rows[rowIndex - 1];
-                if (!lastRow.Displayed)
+                DataGridViewRow previousRow = DataGridView.Rows[rowIndex - 1];
+                if (!previousRow.Displayed)
                 {
                     // 前の行が画面内に表示されていないので描画する
                     return true;
                 }
                 else
                 {
-                    ThumbnailImageViewItem item = ((DataGridViewThumbnailViewCell)lastRow.Cells[OwningColumn.Index])._thumbnailImageViewItem;
+                    ThumbnailImageViewItem item = ((DataGridViewThumbnailViewCell)previousRow.Cells[OwningColumn.Index])._thumbnailImageViewItem;
                     if (item != null)
                     {
                         if (item == ThumbnailImageViewItem.Empty)
@@ -344,7 +344,7 @@ namespace HondanaSan
                 Y = rect.Height / 2 - image.Size.Height * scale / 2
             };
 
-            var bk = g.Transform;
+            var oldTransform = g.Transform;
 
             System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
             matrix.Translate(rect.X, rect.Y);
@@ -356,9 +356,9 @@ namespace HondanaSan
             g.DrawImage(image, new Rectangle(0, 0, image.Size.Width, image.Size.Height));
 
             // The grid's own transform is restored so other cells paint unaffected.
-            g.Transform = bk;
+            g.Transform = oldTransform;
             matrix.Dispose();
-            bk.Dispose();
+            oldTransform.Dispose();
         }
     }
 }
