@@ -313,6 +313,19 @@ namespace HondanaSan
         }
 
         /// <summary>
+        /// DynamicInvoke wraps the invoked method's exception in TargetInvocationException; this
+        /// gives the original one.
+        /// </summary>
+        protected static Exception GetInvokedException(Exception exce)
+        {
+            while (exce is System.Reflection.TargetInvocationException && exce.InnerException != null)
+            {
+                exce = exce.InnerException;
+            }
+            return exce;
+        }
+
+        /// <summary>
         /// Send blocks the worker until the handler has run on the context thread. An
         /// InvalidOperationException from Send is dropped, so handlers just do not run while the
         /// target is being torn down.
@@ -520,15 +533,10 @@ namespace HondanaSan
                 }
                 catch (Exception exce)
                 {
-                    // DynamicInvoke wraps the work's exception; handlers get the original one.
-                    while (exce is System.Reflection.TargetInvocationException && exce.InnerException != null)
-                    {
-                        exce = exce.InnerException;
-                    }
                     InvokeDelegate(RequestExceptionDelegate, new object[]
                         {
                         this,
-                        new RequestQueueExceptionEventArgs(exce, key)},
+                        new RequestQueueExceptionEventArgs(GetInvokedException(exce), key)},
                         true);
                 }
 

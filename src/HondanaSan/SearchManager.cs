@@ -229,11 +229,8 @@ namespace HondanaSan
             }
             catch (Exception exce)
             {
-                // DynamicInvoke wraps a callback's exception in TargetInvocationException; the message shown is the original one.
-                while (exce is TargetInvocationException && exce.InnerException != null)
-                {
-                    exce = exce.InnerException;
-                }
+                // The message shown is the callback's own exception's.
+                exce = GetInvokedException(exce);
                 endMessage = exce.Message;
             }
 
